@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows this bike's race place, counting how many of the other five bikes are further ahead along
+/// z.
+/// </summary>
+public class positioningText : MonoBehaviour {
+
+	public TextMesh positionNo;
+	private int position;
+
+	public Transform bike1;
+	public Transform bike2;
+	public Transform bike3;
+	public Transform bike4;
+	public Transform playerBike;
+	public Transform itself;
+	
+	private Quaternion qLeft;
+	// Use this for initialization
+	void Start () {
+		qLeft = Quaternion.Euler(270f, 180f, 0f);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// A mirrored parent (negative x scale) turns the text so it still reads the right way.
+		if(transform.localScale.x <= -1.53f) {
+			qLeft = Quaternion.Euler(90f, 360f, 0f);
+		}
+		if(transform.localScale.x >= 1.53f) {
+			qLeft = Quaternion.Euler(270f, 180f, 0f);
+		}
+		positionNo.transform.localRotation = qLeft;
+
+		// After the lap is complete the last place is kept and shown.
+		if(!tallguyControls.lapCompletebool) {
+			position = 1;
+			
+			if(bike1.transform.position.z > itself.transform.position.z) {
+				position++;
+			}
+			if(bike2.transform.position.z > itself.transform.position.z) {
+				position++;
+			}
+			if(bike3.transform.position.z > itself.transform.position.z) {
+				position++;
+			}
+			if(bike4.transform.position.z > itself.transform.position.z) {
+				position++;
+			}
+			if(playerBike.transform.position.z > itself.transform.position.z) {
+				position++;
+			}
+		}
+		
+		positionNo.text = position.ToString();
+		
+		
+		
+	}
+}
