@@ -151,7 +151,7 @@
 					}
 				}
 				else if(showTutorial==0) {
-					if(itself.root.gameObject.name.Contains("walkingStraight") && tutorialScript.demoMode=="Play") {
+					if(itself.root.gameObject.name.Contains("walkingStraight") && tutorialScript.demoMode=="play") {
 						if(translate)
 							itself.Translate(Vector3.forward*30f*Time.fixedDeltaTime);
 						if(isWalking) {
