@@ -36,7 +36,7 @@ public class endlessAttack : MonoBehaviour {
 	private bool countonce;
 	void OnCollisionEnter(Collision col)
 	{
-		Opponentendless other = itself.GetComponent <Opponentendless>();
+		controls other = itself.GetComponent <controls>();
 		// In any other level, attacking keeps its last value, which starts false.
 		if (Application.loadedLevelName.Equals ("endlessMode")) 
 		{
@@ -53,7 +53,7 @@ public class endlessAttack : MonoBehaviour {
 			if(!other.crashed && countonce)
 			{
 				count++;
-				itself.GetComponent<Opponentendless>().unstability = true;
+				itself.GetComponent<controls>().unstability = true;
 				itself.animation.Play(unstable.name,PlayMode.StopAll);
 				Invoke("unstableBike",unstable.length);
 				countonce = false;
@@ -89,7 +89,7 @@ public class endlessAttack : MonoBehaviour {
 	}
 	void unstableBike()
 	{
-		itself.GetComponent<Opponentendless>().unstability = false;
+		itself.GetComponent<controls>().unstability = false;
 		countonce = true;
 	}
 	void shadowsOn()
@@ -103,7 +103,7 @@ public class endlessAttack : MonoBehaviour {
 	void settingcrash()
 	{
 		
-		itself.GetComponent<Opponentendless>().bikeCrashed = true;
+		itself.GetComponent<controls>().bikeCrashed = true;
 		
 		// The side targets move level with the player's z at the moment of the crash.
 		leftTarget.position = new Vector3(leftTarget.position.x,leftTarget.position.y,Player.position.z);
@@ -114,8 +114,8 @@ public class endlessAttack : MonoBehaviour {
 		count = 0;
 		countonce = true;
 		shadow.gameObject.SetActive(false);
-		itself.GetComponent <Opponentendless>().crashed = false;
-		itself.GetComponent <Opponentendless>().bikeCrashed = false;
+		itself.GetComponent <controls>().crashed = false;
+		itself.GetComponent <controls>().bikeCrashed = false;
 		playOnce = true;
 		itself.animation.Play(race.name,PlayMode.StopAll);
 		healthBar.transform.renderer.material.mainTexture =  new13;

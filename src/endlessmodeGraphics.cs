@@ -749,12 +749,11 @@ void OnGUI(){
 			}
 			chances=3;
 			MAX_HEALTH = INITIAL_HEALTH;
-			// The camera component differs by scene. Target and player are both pointed back at
-			// the rider so the follow resumes.
+			// Target and player are both pointed back at the rider so the follow resumes.
 			if(levelID==1)
 			{
-				GameObject.Find("Main Camera").GetComponent<camFollow> ().target = player;
-				GameObject.Find ("Main Camera").GetComponent<camFollow> ().player = player;
+				GameObject.Find("Main Camera").GetComponent<MotorCamera> ().target = player;
+				GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().player = player;
 				player.GetComponent<endlessTallguyControl>().continueGame=true;
 			}
 			else if(levelID==0)

@@ -71,12 +71,12 @@ public class handleArrow : MonoBehaviour {
 		else if (Application.loadedLevelName.Equals("heavyBikeEnvoirment"))
 		{
 			tallguyControls.startGame=true;
-			camFollow.follow=true;
+			MotorCamera.followPlayer=true;
 		}
 		else if (Application.loadedLevelName.Equals("heavybikeGame"))
 		{
 			endlessTallguyControl.startGame=true;
-			camFollow.follow=true;
+			MotorCamera.followPlayer=true;
 		}
 		else if (Application.loadedLevelName.Equals("heavybikeGame 1"))
 		{

@@ -72,7 +72,7 @@ public class score : MonoBehaviour {
 			oppoCrashed = oppo.GetComponent<controls>().crashed;
 		}
 		else if(oppo.name.Equals("opponentTallguys")) {
-			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
+			oppoCrashed = oppo.GetComponent<controls>().crashed;
 		}
 	}
 	
@@ -170,7 +170,7 @@ public class score : MonoBehaviour {
 					oppo = oppo.transform.GetChild(1).gameObject;
 					
 					
-					// The endless check reads a crash flag from either of two opponent types,
+					// The endless check reads a crash flag from either of two opponents,
 					// chosen by name; any other name leaves the flag false.
 					Invoke("crashed1", 0.75f);
 				}// if isAttacking

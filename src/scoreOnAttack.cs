@@ -81,7 +81,7 @@ public class scoreOnAttack : MonoBehaviour {
 			oppoCrashed = oppo.GetComponent<controls>().crashed;
 		}
 		else if(oppo.name.Equals("opponentTallguys")) {
-			oppoCrashed = oppo.GetComponent<Opponentendless>().crashed;
+			oppoCrashed = oppo.GetComponent<controls>().crashed;
 		}
 	}
 	

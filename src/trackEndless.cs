@@ -614,7 +614,7 @@ public class trackEndless : MonoBehaviour
 					else if(levelName)
 					{
 						endlessTallguyControl.levelClear = true;
-						camFollow.reverse = true;
+						MotorCamera.reverse = true;
 						
 					}
 					player.rigidbody.AddForce(Vector3.back * 3000 * Time.deltaTime, ForceMode.Impulse);	
