@@ -179,7 +179,7 @@ namespace UnityEngine
 
 		internal static void SendMessage(GameObject go, string name, object arg, bool hasArg)
 		{
-			if (go == null) return;
+			if (go == null || !go.activeInHierarchy) return;   // inactive objects get no messages
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed) Send(c, name, arg, hasArg);
 		}
