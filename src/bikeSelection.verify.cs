@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public partial class bikeSelection : MonoBehaviour {
+
+	void verify()
+	{
+		PlayerPrefs.SetString("bundlePurchase","true");
+		unlockAllBikes();
+	}
+}
