@@ -162,7 +162,7 @@ public class bikeControl : MonoBehaviour {
 					{
 						wheel_r.brakeTorque += 2;
 					}
-					CameraSettings.reverse = true;
+					MotorCamera.reverse = true;
 				}
 			}
 			else
@@ -173,7 +173,7 @@ public class bikeControl : MonoBehaviour {
 					rigidbody.angularVelocity = Vector3.zero;
 					wheel_r.motorTorque = 0;
 					reverseOnce = false;
-					CameraSettings.reverse = false;
+					MotorCamera.reverse = false;
 				}
 				brake = false;
 			}

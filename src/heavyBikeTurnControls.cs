@@ -677,8 +677,8 @@ public class heavyBikeTurnControls : MonoBehaviour {
 			ragdoll.FindChild("biker-v3").transform.renderer.material.mainTexture=Resources.Load(biker) as Texture ;
 			ragdoll.active=true;
 			ragdoll.transform.position=new Vector3(ragdoll.position.x,player.position.y+2.5f,player.position.z+1f);
-			GameObject.Find("Main Camera").GetComponent<CameraSettings>().target=ragdoll_rigid;
-			GameObject.Find("Main Camera").GetComponent<CameraSettings>().target=ragdoll_rigid;
+			GameObject.Find("Main Camera").GetComponent<MotorCamera>().target=ragdoll_rigid;
+			GameObject.Find("Main Camera").GetComponent<MotorCamera>().target=ragdoll_rigid;
 			ragdoll_rigid.rigidbody.velocity=new Vector3(0,0,40);
 			ragdoll_rigid.rigidbody.AddForce(new Vector3(0,0,40),ForceMode.Force);
 			

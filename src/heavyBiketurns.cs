@@ -149,7 +149,7 @@ public class heavyBikeTurns : MonoBehaviour {
 					else{
 						wheel_r.brakeTorque += 2.0f;
 					}
-					CameraSettings.reverse = true;
+					MotorCamera.reverse = true;
 				}
 				
 			}
@@ -161,7 +161,7 @@ public class heavyBikeTurns : MonoBehaviour {
 					rigidbody.angularVelocity = Vector3.zero;
 					wheel_r.motorTorque = 0;
 					reverseOnce = false;
-					CameraSettings.reverse = false;
+					MotorCamera.reverse = false;
 				}
 				brake = false;
 			}
