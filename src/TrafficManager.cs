@@ -83,7 +83,7 @@ using UnityEngine;
 		else if (Application.loadedLevelName.Equals("sceneNewEnv"))
 		{
 			levelID = 3;
-			gameMode = styleGui.gameMode;
+			gameMode = graphicsStyle.gameMode;
 		}
 
 	}	
@@ -110,7 +110,7 @@ using UnityEngine;
 		}
 		else if (levelID == 3)
 		{
-			gameMode = styleGui.gameMode; 
+			gameMode = graphicsStyle.gameMode; 
 			playerCrashed = Player.GetComponent<PlayerControl>().crash; 
 		}
 		// Spawning waits while the game is stopped, the start arrow hasn't fired, the mode isn't

@@ -75,7 +75,7 @@ public class carmove : MonoBehaviour {
 			counter = PlayerPrefs.GetInt ("KnockOutLevel");
 			if (Application.loadedLevelName.Equals ("sceneNewEnv")) 
 			{
-				move = styleGui.gameMode;
+				move = graphicsStyle.gameMode;
 			} 
 			
 			else if (Application.loadedLevelName.Equals ("heavyBikeEnvoirment")) 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DecalSystem;
 
 /// <summary>
 /// HUD and dialog overlay. gameMode drives it: "Idle" (racing), "Pause", "GameOver",
@@ -88,6 +87,14 @@ string isBundlePurchased;
 bool videoUnavailable = false;
 float adder=0;
 bool resize;
+// Which rider readRider copies: 0 = sceneNewEnv (PlayerControl), 1 = heavyBikeEnvoirment (tallguyControls).
+int levelID;
+// The rider's flags, copied from the scene's controller by readRider.
+bool started, death, emptyStamina, carCrash, lost;
+// The rider's score, copied by readRider; the exits bank it as "cash".
+int riderScore;
+// The rider's distance, copied by readRider.
+float riderDistance;
 void Start()
 {
   
@@ -143,6 +150,10 @@ void Start()
 	Time.timeScale = 1;
 	Time.fixedDeltaTime = 0.02f;
 	gameMode = "Idle";
+	if(Application.loadedLevelName.Equals("sceneNewEnv"))
+		levelID = 0;
+	else if(Application.loadedLevelName.Equals("heavyBikeEnvoirment"))
+		levelID = 1;
 	w = Screen.width;
 	h = Screen.height;
 
@@ -199,8 +210,37 @@ void Start()
 	_lastframetime = Time.realtimeSinceStartup;
 }
 
+/// <summary>
+/// Copies the loaded scene's rider state (PlayerControl or tallguyControls, by levelID) for OnGUI
+/// and Update.
+/// </summary>
+void readRider()
+{
+	if(levelID == 0)
+	{
+		started = PlayerControl.startGame;
+		death = PlayerControl.isdead;
+		emptyStamina = PlayerControl.emptyStamina;
+		riderScore = PlayerControl.score;
+		riderDistance = PlayerControl.distance;
+		carCrash = PlayerControl.carCrash;
+		lost = PlayerControl.lost;
+	}
+	else if(levelID == 1)
+	{
+		started = tallguyControls.startGame;
+		death = tallguyControls.isdead;
+		emptyStamina = tallguyControls.emptyStamina;
+		riderScore = tallguyControls.score;
+		riderDistance = tallguyControls.distance;
+		carCrash = tallguyControls.carCrash;
+		lost = tallguyControls.lost;
+	}
+}
+
 void OnGUI(){
 	GUI.depth = 0;
+	readRider();
 	if(videoUnavailable)
 	{
 		// Set by onModuleFailed. Update clears it after about 1.5 seconds of real time.
@@ -209,18 +249,31 @@ void OnGUI(){
 	}
 	// This schedules the switch to "GameOver" 2 scaled seconds after death. It is re-issued on
 	// every GUI pass while isdead stays true.
-	if(tallguyControls.isdead)
+	if(death)
 		Invoke("gameoverstatus",2);
 	
 switch(gameMode)
 	{
 		case "Idle":
-			if(!tallguyControls.isdead && tallguyControls.startGame)
+			if(!death && started)
 			{
 				// Refills stamina only when it is fully drained and the player can pay 1000 score.
 				// Otherwise the drained state is simply cleared.
-				if(tallguyControls.emptyStamina)
+				if(emptyStamina)
 			{
+				if(levelID == 0)
+				{
+				PlayerControl.emptyStamina = false;
+				if(PlayerControl.score >=1000 && PlayerControl.staminaBarCounter ==0 )
+				{
+					MAX_HEALTH = INITIAL_HEALTH;
+					PlayerControl.staminaBarCounter = INITIAL_HEALTH;
+					PlayerControl.score -= 1000;
+					staminaBar = Resources.Load("staminabr-Green_BG") as Texture2D;
+				}
+				}
+				else if(levelID == 1)
+				{
 				tallguyControls.emptyStamina = false;
 				if(tallguyControls.score >=1000 && tallguyControls.staminaBarCounter ==0 )
 				{
@@ -228,6 +281,7 @@ switch(gameMode)
 					tallguyControls.staminaBarCounter = INITIAL_HEALTH;
 					tallguyControls.score -= 1000;
 					staminaBar = Resources.Load("staminabr-Green_BG") as Texture2D;
+				}
 				}
 			}
 				// The bar length is proportional to MAX_HEALTH/INITIAL_HEALTH of the full length
@@ -287,10 +341,10 @@ switch(gameMode)
 						AudioListener.volume = 0;
 					}
 				}
-				int dt = (int)tallguyControls.distance;
+				int dt = (int)riderDistance;
 				string dist = dt.ToString();
 				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), dist , labels);
-				string score= tallguyControls.score.ToString();
+				string score= riderScore.ToString();
 				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.045f, Screen.width * 0.05f, Screen.width * 0.05f), score , labels);
 
 				GUI.EndGroup();
@@ -325,7 +379,7 @@ switch(gameMode)
 					
 					// Score is banked as cash before leaving, and the level chain is reset to
 					// level 1.
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					showPauseAd = false;
 					if(!isBundlePurchased.Equals("true"))
@@ -353,7 +407,7 @@ switch(gameMode)
 						manager.HideBanner();
 					}
 					pauseadd = true;
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					// LoadLevel completes at the end of the frame, so the prefs written after it
 					// are still in place when the reloaded scene's Start reads them.
@@ -430,18 +484,18 @@ switch(gameMode)
 			GUI.BeginGroup(grpRect);
 				GUI.DrawTexture (pauseDialoguePos, overDialogue);
 			
-				if(tallguyControls.carCrash)
+				if(carCrash)
 				{
 					GUI.DrawTexture(new Rect((Screen.width - (Screen.width * 0.35f))/2, Screen.height * 0.25f, Screen.width * 0.35f, Screen.width * 0.35f * (59f/365f)), lifeEndtexture);
 				}
 				
-				if(tallguyControls.lost)
+				if(lost)
 				{
 					GUI.DrawTexture(new Rect((Screen.width - (Screen.width * 0.25f))/2, Screen.height * 0.25f, Screen.width * 0.25f, Screen.width * 0.25f * (27f/187f)), youloseTexture);
 	
 				}
 				GUI.DrawTexture(new Rect(Screen.width * 0.27f, Screen.height * 0.385f, Screen.width * 0.07f, Screen.width * 0.07f *(45f/57f)),scoreDisplay);
-				GUI.Label(new Rect(Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), tallguyControls.score.ToString(), labels );
+				GUI.Label(new Rect(Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), riderScore.ToString(), labels );
 				string pos = null;
 				// Only the "heavyBike" scenes have a Player with a race position. Elsewhere the
 				// label receives null and shows nothing.
@@ -462,7 +516,7 @@ switch(gameMode)
 					}
 					audio.PlayOneShot(clickSound);
 					showGameoverAd = false;
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					
 					PlayerPrefs.SetInt("KnockOutLevel",1);
@@ -493,7 +547,7 @@ switch(gameMode)
 						}
 					
 					audio.PlayOneShot(clickSound);
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					PlayerPrefs.SetInt("KnockOutLevel",1);
 					PlayerPrefs.SetInt("score",0);
@@ -532,7 +586,7 @@ switch(gameMode)
 			{
 				GUI.DrawTexture (pauseDialoguePos, lapclearDialog);
 				GUI.DrawTexture(new Rect(Screen.width * 0.27f, Screen.height * 0.385f, Screen.width * 0.07f, Screen.width * 0.07f *(45f/57f)),scoreDisplay);
-				GUI.Label(new Rect(Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), tallguyControls.score.ToString(), labels );
+				GUI.Label(new Rect(Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), riderScore.ToString(), labels );
 				pos = null;
 				if(Application.loadedLevelName.Contains("scene"))
 				{
@@ -556,7 +610,7 @@ switch(gameMode)
 					showLevelcompleteAd = false;
 					audio.PlayOneShot(clickSound);
 					
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					PlayerPrefs.SetInt("score",0);
 					Time.timeScale = 0;
@@ -572,7 +626,7 @@ switch(gameMode)
 				{
 					audio.PlayOneShot(clickSound);
 					showLevelcompleteAd = false;
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					if(!isBundlePurchased.Equals("true"))
 					{
@@ -597,7 +651,7 @@ switch(gameMode)
 					}
 					showLevelcompleteAd = false;
 					audio.PlayOneShot(clickSound);
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					Time.timeScale = 0;
 					Application.LoadLevel(Application.loadedLevel);
 					// Runs after LoadLevel is requested, but before the load takes effect at frame
@@ -619,12 +673,23 @@ switch(gameMode)
 				// Grants the 1000-point bonus once, not on every GUI pass.
 				if(scoreOnce)
 				{
-				tallguyControls.score += 1000;
+				if(levelID == 0)
+					PlayerControl.score += 1000;
+				else if(levelID == 1)
+					tallguyControls.score += 1000;
+				riderScore += 1000;
 				scoreOnce = false;
 				}
 				GUI.DrawTexture(new Rect(Screen.width * 0.27f, Screen.height * 0.385f, Screen.width * 0.07f, Screen.width * 0.07f *(45f/57f)),scoreDisplay);
-				GUI.Label(new Rect(Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), tallguyControls.score.ToString(), labels );
-				pos = GameObject.Find("Player").GetComponent<Common>().position+"/"+totalOpp;
+				GUI.Label(new Rect(Screen.width * 0.36f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), riderScore.ToString(), labels );
+				if(levelID == 0)
+				{
+					pos = GameObject.Find("Fatguy-on-harley_animated-FBX 1").GetComponent<Common>().position+"/"+totalOpp;
+				}
+				else
+				{
+					pos = GameObject.Find("Player").GetComponent<Common>().position+"/"+totalOpp;
+				}
 				labels.fontSize = System.Convert.ToInt32(Screen.width * 0.03f);
 				GUI.DrawTexture(new Rect(Screen.width * 0.56f, Screen.height * 0.38f, Screen.width * 0.08f, Screen.width * 0.08f *(30f/57f)),positionDisplay);
 				GUI.Label(new Rect(Screen.width * 0.66f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f), pos, labels );
@@ -638,7 +703,7 @@ switch(gameMode)
 						manager.HideBanner();
 						manager.HideLeadboltInterstitial();
 					}
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					PlayerPrefs.SetInt("score",0);
 					Time.timeScale = 0;
@@ -654,7 +719,7 @@ switch(gameMode)
 				{
 					audio.PlayOneShot(clickSound);
 					showLevelcompleteAd = false;
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					PlayerPrefs.Save();
 					if(!isBundlePurchased.Equals("true"))
 					{
@@ -680,7 +745,7 @@ switch(gameMode)
 					}
 					showLevelcompleteAd = false;
 					Time.timeScale = 0;
-					PlayerPrefs.SetInt("cash",tallguyControls.score);
+					PlayerPrefs.SetInt("cash",riderScore);
 					// After the final level, play continues in the "heavybikeGame" scene with
 					// "levels" reset to 0.
 					Application.LoadLevel("heavybikeGame");
@@ -700,7 +765,7 @@ switch(gameMode)
 			// false after the reload, and the score is kept as cash.
 			showVideo = false;
 
-			PlayerPrefs.SetInt("cash",tallguyControls.score);
+			PlayerPrefs.SetInt("cash",riderScore);
 			Application.LoadLevel(Application.loadedLevel);
 
 			break;
@@ -722,6 +787,7 @@ void Update()
 {
 
 	
+	readRider();
 	if(videoUnavailable)
 	{
 		deltaTime = Time.realtimeSinceStartup - _lastframetime;
@@ -848,10 +914,10 @@ void Update()
 	}
 	// Escape toggles pause, but only during a started race that is still alive. It mirrors the
 	// pause and resume button logic, including the one-ad-per-pause flag.
-	if(!tallguyControls.isdead && Input.GetKeyDown(KeyCode.Escape))
+	if(!death && Input.GetKeyDown(KeyCode.Escape))
 	{
 		audio.PlayOneShot(clickSound);
-		if(tallguyControls.startGame){
+		if(started){
 		if(gameMode=="Idle")
 		{
 			Time.timeScale = 0;

@@ -57,7 +57,7 @@ float crashedSpeed;
 	// Update is called once per frame
 	void Update () {
 	
-		if(styleGui.gameMode=="Idle"){
+		if(graphicsStyle.gameMode=="Idle"){
 			
 			if(PlayerControl.startGame){
 				

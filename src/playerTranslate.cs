@@ -48,8 +48,8 @@ public class playerTranslate : MonoBehaviour {
 				endlessmodeControl.staminaBarCounter = 15;
 			}
 			else if(levelID == 1) {
-				styleGui.MAX_HEALTH = 15f;
-				styleGui.INITIAL_HEALTH = 15;
+				graphicsStyle.MAX_HEALTH = 15f;
+				graphicsStyle.INITIAL_HEALTH = 15;
 				PlayerControl.staminaBarCounter = 15;
 			}
 		}
@@ -73,14 +73,14 @@ public class playerTranslate : MonoBehaviour {
 			else if(levelID == 1) {
 				if(bikeSelection.bikeCount == 3) {
 					tiltSpeed = 10f;
-					styleGui.MAX_HEALTH = 21f;
-					styleGui.INITIAL_HEALTH = 21;
+					graphicsStyle.MAX_HEALTH = 21f;
+					graphicsStyle.INITIAL_HEALTH = 21;
 					PlayerControl.staminaBarCounter = 21;
 				}
 				else if(bikeSelection.bikeCount == 7) {
 					tiltSpeed = 14f;
-					styleGui.MAX_HEALTH = 18f;
-					styleGui.INITIAL_HEALTH = 18;
+					graphicsStyle.MAX_HEALTH = 18f;
+					graphicsStyle.INITIAL_HEALTH = 18;
 					PlayerControl.staminaBarCounter = 18;
 				}
 			}
@@ -113,20 +113,20 @@ public class playerTranslate : MonoBehaviour {
 			else if(levelID == 1) {
 				if(bikeSelection.bikeCount == 5) {
 					tiltSpeed = 12f;
-					styleGui.MAX_HEALTH = 20f;
-					styleGui.INITIAL_HEALTH = 20;
+					graphicsStyle.MAX_HEALTH = 20f;
+					graphicsStyle.INITIAL_HEALTH = 20;
 					PlayerControl.staminaBarCounter = 20;
 				}
 				else if(bikeSelection.bikeCount == 6) {
 					tiltSpeed = 14f;
-					styleGui.MAX_HEALTH = 18f;
-					styleGui.INITIAL_HEALTH = 18;
+					graphicsStyle.MAX_HEALTH = 18f;
+					graphicsStyle.INITIAL_HEALTH = 18;
 					PlayerControl.staminaBarCounter = 18;
 				}
 				if(bikeSelection.bikeCount == 8) {
 					tiltSpeed = 11f;
-					styleGui.MAX_HEALTH = 27f;
-					styleGui.INITIAL_HEALTH = 27;
+					graphicsStyle.MAX_HEALTH = 27f;
+					graphicsStyle.INITIAL_HEALTH = 27;
 					PlayerControl.staminaBarCounter = 27;
 				}
 			}
@@ -149,7 +149,7 @@ public class playerTranslate : MonoBehaviour {
 
 		// The story scene has no boost branch here, so while boosting this script does not move
 		// the rider.
-		if(levelID == 1 && styleGui.gameMode == "Idle" && PlayerControl.startGame && !PlayerControl.isdead
+		if(levelID == 1 && graphicsStyle.gameMode == "Idle" && PlayerControl.startGame && !PlayerControl.isdead
 		   && !childplayer.GetComponent<PlayerControl>().crash && !childplayer.GetComponent<PlayerControl>().boostbool) {
 			player.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
 		}

@@ -4,10 +4,9 @@ using UnityEngine;
 /// Shows this bike's race place, counting how many of the other five bikes are further ahead along
 /// z.
 /// </summary>
-public class positioningText : MonoBehaviour {
+public class positioningText : Common {
 
 	public TextMesh positionNo;
-	private int position;
 
 	public Transform bike1;
 	public Transform bike2;

@@ -3,10 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Same place counter as positioningText, with the text turned for a different model orientation.
 /// </summary>
-public class positionss : MonoBehaviour {
+public class positionss : Common {
 
 	public TextMesh positionNo;
-	private int position;
 
 	public Transform bike1;
 	public Transform bike2;
