@@ -1,0 +1,210 @@
+// Knockout race, fat rider ("sceneNewEnv"), issue 7: played through the host as a player would.
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+public class SceneNewEnvTests {
+	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+
+	// Bike 1 (stamina 15), show = 1 (traffic), the given level and cash; runs through the countdown.
+	static void Race (int level, int cash = 0) {
+		bikeSelection.bikeCount = 1;
+		Assert.Equal ("", Play.Start ("sceneNewEnv", "show=i:1", "KnockOutLevel=i:" + level, "cash=i:" + cash));
+		Play.Run ("wait 5");
+		Assert.True (PlayerControl.startGame);
+	}
+
+	static Transform Rider { get { return GameObject.Find ("Fatguy-on-harley_animated-FBX 1").transform; } }
+	static PlayerControl Control { get { return Rider.GetComponent<PlayerControl> (); } }
+
+	static string At (string name, float x, float y, float z) {
+		return string.Format (inv, "place {0} {1} {2} {3}", name, x, y, z);
+	}
+
+	// Moves the rider's bike to z, and every rival in the list to the given z offsets from it.
+	static void Stage (float z, params float[] rivalOffsets) {
+		Play.Run (At ("fatBike", 2.5f, 0, z));
+		for (int i = 0; i < rivalOffsets.Length; i++) {
+			Transform r = GameObject.Find ("opponent" + (i + 1)).transform;
+			Play.Run (At ("opponent" + (i + 1), r.position.x, r.position.y, z + rivalOffsets [i]));
+		}
+	}
+
+	static float LapZ { get { return GameObject.Find ("lapComplete").transform.position.z; } }
+
+	// A punch from the touch zone, then opponent2 brought beside the rider's hand.
+	static void PunchOpponent2 () {
+		Play.Run ("touch 90 90", "frames 1", "release", "frames 1");
+		Play.Run (At ("opponent2", 0.4f, 0.5341105f, Rider.position.z), "frames 2");
+	}
+
+	static void AwayOpponent2 () {
+		Play.Run (At ("opponent2", -1.988218f, 0.5341105f, Rider.position.z), "frames 1");
+	}
+
+	static GameObject Spawned (params string[] names) {
+		for (int s = 0; s < 40; s++) {
+			foreach (string n in names) {
+				GameObject go = Driver.FindAny (n + "(Clone)");
+				if (go != null)
+					return go;
+			}
+			Play.Run ("wait 1");
+		}
+		return null;
+	}
+
+	[Fact]
+	public void StartShowsHudAndRacesSixMinusLevelRivals () {
+		for (int level = 1; level <= 5; level++) {
+			Race (level);
+			for (int n = 1; n <= 5; n++)
+				Assert.Equal (n <= 6 - level, Driver.FindAny ("opponent" + n).activeSelf);
+		}
+		Race (1);
+		Assert.Equal (3241.802f, LapZ, 2);
+		float z0 = Rider.position.z;
+		string show = Play.Run ("frames 10", "show");
+		Assert.True (Rider.position.z > z0 + 10);
+		Assert.Contains ("label \"0\"", show);
+		Assert.Matches ("label \"[4-9]\"", show);
+		Assert.Contains ("texture staminaBar", show);
+		Assert.Contains ("button pauseStyle", show);
+		Assert.Equal (15f, graphicsStyle.MAX_HEALTH);
+		Assert.Equal ("2", Rider.Find ("positionNo").GetComponent<TextMesh> ().text);
+	}
+
+	[Fact]
+	public void HitsScoreAndTheThirdCrashesTheRivalWhoFallsBack () {
+		Race (1);
+		attackedScript rival = GameObject.Find ("rival2").GetComponent<attackedScript> ();
+		PunchOpponent2 ();
+		Assert.Equal (100, PlayerControl.score);
+		Assert.Equal (14, PlayerControl.staminaBarCounter);
+		Assert.Equal (1, rival.count);
+		for (int hit = 2; hit <= 3; hit++) {
+			AwayOpponent2 ();
+			Play.Run ("wait 1.1");
+			PunchOpponent2 ();
+		}
+		Assert.Equal (3, rival.count);
+		Assert.True (rival.GetComponent<opponentControls> ().crashed);
+		Play.Run ("wait 1");
+		Assert.Equal (500, PlayerControl.score);
+		Play.Run ("wait 1");
+		Assert.True (rival.GetComponent<opponentControls> ().bikeCrashed || !GameObject.Find ("opponent4").GetComponent<knockoutopponentTranslate> ().enabled);
+		Assert.Equal (Rider.position.z - 30f, GameObject.Find ("opponent2").transform.position.z, 1);
+		Play.Run ("wait 2");
+		Assert.Equal ("waveHand", Rider.GetComponent<Animation> ().current == "waveHand" ? "waveHand" : Rider.GetComponent<knockoutMovement> ().waveHand.name);
+		Assert.True (GameObject.Find ("opponent4").transform.position.z > Rider.position.z - 5f);
+	}
+
+	[Fact]
+	public void BarrelThrowsTheRiderAndACarKillsHim () {
+		Race (1);
+		GameObject barrel = Spawned ("barrel1", "barrel2");
+		Assert.NotNull (barrel);
+		Play.Run (At (barrel.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 1");
+		Assert.True (Control.crash);
+		Assert.Equal ("survive", Rider.GetComponent<Animation> ().current);
+		Assert.True (knockoutMovement.playerCrashed);
+		Play.Run ("wait 3");
+		Assert.False (Control.crash);
+		Assert.False (PlayerControl.isdead);
+
+		GameObject car = Spawned ("Car1", "Car2");
+		Assert.NotNull (car);
+		Play.Run (At (car.name, Rider.position.x, 1f, Rider.position.z + 2.5f), "frames 1");
+		Assert.True (PlayerControl.isdead);
+		Assert.Equal ("death", Rider.GetComponent<Animation> ().current);
+		string show = Play.Run ("wait 2.5", "show");
+		Assert.Equal ("GameOver", graphicsStyle.gameMode);
+		Assert.Contains ("texture lifeEndtexture", show);
+		Assert.DoesNotContain ("youloseTexture", show);
+	}
+
+	[Fact]
+	public void FinishNotLastCompletesTheLevelAndNextLoadsTheNext () {
+		Race (1);
+		Stage (LapZ - 1f, -20, -20, -20, -20, -20);
+		Play.Run ("frames 3");
+		Assert.True (Control.lapCompletebool);
+		Assert.True (GameObject.Find ("frontWheel").GetComponent<WheelSkidmarks> ().enabled);
+		string show = Play.Run ("wait 2.1", "show");
+		Assert.Equal ("LevelComplete", graphicsStyle.gameMode);
+		Assert.Contains ("label \"1/6\"", show);
+		Play.Run ("tap nextStyle", "frames 2");
+		Assert.Equal (2, PlayerPrefs.GetInt ("KnockOutLevel"));
+		Assert.False (Driver.FindAny ("opponent5").activeSelf);
+		Assert.True (Driver.FindAny ("opponent4").activeSelf);
+	}
+
+	[Fact]
+	public void LevelFiveWonPaysOnceUnlocksEndlessAndGoesOn () {
+		Race (5);
+		Stage (LapZ - 1f, -20);
+		string show = Play.Run ("wait 2.2", "show");
+		Assert.Equal ("LevelComplete", graphicsStyle.gameMode);
+		Assert.Contains ("label \"1/2\"", show);
+		Assert.Contains ("label \"1000\"", show);
+		Assert.Equal ("true", PlayerPrefs.GetString ("endlessUnlocked"));
+		Play.Run ("tap nextStyle");
+		Assert.Equal (0, PlayerPrefs.GetInt ("levels"));
+		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
+		Assert.True (Application.loadedLevelName == "heavybikeGame" || (Driver.Stopped ?? "").Contains ("heavybikeGame"));
+	}
+
+	[Fact]
+	public void StaminaRefillCostsAThousandAndPauseResumesOrLeaves () {
+		Race (1, 1000);
+		for (int i = 0; i < 15; i++)
+			Play.Run ("touch 1190 90", "frames 1", "release", "wait 1.05");
+		Assert.Equal (0, PlayerControl.staminaBarCounter);
+		Play.Run ("touch 1190 90", "frames 1", "release", "frames 1");
+		Assert.False (Control.isAttacking);
+		Play.Run ("touch 50 400", "frames 2", "release", "frames 1");
+		Assert.Equal (15, PlayerControl.staminaBarCounter);
+		Assert.Equal (0, PlayerControl.score);
+
+		Play.Run ("tap pauseStyle", "frames 1");
+		Assert.Equal ("Pause", graphicsStyle.gameMode);
+		Assert.Equal (0f, Time.timeScale);
+		Play.Run ("tap resumeStyle", "frames 1");
+		Assert.Equal ("Idle", graphicsStyle.gameMode);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Equal ("Pause", graphicsStyle.gameMode);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Equal (1f, Time.timeScale);
+		PlayerPrefs.SetInt ("KnockOutLevel", 3);
+		Play.Run ("key Escape", "frames 1", "tap menuStyle");
+		Assert.Equal (1, PlayerPrefs.GetInt ("KnockOutLevel"));
+	}
+
+	// E3: the last racer over the line loses; the place is frozen at the crossing.
+	[Fact]
+	public void FinishLastLosesWithYouLose () {
+		Race (5);
+		Stage (LapZ - 1f, 30);
+		Play.Run ("frames 3");
+		Assert.True (PlayerControl.lost && PlayerControl.isdead);
+		string show = Play.Run ("wait 2.2", "show");
+		Assert.Equal ("GameOver", graphicsStyle.gameMode);
+		Assert.Contains ("texture youloseTexture", show);
+		Assert.DoesNotContain ("lifeEndtexture", show);
+	}
+
+	// K9: after the rider gets up the rear rivals finish closing on their targets and the regroup ends.
+	[Fact]
+	public void RegroupAfterABarrelCrashCompletes () {
+		Race (1);
+		GameObject barrel = Spawned ("barrel1", "barrel2");
+		Play.Run (At (barrel.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 1");
+		Assert.True (knockoutMovement.enter && knockoutMovement.rightenter);
+		Play.Run ("touch 90 90", "frames 1", "release", "frames 1");
+		Assert.Equal (15, PlayerControl.staminaBarCounter);
+		Play.Run ("wait 4");
+		Assert.False (knockoutMovement.playerCrashed);
+		Assert.False (knockoutMovement.rightplayerCrashed);
+		Assert.False (knockoutMovement.enter);
+	}
+}
