@@ -1,0 +1,94 @@
+// Scene "heavyBikeEnvoirment": the knockout race with the tall rider (GAPS.md F3). The rider's bike
+// and the five tall rivals are built here; the HUD, finish, targets, camera, countdown and traffic
+// are the knockout pieces shared with "sceneNewEnv" (Scene.sceneNewEnv.cs).
+using UnityEngine;
+
+public static partial class Scenes {
+	static void heavyBikeEnvoirment () {
+		// The bike root: translate moves it along local -x and steers it on local +y; Euler(270, 90, 0)
+		// maps these to world +z and -x. Start z as knockoutMovement.cs:133.
+		GameObject bike = Obj ("tallguyBike", null, 3f, 1.715639f, -1012.214f);
+		bike.transform.eulerAngles = new Vector3 (270, 90, 0);
+		GameObject player = Obj ("Player", bike.transform);
+		player.tag = "Player";
+		player.transform.eulerAngles = new Vector3 (0, 180, 0);
+		Box (player, 1, 2, 2);
+		player.AddComponent<Rigidbody> ().isKinematic = true;
+		player.AddComponent<AudioSource> ();
+		Clips (player, "race", "punch", "kick", "death", "survive", "waveHand");
+		GameObject attack = Obj ("PlayerAttack", player.transform);
+		attack.tag = "PlayerAttack";
+		Box (attack, 4, 2, 2);
+		GameObject positionNo = Obj ("positionNo", player.transform, 0, 3, 0);
+		positionNo.AddComponent<TextMesh> ();
+
+		translate tr = bike.AddComponent<translate> ();
+		tr.player = bike.transform;
+		tr.childplayer = player.transform;
+		tr.wheelFL = Obj ("wheelFL", bike.transform, -1, 0, 0).transform;
+		tr.wheelRL = Obj ("wheelRL", bike.transform, 1, 0, 0).transform;
+
+		player.AddComponent<tallguyControls> ();
+		knockoutMovement km = player.AddComponent<knockoutMovement> ();
+		km.player = player.transform;
+		player.AddComponent<limitation> ().player = player.transform;
+		score sc = player.AddComponent<score> ();
+		sc.player = player.transform;
+		GameObject popup = Prefab ("scorePopup");
+		popup.AddComponent<TextMesh> ();
+		sc.scorePopup = popup.transform;
+
+		// The rivals: each root holds "opponentN" (its bike, with the Rigidbody knockoutMovement
+		// stops) and, as child 1, the rider. Fronts level with the player, rears behind, per side
+		// (knockoutMovement.cs:110-111, 134).
+		Vector3[] at = {
+			new Vector3 (2.530927f, 1.715639f, -997.7325f),
+			new Vector3 (-1.988218f, 1.715639f, -1008.774f),
+			new Vector3 (7.498379f, 1.715639f, -1008.774f),
+			new Vector3 (-1.988218f, 1.715639f, -1018.919f),
+			new Vector3 (7.498379f, 1.715639f, -1018.919f)
+		};
+		Transform[] riders = new Transform[5];
+		attacked[] hits = new attacked[5];
+		for (int n = 1; n <= 5; n++) {
+			GameObject root = Obj ("opponentBike" + n, null, at [n - 1].x, at [n - 1].y, at [n - 1].z);
+			GameObject opponent = Obj ("opponent" + n, root.transform);
+			opponent.AddComponent<Rigidbody> ();
+			GameObject rider = Obj ("opponentRider" + n, root.transform);
+			rider.tag = "Opponent";
+			Box (rider, 1, 2, 2);
+			rider.AddComponent<AudioSource> ();
+			// survive outlasts the 1.5 s after which the crashed bike is held back (attacked.cs:58).
+			AnimationClip survive = new AnimationClip { name = "survive", length = 3f };
+			Clips (rider, "race", "unstable").AddClip (survive, survive.name);
+			GameObject shadow = Obj ("shadow", rider.transform);
+			shadow.SetActive (false);
+			GameObject bar = Obj ("healthBar" + n);
+			bar.AddComponent<MeshRenderer> ();
+			bar.AddComponent<GUITexture> ();
+			bar.AddComponent<healthBar> ().target = rider.transform;
+
+			rider.AddComponent<opponentControl> ();
+			attacked a = rider.AddComponent<attacked> ();
+			a.Player = player.transform;
+			a.itself = rider.transform;
+			a.shadow = shadow.transform;
+			a.healthBar = bar.transform;
+			a.survive = survive;
+			riders [n - 1] = rider.transform;
+			hits [n - 1] = a;
+		}
+
+		positioningText pt = player.AddComponent<positioningText> ();
+		pt.positionNo = positionNo.GetComponent<TextMesh> ();
+		pt.itself = player.transform;
+		pt.bike1 = riders [0];
+		pt.bike2 = riders [1];
+		pt.bike3 = riders [2];
+		pt.bike4 = riders [3];
+		pt.playerBike = riders [4];
+
+		// The knockout pieces shared with "sceneNewEnv".
+		knockoutShared (player.transform, km, hits);
+	}
+}
