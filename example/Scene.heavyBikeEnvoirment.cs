@@ -5,6 +5,18 @@ using UnityEngine;
 
 public static partial class Scenes {
 	static void heavyBikeEnvoirment () {
+		knockoutHud ();
+		knockoutCountdown ();
+		Transform lap = knockoutLap (2.258852f, -0.872813f, 3241.802f);
+
+		// Track pieces: tracks lays the segments and puts lapComplete at the level's length.
+		tracks track = Obj ("tracks").AddComponent<tracks> ();
+		track.lapComplete = lap;
+		track.finalLap = Obj ("finalLap").transform;
+		track.snowEnterance = Obj ("snowEnterance").transform;
+		for (int i = 0; i < track.Track.Length; i++)
+			track.Track [i] = Prefab ("Track" + i);
+
 		// The bike root: translate moves it along local -x and steers it on local +y; Euler(270, 90, 0)
 		// maps these to world +z and -x. Start z as knockoutMovement.cs:133.
 		GameObject bike = Obj ("tallguyBike", null, 3f, 1.715639f, -1012.214f);
@@ -16,9 +28,10 @@ public static partial class Scenes {
 		player.AddComponent<Rigidbody> ().isKinematic = true;
 		player.AddComponent<AudioSource> ();
 		Clips (player, "race", "punch", "kick", "death", "survive", "waveHand");
+		// The reach of a punch or kick: a front rival beside the lane's edge (3.4 ahead) is in it.
 		GameObject attack = Obj ("PlayerAttack", player.transform);
 		attack.tag = "PlayerAttack";
-		Box (attack, 4, 2, 2);
+		Box (attack, 4, 2, 8);
 		GameObject positionNo = Obj ("positionNo", player.transform, 0, 3, 0);
 		positionNo.AddComponent<TextMesh> ();
 
@@ -30,13 +43,17 @@ public static partial class Scenes {
 
 		player.AddComponent<tallguyControls> ();
 		knockoutMovement km = player.AddComponent<knockoutMovement> ();
-		km.player = player.transform;
 		player.AddComponent<limitation> ().player = player.transform;
 		score sc = player.AddComponent<score> ();
 		sc.player = player.transform;
 		GameObject popup = Prefab ("scorePopup");
 		popup.AddComponent<TextMesh> ();
 		sc.scorePopup = popup.transform;
+
+		// The targets ride along with the bike, on an unrotated rail.
+		GameObject rail = Obj ("targets", bike.transform);
+		rail.transform.rotation = Quaternion.identity;
+		Transform[] targets = knockoutTargets (km, player.transform, rail.transform, -1.988218f, 7.498379f, 0f);
 
 		// The rivals: each root holds "opponentN" (its bike, with the Rigidbody knockoutMovement
 		// stops) and, as child 1, the rider. Fronts level with the player, rears behind, per side
@@ -49,7 +66,6 @@ public static partial class Scenes {
 			new Vector3 (7.498379f, 1.715639f, -1018.919f)
 		};
 		Transform[] riders = new Transform[5];
-		attacked[] hits = new attacked[5];
 		for (int n = 1; n <= 5; n++) {
 			GameObject root = Obj ("opponentBike" + n, null, at [n - 1].x, at [n - 1].y, at [n - 1].z);
 			GameObject opponent = Obj ("opponent" + n, root.transform);
@@ -75,8 +91,9 @@ public static partial class Scenes {
 			a.shadow = shadow.transform;
 			a.healthBar = bar.transform;
 			a.survive = survive;
+			a.leftTarget = targets [0];
+			a.rightTarget = targets [1];
 			riders [n - 1] = rider.transform;
-			hits [n - 1] = a;
 		}
 
 		positioningText pt = player.AddComponent<positioningText> ();
@@ -88,7 +105,7 @@ public static partial class Scenes {
 		pt.bike4 = riders [3];
 		pt.playerBike = riders [4];
 
-		// The knockout pieces shared with "sceneNewEnv".
-		knockoutShared (player.transform, km, hits);
+		MotorCamera cam = knockoutCamera (player.transform);
+		knockoutTraffic (player.transform, cam.GetComponent<Camera> (), new float[] { 0.8f, 2.7f, 4.6f }, 1.715639f);
 	}
 }
