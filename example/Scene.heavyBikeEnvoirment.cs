@@ -28,10 +28,14 @@ public static partial class Scenes {
 		player.AddComponent<Rigidbody> ().isKinematic = true;
 		player.AddComponent<AudioSource> ();
 		Clips (player, "race", "punch", "kick", "death", "survive", "waveHand");
-		// The reach of a punch or kick: a front rival beside the lane's edge (3.4 ahead) is in it.
-		GameObject attack = Obj ("PlayerAttack", player.transform);
-		attack.tag = "PlayerAttack";
-		Box (attack, 4, 2, 8);
+		// Hand and leg boxes reach beside and ahead of the bike (the rider faces back, so -z is
+		// ahead): a front rival (3.4 ahead) in the next lane is hit when the rider steers to the
+		// lane's edge.
+		foreach (float side in new float[] { 1.6f, -1.6f }) {
+			GameObject limb = Obj (side > 0 ? "hand" : "leg", player.transform, side, 0.5f, -2f);
+			limb.tag = "PlayerAttack";
+			Box (limb, 2, 1, 3);
+		}
 		GameObject positionNo = Obj ("positionNo", player.transform, 0, 3, 0);
 		positionNo.AddComponent<TextMesh> ();
 
@@ -56,14 +60,15 @@ public static partial class Scenes {
 		Transform[] targets = knockoutTargets (km, player.transform, rail.transform, -1.988218f, 7.498379f, 0f);
 
 		// The rivals: each root holds "opponentN" (its bike, with the Rigidbody knockoutMovement
-		// stops) and, as child 1, the rider. Fronts level with the player, rears behind, per side
-		// (knockoutMovement.cs:110-111, 134).
+		// stops) and, as child 1, the rider. opponent1 leads; per side a front just ahead of the player
+		// and a rear far enough behind that a crashed front is still ahead of it when its bike goes
+		// down 1.5 s later (knockoutMovement.cs:110-111, 134, 244).
 		Vector3[] at = {
 			new Vector3 (2.530927f, 1.715639f, -997.7325f),
 			new Vector3 (-1.988218f, 1.715639f, -1008.774f),
 			new Vector3 (7.498379f, 1.715639f, -1008.774f),
-			new Vector3 (-1.988218f, 1.715639f, -1018.919f),
-			new Vector3 (7.498379f, 1.715639f, -1018.919f)
+			new Vector3 (-1.988218f, 1.715639f, -1029.212f),
+			new Vector3 (7.498379f, 1.715639f, -1029.212f)
 		};
 		Transform[] riders = new Transform[5];
 		for (int n = 1; n <= 5; n++) {
