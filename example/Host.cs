@@ -18,6 +18,14 @@ public static class Host {
 		Driver.Reset ();
 	}
 
+	// Rides bike n, as the showroom's Play does, when the saved game owns it (bikes 1 and 2 are free).
+	public static bool Bike (int n) {
+		if (n > 2 && PlayerPrefs.GetString ("bike" + n) != "true")
+			return false;
+		bikeSelection.bikeCount = n;
+		return true;
+	}
+
 	public static string Start (string scene) {
 		Driver.LoadScene (scene);
 		return Driver.Stopped ?? "";

@@ -1,4 +1,4 @@
-// The host's start: dotnet run --project example -- [--prefs FILE] [--editor] [SCENE [COMMAND ...]]
+// The host's start: dotnet run --project example -- [--prefs FILE] [--bike N] [--editor] [SCENE [COMMAND ...]]
 // Commands come from the arguments, or one a line from standard input when none are given.
 using System;
 using System.Collections.Generic;
@@ -7,10 +7,13 @@ public static class Program {
 	public static int Main (string[] args) {
 		string prefs = "game.prefs";
 		bool editor = false;
+		int bike = 0;
 		var rest = new List<string> ();
 		for (int i = 0; i < args.Length; i++) {
 			if (args [i] == "--prefs" && i + 1 < args.Length)
 				prefs = args [++i];
+			else if (args [i] == "--bike" && i + 1 < args.Length)
+				bike = int.Parse (args [++i]);
 			else if (args [i] == "--editor")
 				editor = true;
 			else
@@ -18,6 +21,10 @@ public static class Program {
 		}
 		string scene = rest.Count > 0 ? rest [0] : "bikeSelectLevel 2";
 		Host.Setup (prefs, editor);
+		if (bike > 0 && !Host.Bike (bike)) {
+			Console.WriteLine ("bike " + bike + " is locked");
+			return 1;
+		}
 		string stopped = Host.Start (scene);
 		Console.Write (stopped);
 		if (stopped != "")

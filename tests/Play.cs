@@ -3,10 +3,21 @@ using System.IO;
 
 static class Play {
 	public static string Start (string scene, params string[] prefs) {
+		Setup (prefs);
+		return Host.Start (scene);
+	}
+
+	// As Start, riding bike n, as the showroom's Play would (it must be owned in the prefs).
+	public static string StartOn (int bike, string scene, params string[] prefs) {
+		Setup (prefs);
+		Xunit.Assert.True (Host.Bike (bike), "bike " + bike + " is locked");
+		return Host.Start (scene);
+	}
+
+	static void Setup (string[] prefs) {
 		string file = Path.Combine (Path.GetTempPath (), "bikegame-test-" + System.Guid.NewGuid ().ToString ("N") + ".prefs");
 		File.WriteAllLines (file, prefs);
 		Host.Setup (file);
-		return Host.Start (scene);
 	}
 
 	// Runs the commands one after another and returns all they printed.

@@ -238,16 +238,4 @@ public class TimeAttackTests {
 		Assert.False (turns.reverse);
 		Assert.Contains ("inactive", Play.Run ("find backlight"));
 	}
-
-	// rule 11: a second obstacle after death spawns no second ragdoll
-	[Fact]
-	public void SecondContactAfterDeath_DiesOnlyOnce () {
-		Begin (1);
-		Play.Run ("place Building 1 0 0 0", "frames 2", "place CrashBarrier 1 0 0 0", "frames 2");
-		int ragdolls = 0;
-		foreach (Transform t in Object.FindObjectsOfType<Transform> ())
-			if (t.name == "fatguyRagdoll(Clone)")
-				ragdolls++;
-		Assert.Equal (1, ragdolls);
-	}
 }

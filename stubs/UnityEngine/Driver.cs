@@ -174,7 +174,7 @@ namespace UnityEngine
 			if (button != null)
 			{
 				GUI.tapName = name;
-				GUI.tapRect = button.Rect;
+				GUI.tapPoint = button.Rect.center;
 				tapPos = new Vector2(button.Rect.x + button.Rect.width / 2, ScreenHeight - (button.Rect.y + button.Rect.height / 2));
 				Frame();
 				return true;

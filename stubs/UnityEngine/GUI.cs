@@ -66,8 +66,8 @@ namespace UnityEngine
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		static Vector2 offset;
 		internal static List<Drawn> record = new List<Drawn>();
-		internal static string tapName;   // the button the host tapped last frame, and where
-		internal static Rect tapRect;
+		internal static string tapName;   // the button the host tapped last frame, and where (its centre)
+		internal static Vector2 tapPoint;
 
 		// Before each script's OnGUI, as Unity does.
 		internal static void BeginCall()
@@ -126,7 +126,7 @@ namespace UnityEngine
 			string name = Pick(style, text, image);
 			Add("button", name, text, position, enabled);
 			Rect abs = Abs(position);
-			if (!enabled || tapName == null || tapName != name || !Near(abs, tapRect)) return false;
+			if (!enabled || tapName == null || tapName != name || !abs.Contains(tapPoint)) return false;
 			tapName = null;   // one press, one true
 			return true;
 		}
@@ -138,12 +138,6 @@ namespace UnityEngine
 			return TexName(image);
 		}
 		static string TexName(Texture t) { return ReferenceEquals(t, null) ? "" : t.name; }
-
-		static bool Near(Rect a, Rect b)
-		{
-			return System.Math.Abs(a.x - b.x) < 0.5f && System.Math.Abs(a.y - b.y) < 0.5f
-				&& System.Math.Abs(a.width - b.width) < 0.5f && System.Math.Abs(a.height - b.height) < 0.5f;
-		}
 	}
 
 	// Turns the GUI about a point (a loading spinner); the record keeps the unrotated rects.
