@@ -5,10 +5,9 @@ using UnityEngine;
 using Xunit;
 
 public class HeavybikeGameTests {
-	// Bike 2 as the showroom leaves it (a static of the menu), with the given prefs.
+	// Bike 2 (free), with the given prefs.
 	static void Begin (params string[] prefs) {
-		bikeSelection.bikeCount = 2;
-		Assert.Equal ("", Play.Start ("heavybikeGame", prefs));
+		Assert.Equal ("", Play.StartOn (2, "heavybikeGame", prefs));
 	}
 
 	// Past the countdown.
