@@ -79,14 +79,13 @@ public static partial class Scenes
 		AnimationClip stunt = endlessClip(rider, "stunt", 2f);
 
 		endlessMesh(mesh, rider.transform);
-		GameObject hand = Obj("hand", rider.transform);
-		hand.transform.localPosition = new Vector3(0.8f, 1f, 0.5f);
-		hand.tag = "PlayerAttack";
-		Box(hand, 0.4f, 0.4f, 0.4f);
-		GameObject leg = Obj("leg", rider.transform);
-		leg.transform.localPosition = new Vector3(-0.8f, 0.5f, 0.5f);
-		leg.tag = "PlayerAttack";
-		Box(leg, 0.4f, 0.4f, 0.4f);
+		// The hand and leg boxes span the body's box, so a contact reaches all three at once.
+		foreach (string limb in new[] { "hand", "leg" })
+		{
+			GameObject box = Obj(limb, rider.transform);
+			box.tag = "PlayerAttack";
+			Box(box, 1f, 2f, 2f).center = new Vector3(0f, 1f, 0f);
+		}
 
 		Component ctl = rider.AddComponent(control);
 		endlessSet(ctl, "race", race);
@@ -181,7 +180,7 @@ public static partial class Scenes
 	}
 
 	// TrafficManager with its 13 templates by checkpoint: 0-3 (start), 5-8 (checkpoint 1, cars drive
-	// sideways), 10-11 walkers, 12 a bike gangster; 4 and 9 are never picked.
+	// on), 10-11 walkers, 12 a bike gangster; 4 and 9 are never picked.
 	static TrafficManager endlessTraffic(Transform rider, Camera cam)
 	{
 		GameObject go = Obj("TrafficManager");
@@ -214,7 +213,7 @@ public static partial class Scenes
 	static GameObject endlessCar(string name)
 	{
 		GameObject car = Prefab(name);
-		Box(car, 2f, 1.5f, 4f);
+		Box(car, 4f, 1.5f, 2f);
 		car.AddComponent<MeshRenderer>();
 		car.AddComponent<carmove>();
 		return car;
@@ -243,8 +242,7 @@ public static partial class Scenes
 	static GameObject endlessGangsterBike(string name, Transform doll, Transform popup)
 	{
 		GameObject gang = Prefab(name);
-		Box(gang, 1f, 2f, 3f);
-		gang.AddComponent<CapsuleCollider>();
+		Box(gang, 3f, 2f, 0.8f);
 		gang.AddComponent<Rigidbody>();
 		GameObject rider = Obj("walkingStraight", gang.transform);
 		rider.transform.localPosition = Vector3.zero;
