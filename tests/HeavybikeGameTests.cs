@@ -92,8 +92,10 @@ public class HeavybikeGameTests {
 
 		// Stamina spent: the bar blinks; a touch on it with 1000 or more refills it for 1000.
 		endlessTallguyControl.score = 1200;
-		for (int i = 0; i < 17; i++)
+		for (int i = 0; i < 17; i++) {
 			Play.Run ("tap punchstyle", "wait 1.05");
+			System.Console.WriteLine (i + " " + endlessTallguyControl.staminaBarCounter + " " + Control.crash + " " + endlessmodeGraphics.gameMode);
+		}
 		Assert.Equal (0, endlessTallguyControl.staminaBarCounter);
 		Play.Run ("wait 1");
 		Play.Run ("touch 50 400", "frames 2", "release", "frames 1");
@@ -113,5 +115,59 @@ public class HeavybikeGameTests {
 		Assert.Contains ("label \"200\"", over);
 		Play.Run ("tap menuStyle", "frames 2");
 		Assert.Equal (200, PlayerPrefs.GetInt ("cash"));
+	}
+
+	// Rides the bike through the time trial's marker from 6 before it.
+	static void PassMarker () {
+		float z = Control.timefinish.position.z;
+		Place ("heavyBike", new Vector3 (3, 0, z - 6));
+		Play.Run ("frames 12");
+	}
+
+	[Fact]
+	public void TimeTrialWithTheTallRider () {
+		Begin ("show=i:1", "levels=i:1", "cash=i:0");
+		Go ();
+		string hud = Play.Run ("show");
+		Assert.Contains ("label \"00 : 59\"", hud);
+		Assert.Contains ("label \"0/5\"", hud);
+		Play.Run ("tap punchstyle", "wait 1.1");
+		Assert.Equal (17, endlessTallguyControl.staminaBarCounter);
+		PassMarker ();
+		hud = Play.Run ("show");
+		Assert.Contains ("label \"1/5\"", hud);
+		Assert.Contains ("label \"01 : 4", hud);
+		Assert.Equal (18, endlessTallguyControl.staminaBarCounter);
+		// Each marker counts once per 5 s; checkpoint 4 lies behind checkpoint 3 and comes by itself.
+		for (int i = 0; trackEndless.checkPoints < 5; i++) {
+			Play.Run ("wait 0.5");
+			if (i % 11 == 10)
+				PassMarker ();
+		}
+		// The finish is laid 100 ahead: the rider reaches it in under 2 s.
+		Assert.Equal ("Finish", GameObject.Find ("levelClear").tag);
+		Assert.Contains ("label \"5/5\"", Play.Run ("show"));
+		Play.Run ("wait 2");
+		Assert.True (endlessTallguyControl.levelClear);
+		Assert.Contains ("playing stunt", Play.Run ("find Player"));
+		Play.Run ("wait 2.5");
+		Assert.Equal ("LevelComplete", endlessmodeGraphics.gameMode);
+		Assert.Contains ("texture youwin", Play.Run ("show"));
+		Assert.Equal ("true", PlayerPrefs.GetString ("timeAttackUnlocked"));
+	}
+
+	[Fact]
+	public void TimeTrialTimeOver () {
+		Begin ("show=i:1", "levels=i:1", "cash=i:0");
+		Go ();
+		// The first marker out of reach: the minute runs out (slower while a gangster slows time).
+		Play.Run ("place TimeFinishLine(Clone) 2.47 -0.59 5000");
+		for (int i = 0; i < 80 && !endlessTallguyControl.timeover; i++)
+			Play.Run ("wait 1");
+		Assert.True (endlessTallguyControl.timeover);
+		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
+		Assert.Contains ("playing brake", Play.Run ("find Player"));
+		Play.Run ("wait 1.1");
+		Assert.Contains ("texture timeovertexture", Play.Run ("show"));
 	}
 }
