@@ -231,4 +231,65 @@ public class HeavybikeGameTests {
 		Assert.Equal (2, PlayerPrefs.GetInt ("show"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("cash"));
 	}
+
+	// Time-over is trackEndless's: the brake clip stays (no riding clip over it), an attack is
+	// dropped, and Game Over shows "time over".
+	[Fact]
+	public void TimeTrialTimeOverDropsAttacks () {
+		Begin ("show=i:1", "levels=i:1", "cash=i:0");
+		Go ();
+		Play.Run ("place TimeFinishLine(Clone) 2.47 -0.59 5000");
+		for (int i = 0; i < 400 && !endlessTallguyControl.timeover; i++)
+			Play.Run ("wait 0.2");
+		Assert.True (endlessTallguyControl.timeover);
+		int stamina = endlessTallguyControl.staminaBarCounter;
+		Play.Run ("tap punchstyle", "frames 2");
+		Assert.Equal (stamina, endlessTallguyControl.staminaBarCounter);
+		Assert.Contains ("playing brake", Play.Run ("find Player"));
+		Play.Run ("wait 1.1");
+		Assert.Contains ("texture timeovertexture", Play.Run ("show"));
+	}
+
+	// Only cars, barrels and gangsters turned 70 or more are crashes; a crashed rider cannot attack.
+	[Fact]
+	public void WhatCountsAsACrash () {
+		Begin ("show=i:1", "levels=i:0", "cash=i:0");
+		Go ();
+		HitRival ();
+		Place ("tallRival", Bike.position);
+		Play.Run ("frames 2");
+		Assert.False (Control.crash);
+		Drop (2, 180);
+		Assert.True (Control.crash);
+		Assert.Equal (2, Chances);
+		Assert.Equal (0, endlessTallguyControl.score);
+		Play.Run ("tap punchstyle", "frames 2");
+		Assert.Equal (18, endlessTallguyControl.staminaBarCounter);
+		Assert.DoesNotContain ("playing punch", Play.Run ("find Player"));
+	}
+
+	// Statics outlive the load: after a death, Retry starts a clean run from the saved score.
+	[Fact]
+	public void RetryAfterDeathStartsClean () {
+		Begin ("show=i:1", "levels=i:0", "cash=i:300");
+		Go ();
+		for (int i = 0; i < 5 && !endlessTallguyControl.isdead; i++) {
+			Drop (0);
+			Play.Run ("wait 2.1");
+		}
+		Play.Run ("wait 6");
+		Assert.Equal ("GameOver", endlessmodeGraphics.gameMode);
+		Play.Run ("tap retryStyle", "frames 2");
+		Assert.Equal (300, PlayerPrefs.GetInt ("cash"));
+		Assert.False (endlessTallguyControl.isdead);
+		Assert.False (endlessTallguyControl.startGame);
+		Assert.Equal (0f, endlessTallguyControl.distance);
+		Go ();
+		float z = Bike.position.z;
+		Play.Run ("tap punchstyle", "frames 1");
+		Assert.True (Bike.position.z > z);
+		Assert.Equal (17, endlessTallguyControl.staminaBarCounter);
+		Assert.Equal (300, endlessTallguyControl.score);
+		Assert.Equal (3, Chances);
+	}
 }
