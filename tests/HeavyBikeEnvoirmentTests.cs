@@ -156,6 +156,7 @@ public class HeavyBikeEnvoirmentTests {
 		Play.Run ("tap nextStyle");
 		Assert.Equal (0, PlayerPrefs.GetInt ("levels"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
+		Assert.Contains ("heavybikeGame", Application.loadedLevelName + Driver.Stopped);
 	}
 
 	[Fact]
