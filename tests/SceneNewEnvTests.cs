@@ -6,10 +6,10 @@ using Xunit;
 public class SceneNewEnvTests {
 	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
-	// Bike 1 (stamina 15), show = 1 (traffic), the given level and cash; runs through the countdown.
-	static void Race (int level, int cash = 0) {
+	// Bike 1 (stamina 15), the given level and cash, traffic unless show = 0; runs through the countdown.
+	static void Race (int level, int cash = 0, int show = 1) {
 		bikeSelection.bikeCount = 1;
-		Assert.Equal ("", Play.Start ("sceneNewEnv", "show=i:1", "KnockOutLevel=i:" + level, "cash=i:" + cash));
+		Assert.Equal ("", Play.Start ("sceneNewEnv", "show=i:" + show, "KnockOutLevel=i:" + level, "cash=i:" + cash));
 		Play.Run ("wait 5");
 		Assert.True (PlayerControl.startGame);
 	}
@@ -42,6 +42,17 @@ public class SceneNewEnvTests {
 		Play.Run (At ("opponent2", -1.988218f, 0.5341105f, Rider.position.z), "frames 1");
 	}
 
+	// Puts a spawned traffic object just ahead of the rider; the contact starts within three frames.
+	static void HitBy (GameObject thing) {
+		Play.Run (At (thing.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 3");
+	}
+
+	// The HUD grows a pressed dialog button in Update (graphicsStyle.cs Update), so the stand-in's
+	// tap misses it once (ENGINE_BUGS.md); the second tap lands.
+	static void Press (string button) {
+		Play.Run ("tap " + button, "tap " + button);
+	}
+
 	static GameObject Spawned (params string[] names) {
 		for (int s = 0; s < 40; s++) {
 			foreach (string n in names) {
@@ -67,7 +78,7 @@ public class SceneNewEnvTests {
 		string show = Play.Run ("frames 10", "show");
 		Assert.True (Rider.position.z > z0 + 10);
 		Assert.Contains ("label \"0\"", show);
-		Assert.Matches ("label \"[4-9]\"", show);
+		Assert.Contains ("label \"" + (int)PlayerControl.distance + "\"", show);
 		Assert.Contains ("texture staminaBar", show);
 		Assert.Contains ("button pauseStyle", show);
 		Assert.Equal (15f, graphicsStyle.MAX_HEALTH);
@@ -89,14 +100,14 @@ public class SceneNewEnvTests {
 		}
 		Assert.Equal (3, rival.count);
 		Assert.True (rival.GetComponent<opponentControls> ().crashed);
-		Play.Run ("wait 1");
+		Assert.Equal ("survive", rival.animation.current);
+		Play.Run ("wait 1.6");
 		Assert.Equal (500, PlayerControl.score);
+		Assert.Equal ("waveHand", Rider.animation.current);
+		Assert.InRange (GameObject.Find ("opponent2").transform.position.z - Rider.position.z, -32f, -30f);
 		Play.Run ("wait 1");
-		Assert.True (rival.GetComponent<opponentControls> ().bikeCrashed || !GameObject.Find ("opponent4").GetComponent<knockoutopponentTranslate> ().enabled);
-		Assert.Equal (Rider.position.z - 30f, GameObject.Find ("opponent2").transform.position.z, 1);
-		Play.Run ("wait 2");
-		Assert.Equal ("waveHand", Rider.GetComponent<Animation> ().current == "waveHand" ? "waveHand" : Rider.GetComponent<knockoutMovement> ().waveHand.name);
-		Assert.True (GameObject.Find ("opponent4").transform.position.z > Rider.position.z - 5f);
+		Assert.False (rival.GetComponent<opponentControls> ().bikeCrashed);
+		Assert.InRange (GameObject.Find ("opponent4").transform.position.z - Rider.position.z, -0.1f, 1.3f);
 	}
 
 	[Fact]
@@ -104,7 +115,7 @@ public class SceneNewEnvTests {
 		Race (1);
 		GameObject barrel = Spawned ("barrel1", "barrel2");
 		Assert.NotNull (barrel);
-		Play.Run (At (barrel.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 1");
+		HitBy (barrel);
 		Assert.True (Control.crash);
 		Assert.Equal ("survive", Rider.GetComponent<Animation> ().current);
 		Assert.True (knockoutMovement.playerCrashed);
@@ -114,7 +125,7 @@ public class SceneNewEnvTests {
 
 		GameObject car = Spawned ("Car1", "Car2");
 		Assert.NotNull (car);
-		Play.Run (At (car.name, Rider.position.x, 1f, Rider.position.z + 2.5f), "frames 1");
+		HitBy (car);
 		Assert.True (PlayerControl.isdead);
 		Assert.Equal ("death", Rider.GetComponent<Animation> ().current);
 		string show = Play.Run ("wait 2.5", "show");
@@ -133,7 +144,8 @@ public class SceneNewEnvTests {
 		string show = Play.Run ("wait 2.1", "show");
 		Assert.Equal ("LevelComplete", graphicsStyle.gameMode);
 		Assert.Contains ("label \"1/6\"", show);
-		Play.Run ("tap nextStyle", "frames 2");
+		Press ("nextStyle");
+		Play.Run ("frames 2");
 		Assert.Equal (2, PlayerPrefs.GetInt ("KnockOutLevel"));
 		Assert.False (Driver.FindAny ("opponent5").activeSelf);
 		Assert.True (Driver.FindAny ("opponent4").activeSelf);
@@ -148,7 +160,7 @@ public class SceneNewEnvTests {
 		Assert.Contains ("label \"1/2\"", show);
 		Assert.Contains ("label \"1000\"", show);
 		Assert.Equal ("true", PlayerPrefs.GetString ("endlessUnlocked"));
-		Play.Run ("tap nextStyle");
+		Press ("nextStyle");
 		Assert.Equal (0, PlayerPrefs.GetInt ("levels"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
 		Assert.True (Application.loadedLevelName == "heavybikeGame" || (Driver.Stopped ?? "").Contains ("heavybikeGame"));
@@ -156,7 +168,7 @@ public class SceneNewEnvTests {
 
 	[Fact]
 	public void StaminaRefillCostsAThousandAndPauseResumesOrLeaves () {
-		Race (1, 1000);
+		Race (1, 1000, 0);
 		for (int i = 0; i < 15; i++)
 			Play.Run ("touch 1190 90", "frames 1", "release", "wait 1.05");
 		Assert.Equal (0, PlayerControl.staminaBarCounter);
@@ -169,14 +181,16 @@ public class SceneNewEnvTests {
 		Play.Run ("tap pauseStyle", "frames 1");
 		Assert.Equal ("Pause", graphicsStyle.gameMode);
 		Assert.Equal (0f, Time.timeScale);
-		Play.Run ("tap resumeStyle", "frames 1");
+		Press ("resumeStyle");
+		Play.Run ("frames 1");
 		Assert.Equal ("Idle", graphicsStyle.gameMode);
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal ("Pause", graphicsStyle.gameMode);
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal (1f, Time.timeScale);
 		PlayerPrefs.SetInt ("KnockOutLevel", 3);
-		Play.Run ("key Escape", "frames 1", "tap menuStyle");
+		Play.Run ("key Escape", "frames 1");
+		Press ("menuStyle");
 		Assert.Equal (1, PlayerPrefs.GetInt ("KnockOutLevel"));
 	}
 
@@ -198,7 +212,7 @@ public class SceneNewEnvTests {
 	public void RegroupAfterABarrelCrashCompletes () {
 		Race (1);
 		GameObject barrel = Spawned ("barrel1", "barrel2");
-		Play.Run (At (barrel.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 1");
+		HitBy (barrel);
 		Assert.True (knockoutMovement.enter && knockoutMovement.rightenter);
 		Play.Run ("touch 90 90", "frames 1", "release", "frames 1");
 		Assert.Equal (15, PlayerControl.staminaBarCounter);
