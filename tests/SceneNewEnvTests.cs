@@ -99,6 +99,7 @@ public class SceneNewEnvTests {
 			PunchOpponent2 ();
 		}
 		Assert.Equal (3, rival.count);
+		Assert.Equal ("0", rival.healthBar.renderer.material.mainTexture.name);
 		Assert.True (rival.GetComponent<opponentControls> ().crashed);
 		Assert.Equal ("survive", rival.animation.current);
 		Play.Run ("wait 1.6");
@@ -172,6 +173,7 @@ public class SceneNewEnvTests {
 		for (int i = 0; i < 15; i++)
 			Play.Run ("touch 1190 90", "frames 1", "release", "wait 1.05");
 		Assert.Equal (0, PlayerControl.staminaBarCounter);
+		Assert.Contains ("texture staminabr-", Play.Run ("wait 1", "show"));
 		Play.Run ("touch 1190 90", "frames 1", "release", "frames 1");
 		Assert.False (Control.isAttacking);
 		Play.Run ("touch 50 400", "frames 2", "release", "frames 1");
