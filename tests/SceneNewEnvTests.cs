@@ -47,12 +47,6 @@ public class SceneNewEnvTests {
 		Play.Run (At (thing.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 3");
 	}
 
-	// The HUD grows a pressed dialog button in Update (graphicsStyle.cs Update), so the stand-in's
-	// tap misses it once (ENGINE_BUGS.md); the second tap lands.
-	static void Press (string button) {
-		Play.Run ("tap " + button, "tap " + button);
-	}
-
 	static GameObject Spawned (params string[] names) {
 		for (int s = 0; s < 40; s++) {
 			foreach (string n in names) {
@@ -145,7 +139,7 @@ public class SceneNewEnvTests {
 		string show = Play.Run ("wait 2.1", "show");
 		Assert.Equal ("LevelComplete", graphicsStyle.gameMode);
 		Assert.Contains ("label \"1/6\"", show);
-		Press ("nextStyle");
+		Play.Run ("tap nextStyle");
 		Play.Run ("frames 2");
 		Assert.Equal (2, PlayerPrefs.GetInt ("KnockOutLevel"));
 		Assert.False (Driver.FindAny ("opponent5").activeSelf);
@@ -161,7 +155,7 @@ public class SceneNewEnvTests {
 		Assert.Contains ("label \"1/2\"", show);
 		Assert.Contains ("label \"1000\"", show);
 		Assert.Equal ("true", PlayerPrefs.GetString ("endlessUnlocked"));
-		Press ("nextStyle");
+		Play.Run ("tap nextStyle");
 		Assert.Equal (0, PlayerPrefs.GetInt ("levels"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
 		Assert.True (Application.loadedLevelName == "heavybikeGame" || (Driver.Stopped ?? "").Contains ("heavybikeGame"));
@@ -183,7 +177,7 @@ public class SceneNewEnvTests {
 		Play.Run ("tap pauseStyle", "frames 1");
 		Assert.Equal ("Pause", graphicsStyle.gameMode);
 		Assert.Equal (0f, Time.timeScale);
-		Press ("resumeStyle");
+		Play.Run ("tap resumeStyle");
 		Play.Run ("frames 1");
 		Assert.Equal ("Idle", graphicsStyle.gameMode);
 		Play.Run ("key Escape", "frames 1");
@@ -192,7 +186,7 @@ public class SceneNewEnvTests {
 		Assert.Equal (1f, Time.timeScale);
 		PlayerPrefs.SetInt ("KnockOutLevel", 3);
 		Play.Run ("key Escape", "frames 1");
-		Press ("menuStyle");
+		Play.Run ("tap menuStyle");
 		Assert.Equal (1, PlayerPrefs.GetInt ("KnockOutLevel"));
 	}
 
