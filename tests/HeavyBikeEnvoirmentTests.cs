@@ -9,8 +9,7 @@ public class HeavyBikeEnvoirmentTests {
 	// Bike 2 (the showroom's tall bike, stamina 18), show = 1 (traffic), the given level and cash;
 	// runs through the countdown.
 	static void Race (int level, int cash = 0) {
-		bikeSelection.bikeCount = 2;
-		Assert.Equal ("", Play.Start ("heavyBikeEnvoirment", "show=i:1", "KnockOutLevel=i:" + level, "cash=i:" + cash));
+		Assert.Equal ("", Play.StartOn (2, "heavyBikeEnvoirment", "show=i:1", "KnockOutLevel=i:" + level, "cash=i:" + cash));
 		Play.Run ("wait 5");
 		Assert.True (tallguyControls.startGame);
 	}
