@@ -8,7 +8,9 @@ public static partial class Scenes {
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera> ();
 		GameObject music = Obj ("bgMusic");
-		music.AddComponent<AudioSource> ();
+		AudioClip song = new AudioClip ();
+		song.name = "menuMusic";
+		music.AddComponent<AudioSource> ().clip = song;
 
 		// Showroom: bikes 10 apart along z; the camera (myself) stops at bike + (3.5, 2.5, 0) and the
 		// buy button's ray runs 10 units toward -x from there, into the bike's box.
@@ -25,6 +27,22 @@ public static partial class Scenes {
 				Box (bike, 2, 6, 2);
 			bikes [i] = bike.transform;
 		}
+
+		// Before the list's items, so one back key press in the list only returns to the showroom.
+		bikeSelection s = showroom.AddComponent<bikeSelection> ();
+		s.bike1 = bikes [0];
+		s.bike2 = bikes [1];
+		s.bike3 = bikes [2];
+		s.bike4 = bikes [3];
+		s.bike5 = bikes [4];
+		s.bike6 = bikes [5];
+		s.bike7 = bikes [6];
+		s.bike8 = bikes [7];
+		s.bike9 = bikes [8];
+		s.bike10 = bikes [9];
+		s.myself = cam.transform;
+		s.bgMusic = music.transform;
+		s.bikeSelectionMode = showroom.transform;
 
 		// Mode list, shown in place of the showroom; changeTextures sits outside it and sets its pictures.
 		GameObject root = Obj ("UI Root");
@@ -55,20 +73,6 @@ public static partial class Scenes {
 		textures.bikeSelectionMode = showroom.transform;
 		textures.levelSelection = list.transform;
 
-		bikeSelection s = showroom.AddComponent<bikeSelection> ();
-		s.bike1 = bikes [0];
-		s.bike2 = bikes [1];
-		s.bike3 = bikes [2];
-		s.bike4 = bikes [3];
-		s.bike5 = bikes [4];
-		s.bike6 = bikes [5];
-		s.bike7 = bikes [6];
-		s.bike8 = bikes [7];
-		s.bike9 = bikes [8];
-		s.bike10 = bikes [9];
-		s.myself = cam.transform;
-		s.bgMusic = music.transform;
-		s.bikeSelectionMode = showroom.transform;
 		s.levelSelection = list.transform;
 		list.SetActive (false);
 	}

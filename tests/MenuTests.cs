@@ -140,10 +140,15 @@ public class MenuTests {
 
 	[Fact]
 	public void BundlePurchaseOnlyByTheBillingEvent () {
-		Showroom ("show=i:1", "cash=i:1000");
-		string s = Play.Run ("tap play", "frames 1", "tap Item 1", "show");
-		Assert.Contains ("HideAdmobInterstitial", s);
-		s = Play.Run ("key Escape", "frames 1", "tap nextBtn", "tap nextBtn", "wait 5", "show");
+		// Not bought: the list and the time attack's HUD make their ad calls.
+		Showroom ("show=i:1", "cash=i:1000", "timeAttackUnlocked=s:true");
+		string s = Play.Run ("tap play", "frames 1", "show", "tap Item 1", "frames 10", "show");
+		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
+		Assert.Contains ("event ads HideAdmobInterstitial", s);
+		Assert.Contains ("event ads HideBanner", s);
+
+		Showroom ("show=i:1", "cash=i:1000", "timeAttackUnlocked=s:true");
+		s = Play.Run ("tap nextBtn", "tap nextBtn", "wait 5", "show");
 		Assert.DoesNotContain ("button play", s);
 		Assert.Equal ("", PlayerPrefs.GetString ("bundlePurchase"));
 
@@ -156,8 +161,9 @@ public class MenuTests {
 		s = Play.Run ("frames 1", "show");
 		Assert.Contains ("button play", s);
 		Assert.Contains (Label ("$ 1000"), s);
-		s = Play.Run ("tap play", "frames 1", "tap Item 1", "show");
-		Assert.DoesNotContain ("HideAdmobInterstitial", s);
+		s = Play.Run ("tap play", "frames 1", "tap Item 1", "frames 10", "show");
+		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
+		Assert.DoesNotContain ("event ads", s);
 	}
 
 	[Fact]
