@@ -1,7 +1,6 @@
 // The menus (issue 3, GAPS.md A): the showroom "bikeSelectLevel 2", its mode list, and "mainMenu3",
 // played through the host as a player would.
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -152,8 +151,7 @@ public class MenuTests {
 		Assert.DoesNotContain ("button play", s);
 		Assert.Equal ("", PlayerPrefs.GetString ("bundlePurchase"));
 
-		var raise = (Action<string, string>)typeof(INABSListener).GetField ("veryficationEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue (null);
-		raise ("d", "s");
+		INABSListener.Raise ("d", "s");
 		Assert.Equal ("true", PlayerPrefs.GetString ("bundlePurchase"));
 		for (int i = 3; i <= 10; i++)
 			Assert.Equal ("true", PlayerPrefs.GetString ("bike" + i));
