@@ -115,8 +115,10 @@ public static class Host {
 		if (go == null)
 			return "no object named " + name + "\n";
 		Animation a = go.GetComponent<Animation> ();
+		Renderer r = go.GetComponent<Renderer> ();
 		return go.name + " at " + V (go.transform.position) + (go.activeInHierarchy ? " active" : " inactive")
-			+ (a != null && a.current != null ? " playing " + a.current : "") + "\n";
+			+ (a != null && a.current != null ? " playing " + a.current : "")
+			+ (r != null && r.material.mainTexture != null ? " texture " + r.material.mainTexture.name : "") + "\n";
 	}
 
 	static string Place (string[] w) {
