@@ -158,7 +158,6 @@ public static partial class Scenes
 		// The targets ride along with parent: the rear rival closes on them at its skip speed
 		// while both move on at the race speed.
 		float baseX = parent == null ? 0 : parent.position.x;
-		float baseZ = parent == null ? 0 : parent.position.z;
 		Transform[] t = {
 			Obj("leftTarget", parent, leftX - baseX, y, -2f).transform,
 			Obj("rightTarget", parent, rightX - baseX, y, -2f).transform,
