@@ -139,7 +139,7 @@ public static partial class Scenes
 
 		GameObject line = Prefab("TimeFinishLine");
 		line.AddComponent<MeshRenderer>();
-		Box(line, 20f, 20f, 2f, true);
+		Box(line, 2f, 20f, 20f, true);
 		track.TimeFinishLine = line;
 		track.scorePopup = endlessPopup();
 	}

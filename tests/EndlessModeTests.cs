@@ -1,4 +1,6 @@
 // "endlessMode" (issue 4): the fat rider's endless run and time trial, played through the host.
+using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -11,46 +13,66 @@ public class EndlessModeTests {
 		Assert.Equal ("", Play.Start ("endlessMode", all.ToArray ()));
 	}
 
-	// Past the countdown.
-	static void Go () {
-		Play.Run ("wait 4.5");
+	// Runs the countdown out; returns the first frame's screen after GO.
+	static string Go () {
+		Play.Run ("frames 1");
+		for (int i = 0; i < 400 && !endlessmodeControl.startGame; i++)
+			Play.Run ("frames 1");
 		Assert.True (endlessmodeControl.startGame);
+		return Play.Run ("frames 1", "show");
 	}
 
 	static GameObject Rider { get { return GameObject.Find ("Fatguy-on-harley_animated-FBX 1"); } }
+	static endlessmodeControl Control { get { return Rider.GetComponent<endlessmodeControl> (); } }
+	static endlessmodeGraphics Hud { get { return GameObject.Find ("graphics").GetComponent<endlessmodeGraphics> (); } }
 	static Transform Bike { get { return Rider.transform.root; } }
 
-	static string Place (string name, Vector3 p) {
-		return Play.Run (string.Format (System.Globalization.CultureInfo.InvariantCulture, "place {0} {1} {2} {3}", name, p.x, p.y, p.z));
+	static void Place (string name, float x, float z) {
+		Play.Run (string.Format (CultureInfo.InvariantCulture, "place {0} {1} 0 {2}", name, x, z));
 	}
 
-	// Puts the rival's hit box on the rider's hand for a frame or two.
-	static void HitFatRival () {
-		Vector3 hand = Rider.transform.Find ("hand").position;
-		Place ("fatRival", new Vector3 (hand.x, 0, hand.z));
+	// Rides off the road (clear of the traffic) until an object of that name is on it; then the
+	// bike is put 4 behind it, in its lane.
+	static void RideInto (string name) {
+		GameObject thing = null;
+		for (int i = 0; i < 120 && thing == null; i++) {
+			Place ("fatBike", -20, Bike.position.z);
+			Play.Run ("wait 0.5");
+			thing = GameObject.Find (name);
+		}
+		Assert.NotNull (thing);
+		Place ("fatBike", thing.transform.position.x, thing.transform.position.z - 4);
+		Play.Run ("frames 8");
+	}
+
+	static void HitRival (string root) {
+		Place (root, Bike.position.x - 0.6f, Bike.position.z);
 		Play.Run ("frames 2");
 	}
 
-	static void AwayFatRival () {
-		Place ("fatRival", new Vector3 (-5, 0, Bike.position.z));
+	static void AwayRival (string root) {
+		Place (root, -5, Bike.position.z);
 		Play.Run ("frames 1");
 	}
 
 	[Fact]
 	public void StartAndRide () {
 		Begin ("levels=i:0", "cash=i:0");
-		string first = Play.Run ("frames 2", "show");
-		Assert.Contains ("texture three", first);
+		Assert.Contains ("texture three", Play.Run ("frames 2", "show"));
+		Assert.Contains ("texture two", Play.Run ("wait 1.6", "show"));
+		Assert.Contains ("texture one", Play.Run ("wait 1.2", "show"));
+		Assert.Contains ("texture go", Play.Run ("wait 0.8", "show"));
 		Go ();
-		float z = endlessmodeControl.distance;
+		float d = endlessmodeControl.distance;
 		string hud = Play.Run ("frames 50", "show");
-		Assert.True (endlessmodeControl.distance > z + 50);
+		Assert.True (endlessmodeControl.distance > d + 50);
 		Assert.Contains ("label \"0\"", hud);
 		Assert.Contains ("label \"" + (int)endlessmodeControl.distance + "\"", hud);
-		Assert.Equal (3, System.Text.RegularExpressions.Regex.Matches (hud, "texture filledCircle1").Count);
+		Assert.Equal (3, Regex.Matches (hud, "texture filledCircle1").Count);
 		Assert.Contains ("button pauseStyle", hud);
 		Assert.Equal (15, endlessmodeControl.staminaBarCounter);
 		Assert.Equal (15f, endlessmodeGraphics.MAX_HEALTH);
+		Assert.Contains ("fatRival at (1.20, 0.00, " + Bike.position.z.ToString ("0.00", CultureInfo.InvariantCulture), Play.Run ("find fatRival"));
 		// The root (playerTranslate) and the rider (turn) both steer, each to its own edge.
 		Play.Run ("tilt 1", "wait 3");
 		Assert.InRange (Rider.transform.position.x, 5.5f, 7.1f);
@@ -64,25 +86,166 @@ public class EndlessModeTests {
 		Go ();
 		Play.Run ("tap punchstyle");
 		Assert.Equal (14, endlessmodeControl.staminaBarCounter);
-		Assert.True (Rider.GetComponent<endlessmodeControl> ().isAttacking);
+		Assert.True (Control.isAttacking);
 		Assert.Contains ("playing punch", Play.Run ("find Fatguy-on-harley_animated-FBX 1"));
 		Play.Run ("tap punchstyle");
 		Assert.Equal (14, endlessmodeControl.staminaBarCounter);
-		HitFatRival ();
+		HitRival ("fatRival");
 		Assert.Equal (100, endlessmodeControl.score);
 		Assert.Contains ("playing unstable", Play.Run ("find opponent"));
 		Play.Run ("wait 1.1");
-		Assert.False (Rider.GetComponent<endlessmodeControl> ().isAttacking);
+		Assert.False (Control.isAttacking);
 		Assert.Contains ("playing race", Play.Run ("find opponent"));
 		for (int i = 0; i < 2; i++) {
-			AwayFatRival ();
+			AwayRival ("fatRival");
 			Play.Run ("tap kickstyle");
-			HitFatRival ();
+			HitRival ("fatRival");
 			Play.Run ("wait 1.1");
 		}
 		Assert.True (GameObject.Find ("opponent").GetComponent<controls> ().crashed);
+		Assert.Contains ("playing survive", Play.Run ("find opponent"));
 		Assert.Equal (500, endlessmodeControl.score);
 		Play.Run ("wait 2");
 		Assert.True (GameObject.Find ("fatRival").transform.position.z < Bike.position.z - 10);
+		Assert.Equal (12, endlessmodeControl.staminaBarCounter);
+	}
+
+	[Fact]
+	public void TrafficCrashesAndGameOver () {
+		Begin ("levels=i:0", "cash=i:0");
+		Go ();
+		RideInto ("gangster(Clone)");
+		Assert.True (Control.crash);
+		Assert.Equal (2, Hud.chances);
+		Assert.Contains ("playing survive", Play.Run ("find Fatguy-on-harley_animated-FBX 1"));
+		float z = Bike.position.z;
+		Play.Run ("wait 1");
+		Assert.Equal (z, Bike.position.z);
+		Play.Run ("wait 1.1");
+		Assert.False (Control.crash);
+
+		RideInto ("walkingStraight(Clone)");
+		Assert.Equal (50, endlessmodeControl.score);
+		Assert.False (Control.crash);
+		Assert.NotNull (GameObject.Find ("gangsterRagdoll(Clone)"));
+
+		RideInto ("Car(Clone)");
+		Assert.Equal (1, Hud.chances);
+		Play.Run ("wait 2.1");
+		Transform car = GameObject.Find ("Car(Clone)").transform;
+		Place ("fatBike", car.position.x, car.position.z - 4);
+		for (int i = 0; i < 50 && !endlessmodeControl.isdead; i++)
+			Play.Run ("frames 1");
+		Assert.True (endlessmodeControl.isdead);
+		Assert.Contains ("playing death", Play.Run ("find Fatguy-on-harley_animated-FBX 1"));
+		Assert.Equal ("Bip01", GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target.name);
+		Assert.False (Rider.transform.Find ("biker_fat-01").gameObject.activeSelf);
+		Assert.Equal (0.5f, Time.timeScale);
+		Assert.DoesNotContain ("pauseStyle", Play.Run ("show"));
+
+		string over = Play.Run ("wait 6.2", "show");
+		Assert.Contains ("texture gameovertexture", over);
+		Assert.Contains ("label \"50\"", over);
+		// The distance the HUD last drew, a frame before the death.
+		int shown = int.Parse (Regex.Matches (over, "label \"(\\d+)\"")[1].Groups[1].Value);
+		Assert.InRange (shown, endlessmodeControl.distance - 2, endlessmodeControl.distance);
+		string menu = Play.Run ("tap menuStyle", "frames 1");
+		Assert.Contains ("cash=i:50", Play.Run ("prefs"));
+		Assert.Contains ("bikeSelectLevel 2", menu + Play.Run ("show"));
+	}
+
+	[Fact]
+	public void StaminaBlinksAndRefills () {
+		Begin ("levels=i:0", "cash=i:1000");
+		Go ();
+		for (int i = 0; i < 40 && endlessmodeControl.staminaBarCounter > 0; i++)
+			Play.Run ("tap punchstyle", "wait 1.02");
+		Assert.Equal (0, endlessmodeControl.staminaBarCounter);
+		Assert.Equal (0f, endlessmodeGraphics.MAX_HEALTH);
+		string a = Play.Run ("wait 0.3", "show"), b = Play.Run ("wait 0.5", "show");
+		Assert.Contains ("staminabr-red_BG", a + b);
+		Assert.Contains ("staminabr-Green_BG", a + b);
+		Play.Run ("tap punchstyle", "frames 1");
+		Assert.False (Control.isAttacking);
+		Play.Run ("touch 50 400", "frames 2", "release", "frames 1");
+		Assert.Equal (15, endlessmodeControl.staminaBarCounter);
+		Assert.Equal (0, endlessmodeControl.score);
+		Assert.Contains ("staminabr-Green_BG", Play.Run ("show"));
+	}
+
+	[Fact]
+	public void PauseResumeNewGameMenu () {
+		Begin ("levels=i:0", "cash=i:300");
+		Go ();
+		string paused = Play.Run ("tap pauseStyle", "frames 1", "show");
+		Assert.Contains ("button resumeStyle", paused);
+		Assert.Contains ("button newGameStyle", paused);
+		Assert.Contains ("button menuStyle", paused);
+		float z = Bike.position.z;
+		Play.Run ("frames 20");
+		Assert.Equal (z, Bike.position.z);
+		Play.Run ("tap resumeStyle", "frames 5");
+		Assert.True (Bike.position.z > z);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Equal ("Pause", endlessmodeGraphics.gameMode);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Contains ("load endlessMode", Play.Run ("tap newGameStyle", "frames 1", "show"));
+		Assert.False (endlessmodeControl.startGame);
+		Go ();
+		Assert.Equal (300, endlessmodeControl.score);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Contains ("bikeSelectLevel 2", Play.Run ("tap menuStyle", "frames 1", "show"));
+	}
+
+	[Fact]
+	public void TimeTrialCheckpointsToLevelComplete () {
+		Begin ("levels=i:1", "cash=i:0");
+		string hud = Go ();
+		Assert.Contains ("label \"01 : 00\"", hud);
+		Assert.Contains ("label \"0/5\"", hud);
+		Play.Run ("tap punchstyle", "wait 1.1");
+		float timer = Rider.GetComponent<trackEndless> ().timer;
+		Place ("fatBike", 3, 88);
+		string first = Play.Run ("frames 10", "show");
+		Assert.Contains ("label \"1/5\"", first);
+		Assert.Equal (15, endlessmodeControl.staminaBarCounter);
+		Assert.Equal (timer + 50, Rider.GetComponent<trackEndless> ().timer, 0.5f);
+		Assert.Equal ("CheckPoint 1 Cleared!", GameObject.Find ("scorePopup(Clone)").GetComponent<TextMesh> ().text);
+		for (int i = 0; i < 40 && trackEndless.checkPoints < 5; i++) {
+			Transform marker = GameObject.Find ("TimeFinishLine(Clone)").transform;
+			if (marker.position.z > Bike.position.z + 10)
+				Place ("fatBike", 3, marker.position.z - 8);
+			Play.Run ("wait 1");
+		}
+		Assert.Contains ("label \"5/5\"", Play.Run ("show"));
+		GameObject finish = GameObject.Find ("levelClear");
+		Assert.Equal ("Finish", finish.tag);
+		Place ("fatBike", 3, finish.transform.position.z - 8);
+		Play.Run ("frames 15");
+		Assert.True (MotorCamera.reverse);
+		Assert.Contains ("playing stunt", Play.Run ("find Fatguy-on-harley_animated-FBX 1"));
+		string done = Play.Run ("wait 2.1", "show");
+		Assert.Contains ("texture youwin", done);
+		Assert.Contains ("timeAttackUnlocked=s:true", Play.Run ("prefs"));
+	}
+
+	[Fact]
+	public void TimeTrialTimeOver () {
+		Begin ("levels=i:1", "cash=i:0");
+		Go ();
+		// Off the road, so no crash stops the clock.
+		Place ("fatBike", -20, -5000);
+		for (int i = 0; i < 80 && !endlessmodeControl.timeover; i++)
+			Play.Run ("wait 1");
+		Assert.True (endlessmodeControl.timeover);
+		Assert.Equal (0, trackEndless.checkPoints);
+		Assert.Contains ("playing brake", Play.Run ("find Fatguy-on-harley_animated-FBX 1"));
+		Play.Run ("tap punchstyle");
+		Assert.False (Control.isAttacking);
+		string over = Play.Run ("wait 1.1", "show");
+		Assert.Contains ("texture timeovertexture", over);
+		Assert.DoesNotContain ("texture gameovertexture", over);
 	}
 }
