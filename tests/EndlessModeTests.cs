@@ -149,9 +149,45 @@ public class EndlessModeTests {
 		// The distance the HUD last drew, a frame before the death.
 		int shown = int.Parse (Regex.Matches (over, "label \"(\\d+)\"")[1].Groups[1].Value);
 		Assert.InRange (shown, endlessmodeControl.distance - 2, endlessmodeControl.distance);
-		string menu = Play.Run ("tap menuStyle", "frames 1");
+		Assert.Contains ("load endlessMode", Play.Run ("tap retryStyle", "frames 1", "show"));
 		Assert.Contains ("cash=i:50", Play.Run ("prefs"));
-		Assert.Contains ("bikeSelectLevel 2", menu + Play.Run ("show"));
+		string again = Go ();
+		Assert.False (endlessmodeControl.isdead);
+		Assert.Contains ("label \"50\"", again);
+		Assert.Equal (3, Regex.Matches (again, "texture filledCircle1").Count);
+	}
+
+	// Rivals are no crash; an attack asked for while crashed is dropped, not kept for later.
+	[Fact]
+	public void RivalIsNoCrashAndCrashDropsAttacks () {
+		Begin ("levels=i:0", "cash=i:0");
+		Go ();
+		HitRival ("tallRival");
+		Assert.False (Control.crash);
+		Assert.Equal (0, endlessmodeControl.score);
+		Assert.Equal (0, GameObject.Find ("opponentTallguys").GetComponent<endlessAttack> ().count);
+		AwayRival ("tallRival");
+		RideInto ("gangster(Clone)");
+		Assert.True (Control.crash);
+		Play.Run ("tap punchstyle", "frames 1");
+		Assert.Equal (15, endlessmodeControl.staminaBarCounter);
+		Play.Run ("wait 2.1");
+		Assert.False (Control.crash);
+		Assert.Equal (15, endlessmodeControl.staminaBarCounter);
+		Assert.Contains ("playing race", Play.Run ("find Fatguy-on-harley_animated-FBX 1"));
+	}
+
+	// Under 1000 a touch on the bar refills nothing and costs nothing.
+	[Fact]
+	public void NoRefillUnder1000 () {
+		Begin ("levels=i:0", "cash=i:999");
+		Go ();
+		for (int i = 0; i < 40 && endlessmodeControl.staminaBarCounter > 0; i++)
+			Play.Run ("tap kickstyle", "wait 1.02");
+		Play.Run ("touch 50 400", "frames 2", "release", "frames 1");
+		Assert.Equal (0, endlessmodeControl.staminaBarCounter);
+		Assert.Equal (999, endlessmodeControl.score);
+		Assert.False (endlessmodeControl.emptyStamina);
 	}
 
 	[Fact]
@@ -213,6 +249,12 @@ public class EndlessModeTests {
 		Assert.Equal (15, endlessmodeControl.staminaBarCounter);
 		Assert.Equal (timer + 50, Rider.GetComponent<trackEndless> ().timer, 0.5f);
 		Assert.Equal ("CheckPoint 1 Cleared!", GameObject.Find ("scorePopup(Clone)").GetComponent<TextMesh> ().text);
+		// Checkpoints alternate: +50 s with no new road, then +47 s with one.
+		Play.Run ("wait 5.1");
+		timer = Rider.GetComponent<trackEndless> ().timer;
+		Place ("fatBike", 3, 1183);
+		Assert.Contains ("label \"2/5\"", Play.Run ("frames 10", "show"));
+		Assert.Equal (timer + 47, Rider.GetComponent<trackEndless> ().timer, 0.5f);
 		for (int i = 0; i < 40 && trackEndless.checkPoints < 5; i++) {
 			Transform marker = GameObject.Find ("TimeFinishLine(Clone)").transform;
 			if (marker.position.z > Bike.position.z + 10)
@@ -229,6 +271,25 @@ public class EndlessModeTests {
 		string done = Play.Run ("wait 2.1", "show");
 		Assert.Contains ("texture youwin", done);
 		Assert.Contains ("timeAttackUnlocked=s:true", Play.Run ("prefs"));
+		Play.Run ("tap replayStyle", "frames 1");
+		Go ();
+		Assert.False (MotorCamera.reverse);
+	}
+
+	// A new game started just past a marker (the rider 9 beyond it) counts no checkpoint at load.
+	[Fact]
+	public void NewGamePastAMarkerStartsAtZero () {
+		Begin ("levels=i:1", "cash=i:0");
+		Go ();
+		Place ("fatBike", 3, 88);
+		Play.Run ("frames 10");
+		Place ("fatBike", 3, 1200 - 1.2f);
+		Play.Run ("frames 2");
+		Assert.True (endlessmodeControl.distance <= -5);
+		Play.Run ("key Escape", "frames 1", "tap newGameStyle", "frames 1");
+		Play.Run ("frames 5");
+		Assert.Equal (0, trackEndless.checkPoints);
+		Assert.Contains ("label \"0/5\"", Go ());
 	}
 
 	[Fact]
