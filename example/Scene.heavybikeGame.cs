@@ -16,8 +16,6 @@ public static partial class Scenes
 		GameObject rider = endlessRider(bike.transform, "Player", "biker-v3",
 			typeof(endlessTallguyControl), typeof(score));
 		rider.AddComponent<limitation>().player = rider.transform;
-		// trackEndless turns the marker 90 degrees: 20 across the road, 2 along it (HOST_BUGS tall→endless).
-		rider.GetComponent<trackEndless>().TimeFinishLine.GetComponent<BoxCollider>().size = new Vector3(2f, 20f, 20f);
 		translate move = bike.AddComponent<translate>();
 		move.player = bike.transform;
 		move.childplayer = rider.transform;
