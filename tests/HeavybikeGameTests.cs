@@ -119,12 +119,17 @@ public class HeavybikeGameTests {
 		Assert.Equal (18, endlessTallguyControl.staminaBarCounter);
 		Assert.Equal (score - 1000, endlessTallguyControl.score);
 
-		// Pause with the back key, Resume; then the button, New Game reloads.
+		// Pause with the back key, Resume; then with the button, and the back key resumes.
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal ("Pause", endlessmodeGraphics.gameMode);
 		Assert.Equal (0f, Time.timeScale);
 		Play.Run ("tap resumeStyle", "frames 1");
 		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
+		Play.Run ("tap pauseStyle", "frames 1");
+		Assert.Equal ("Pause", endlessmodeGraphics.gameMode);
+		Play.Run ("key Escape", "frames 1");
+		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
+		Assert.Equal (1f, Time.timeScale);
 
 		// Crashes until the last chance: death, ragdoll, then Game Over; Menu saves the score.
 		for (int i = 0; i < 5 && !endlessTallguyControl.isdead; i++) {
