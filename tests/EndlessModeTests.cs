@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 public class EndlessModeTests {
-	// Bike 1 as the showroom leaves it (a static of the menu), show 1, the given prefs.
+	// Bike 1 (free), show 1, the given prefs.
 	static void Begin (params string[] prefs) {
-		bikeSelection.bikeCount = 1;
+		Assert.True (Host.Bike (1));
 		var all = new System.Collections.Generic.List<string> { "show=i:1" };
 		all.AddRange (prefs);
 		Assert.Equal ("", Play.Start ("endlessMode", all.ToArray ()));
