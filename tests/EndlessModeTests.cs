@@ -108,6 +108,12 @@ public class EndlessModeTests {
 		Play.Run ("wait 2");
 		Assert.True (GameObject.Find ("fatRival").transform.position.z < Bike.position.z - 10);
 		Assert.Equal (12, endlessmodeControl.staminaBarCounter);
+		// The tall rival takes hits the same way (endlessAttack).
+		Play.Run ("tap kickstyle");
+		HitRival ("tallRival");
+		Assert.Equal (600, endlessmodeControl.score);
+		Assert.Equal (1, GameObject.Find ("opponentTallguys").GetComponent<endlessAttack> ().count);
+		Assert.True (GameObject.Find ("opponentTallguys").GetComponent<controls> ().unstability);
 	}
 
 	[Fact]
