@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 public class EndlessModeTests {
-	// Bike 1 as the showroom leaves it (a static of the menu), show 1, the given prefs.
+	// Bike 1 (free), show 1, the given prefs.
 	static void Begin (params string[] prefs) {
-		bikeSelection.bikeCount = 1;
+		Assert.True (Host.Bike (1));
 		var all = new System.Collections.Generic.List<string> { "show=i:1" };
 		all.AddRange (prefs);
 		Assert.Equal ("", Play.Start ("endlessMode", all.ToArray ()));
@@ -108,6 +108,12 @@ public class EndlessModeTests {
 		Play.Run ("wait 2");
 		Assert.True (GameObject.Find ("fatRival").transform.position.z < Bike.position.z - 10);
 		Assert.Equal (12, endlessmodeControl.staminaBarCounter);
+		// The tall rival takes hits the same way (endlessAttack).
+		Play.Run ("tap kickstyle");
+		HitRival ("tallRival");
+		Assert.Equal (600, endlessmodeControl.score);
+		Assert.Equal (1, GameObject.Find ("opponentTallguys").GetComponent<endlessAttack> ().count);
+		Assert.True (GameObject.Find ("opponentTallguys").GetComponent<controls> ().unstability);
 	}
 
 	[Fact]
