@@ -243,11 +243,10 @@ public class TimeAttackTests {
 	[Fact]
 	public void SecondContactAfterDeath_DiesOnlyOnce () {
 		Begin (1);
-		Play.Run ("place Building 1 0 0 0", "frames 2", "place CrashBarrier 1 0 0 0", "frames 2");
-		int ragdolls = 0;
-		foreach (Transform t in Object.FindObjectsOfType<Transform> ())
-			if (t.name == "fatguyRagdoll(Clone)")
-				ragdolls++;
-		Assert.Equal (1, ragdolls);
+		Play.Run ("place Building 1 0 0 0", "frames 2");
+		Transform first = GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target;
+		string again = Play.Run ("place CrashBarrier 1 0 0 0", "frames 2", "show");
+		Assert.Same (first, GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target);
+		Assert.DoesNotContain ("death", again);
 	}
 }
