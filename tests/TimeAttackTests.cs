@@ -5,8 +5,8 @@ using Xunit;
 public class TimeAttackTests {
 	// bike 1 = fat rider (turnLevelcontrols), bike 2 = tall rider (heavyBikeTurnControls)
 	static string Begin (int bike, int cash = 1000) {
-		bikeSelection.bikeCount = bike;
-		Assert.Equal ("", Play.Start ("heavybikeGame 1", "cash=i:" + cash, "bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin"));
+		Assert.Equal ("", Play.StartOn (bike, "heavybikeGame 1", "cash=i:" + cash, "bike" + bike + "=s:true",
+			"bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin"));
 		return Play.Run ("frames 140", "show");
 	}
 
@@ -31,8 +31,7 @@ public class TimeAttackTests {
 	[InlineData (1, "playerFatguy", "Player", 15)]
 	[InlineData (2, "Player", "playerFatguy", 18)]
 	public void Start_CountdownThenHudOfTheChosenRider (int bike, string rider, string other, int stamina) {
-		bikeSelection.bikeCount = bike;
-		Play.Start ("heavybikeGame 1", "cash=i:1000", "bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin");
+		Play.StartOn (bike, "heavybikeGame 1", "cash=i:1000", "bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin");
 		string count = Play.Run ("frames 5", "show");
 		Assert.Contains ("texture three", count);
 		Assert.DoesNotContain ("pauseStyle", count);
@@ -41,7 +40,7 @@ public class TimeAttackTests {
 		Assert.Contains ("inactive", Play.Run ("find " + other));
 		Assert.Contains ("label \"1000\"", hud);
 		Assert.Contains ("label \"0 /15\"", hud);
-		Assert.Contains ("label \"03 : 00\"", hud);
+		Assert.Contains ("label \"02 : 59\"", hud);
 		Assert.Contains ("texture staminaBar", hud);
 		Assert.Contains ("texture clockFG", hud);
 		Assert.Contains ("button pauseStyle", hud);
@@ -49,7 +48,7 @@ public class TimeAttackTests {
 		Assert.Contains ("button kickstyle", hud);
 		Assert.Equal (stamina, timeAttackGraphics.MAX_HEALTH);
 		Assert.Equal (stamina, timeAttackGraphics.INITIAL_HEALTH);
-		Assert.Contains ("label \"02 : 59\"", Play.Run ("wait 1", "show"));
+		Assert.Contains ("label \"02 : 58\"", Play.Run ("wait 1", "show"));
 		if (bike == 1) {
 			Transform fat = GameObject.Find ("playerFatguy").transform;
 			Assert.Equal ("biker_skin", fat.FindChild ("biker_fat-01").renderer.material.mainTexture.name);
@@ -136,12 +135,15 @@ public class TimeAttackTests {
 	public void TimeOver_BrakeThenGameOverAndMenuSavesScore (int bike) {
 		Begin (bike);
 		Play.Run ("place walkingStraight 3 0 0 0", "frames 2");
-		Play.Run ("wait 179");
+		Play.Run ("wait 179.8");
 		Assert.Contains ("playing brake", Play.Run ("find " + Rider (bike)));
-		string over = Play.Run ("wait 1.5", "show");
+		Assert.True (bike == 2 ? heavyBikeTurnControls.timeover : turnLevelcontrols.timeover);
+		Assert.DoesNotContain ("overDialogue", Play.Run ("frames 1", "show"));
+		string over = Play.Run ("wait 1", "show");
+		Assert.Contains ("texture overDialogue", over);
 		Assert.Contains ("texture timeovertexture", over);
 		Assert.DoesNotContain ("texture gameovertexture", over);
-		Play.Run ("tap menuStyle");
+		Play.Run ("tap menuStyle", "frames 1");
 		Assert.Equal (1050, PlayerPrefs.GetInt ("cash"));
 	}
 
@@ -165,6 +167,10 @@ public class TimeAttackTests {
 		Assert.Contains ("texture gameovertexture", over);
 		Assert.Contains ("button menuStyle", over);
 		Assert.Contains ("button retryStyle", over);
+		string retried = Play.Run ("tap retryStyle", "frames 141", "show");
+		Assert.False (Dead (bike));
+		Assert.Contains ("button pauseStyle", retried);
+		Assert.Contains ("active", Play.Run ("find " + mesh));
 	}
 
 	[Fact]
@@ -180,25 +186,29 @@ public class TimeAttackTests {
 	[InlineData (2)]
 	public void Pause_ButtonOrBackKey_ResumeNewGameMenu (int bike) {
 		Begin (bike);
-		string paused = Play.Run ("tap pauseStyle", "show");
+		string paused = Play.Run ("tap pauseStyle", "frames 1", "show");
 		Assert.Equal ("Pause", timeAttackGraphics.gameMode);
+		Assert.Equal (0f, Time.timeScale);
 		Assert.Contains ("texture pauseDialogue", paused);
 		Assert.Contains ("button resumeStyle", paused);
 		Assert.Contains ("button newGameStyle", paused);
 		Assert.Contains ("button menuStyle", paused);
-		Play.Run ("tap resumeStyle");
+		Play.Run ("tap resumeStyle", "frames 1");
 		Assert.Equal ("Idle", timeAttackGraphics.gameMode);
 		Assert.Equal (1f, Time.timeScale);
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal ("Pause", timeAttackGraphics.gameMode);
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal ("Idle", timeAttackGraphics.gameMode);
-		Play.Run ("key Escape", "frames 2", "tap newGameStyle", "frames 2");
+		Play.Run ("place walkingStraight 5 0 0 0", "frames 2", "key Escape", "frames 1", "tap newGameStyle", "frames 1");
+		Assert.Equal (1050, PlayerPrefs.GetInt ("cash"));
+		string again = Play.Run ("frames 3", "show");
 		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
-		Assert.False (Dead (bike));
-		Assert.Contains ("texture three", Play.Run ("frames 3", "show"));
-		Play.Run ("frames 140", "tap pauseStyle", "tap menuStyle");
-		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
+		Assert.Contains ("texture three", again);
+		Assert.Contains ("label \"1050\"", Play.Run ("frames 140", "show"));
+		Play.Run ("place walkingStraight 6 0 0 0", "frames 2", "tap pauseStyle", "frames 1", "tap menuStyle", "frames 1");
+		Assert.Equal (1100, PlayerPrefs.GetInt ("cash"));
+		Assert.Equal ("bikeSelectLevel 2", Application.loadedLevelName);
 	}
 
 	// rule 4: the fat bikes' stamina
@@ -243,7 +253,7 @@ public class TimeAttackTests {
 	[Fact]
 	public void SecondContactAfterDeath_DiesOnlyOnce () {
 		Begin (1);
-		Play.Run ("place Building 1 0 0 0", "frames 2");
+		Play.Run ("place Building 1 0 0 0", "frames 2", "show");
 		Transform first = GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target;
 		string again = Play.Run ("place CrashBarrier 1 0 0 0", "frames 2", "show");
 		Assert.Same (first, GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target);
