@@ -170,7 +170,7 @@ public class TimeAttackTests {
 		string retried = Play.Run ("tap retryStyle", "frames 141", "show");
 		Assert.False (Dead (bike));
 		Assert.Contains ("button pauseStyle", retried);
-		Assert.Contains ("active", Play.Run ("find " + mesh));
+		Assert.True (GameObject.Find (Rider (bike)).transform.FindChild (mesh).gameObject.activeSelf);
 	}
 
 	[Fact]
