@@ -1,7 +1,6 @@
 // The menus (issue 3, GAPS.md A): the showroom "bikeSelectLevel 2", its mode list, and "mainMenu3",
 // played through the host as a player would.
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -140,15 +139,19 @@ public class MenuTests {
 
 	[Fact]
 	public void BundlePurchaseOnlyByTheBillingEvent () {
-		Showroom ("show=i:1", "cash=i:1000");
-		string s = Play.Run ("tap play", "frames 1", "tap Item 1", "show");
-		Assert.Contains ("HideAdmobInterstitial", s);
-		s = Play.Run ("key Escape", "frames 1", "tap nextBtn", "tap nextBtn", "wait 5", "show");
+		// Not bought: the list and the time attack's HUD make their ad calls.
+		Showroom ("show=i:1", "cash=i:1000", "timeAttackUnlocked=s:true");
+		string s = Play.Run ("tap play", "frames 1", "show", "tap Item 1", "frames 10", "show");
+		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
+		Assert.Contains ("event ads HideAdmobInterstitial", s);
+		Assert.Contains ("event ads HideBanner", s);
+
+		Showroom ("show=i:1", "cash=i:1000", "timeAttackUnlocked=s:true");
+		s = Play.Run ("tap nextBtn", "tap nextBtn", "wait 5", "show");
 		Assert.DoesNotContain ("button play", s);
 		Assert.Equal ("", PlayerPrefs.GetString ("bundlePurchase"));
 
-		var raise = (Action<string, string>)typeof(INABSListener).GetField ("veryficationEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue (null);
-		raise ("d", "s");
+		INABSListener.Raise ("d", "s");
 		Assert.Equal ("true", PlayerPrefs.GetString ("bundlePurchase"));
 		for (int i = 3; i <= 10; i++)
 			Assert.Equal ("true", PlayerPrefs.GetString ("bike" + i));
@@ -156,8 +159,9 @@ public class MenuTests {
 		s = Play.Run ("frames 1", "show");
 		Assert.Contains ("button play", s);
 		Assert.Contains (Label ("$ 1000"), s);
-		s = Play.Run ("tap play", "frames 1", "tap Item 1", "show");
-		Assert.DoesNotContain ("HideAdmobInterstitial", s);
+		s = Play.Run ("tap play", "frames 1", "tap Item 1", "frames 10", "show");
+		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
+		Assert.DoesNotContain ("event ads", s);
 	}
 
 	[Fact]
