@@ -143,7 +143,7 @@ public class TimeAttackTests {
 		Assert.Contains ("texture overDialogue", over);
 		Assert.Contains ("texture timeovertexture", over);
 		Assert.DoesNotContain ("texture gameovertexture", over);
-		Play.Run ("tap menuStyle", "frames 1");
+		Play.Run ("tap menuStyle");
 		Assert.Equal (1050, PlayerPrefs.GetInt ("cash"));
 	}
 
@@ -206,7 +206,7 @@ public class TimeAttackTests {
 		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
 		Assert.Contains ("texture three", again);
 		Assert.Contains ("label \"1050\"", Play.Run ("frames 140", "show"));
-		Play.Run ("place walkingStraight 6 0 0 0", "frames 2", "tap pauseStyle", "frames 1", "tap menuStyle", "frames 1");
+		Play.Run ("place walkingStraight 6 0 0 0", "frames 2", "tap pauseStyle", "frames 1", "tap menuStyle");
 		Assert.Equal (1100, PlayerPrefs.GetInt ("cash"));
 		Assert.Equal ("bikeSelectLevel 2", Application.loadedLevelName);
 	}
