@@ -28,7 +28,7 @@ public static partial class Scenes {
 		// the fat rider (bikes 1, 3, 5, 6, 7, 8)
 		GameObject fat = Obj ("playerFatguy", bike.transform);
 		fat.tag = "Player";
-		fat.AddComponent<AudioSource> ();
+		fat.AddComponent<AudioSource> ().clip = new AudioClip { name = "bikeEngine" };
 		Animation fa = fat.AddComponent<Animation> ();
 		turnLevelcontrols fc = fat.AddComponent<turnLevelcontrols> ();
 		fc.player = fat.transform;
@@ -53,7 +53,7 @@ public static partial class Scenes {
 		// the tall rider (bikes 2, 4, 9, 10)
 		GameObject tall = Obj ("Player", bike.transform);
 		tall.tag = "Player";
-		tall.AddComponent<AudioSource> ();
+		tall.AddComponent<AudioSource> ().clip = new AudioClip { name = "bikeEngine" };
 		Animation ta = tall.AddComponent<Animation> ();
 		TaClip (ta, "race");
 		heavyBikeTurnControls tc = tall.AddComponent<heavyBikeTurnControls> ();

@@ -82,22 +82,27 @@ public class TimeAttackTests {
 		Assert.Equal ("+50", GameObject.Find ("scorePopup(Clone)").GetComponent<TextMesh> ().text);
 	}
 
-	[Fact]
-	public void EmptyStamina_PromptsThenTheBarRefillsForThousand () {
-		Begin (1);
-		for (int i = 0; i < 15; i++)
+	static int Stamina (int bike) {
+		return bike == 2 ? heavyBikeTurnControls.staminaBarCounter : turnLevelcontrols.staminaBarCounter;
+	}
+
+	[Theory]
+	[InlineData (1, 15)]
+	[InlineData (2, 18)]
+	public void EmptyStamina_PromptsThenTheBarRefillsForThousand (int bike, int full) {
+		Begin (bike);
+		for (int i = 0; i < full; i++)
 			Play.Run ("tap punchstyle", "wait 1");
-		Assert.Equal (0, turnLevelcontrols.staminaBarCounter);
+		Assert.Equal (0, Stamina (bike));
 		string prompt = Play.Run ("tap punchstyle", "show");
 		Assert.Contains ("texture purchase", prompt);
 		Assert.Contains ("texture buyIt", prompt);
-		Assert.Equal (0, turnLevelcontrols.staminaBarCounter);
-		string blink = Play.Run ("wait 1", "show");
-		Assert.Contains ("staminabr-", blink);
+		Assert.Equal (0, Stamina (bike));
+		Assert.Contains ("texture staminabr-", Play.Run ("wait 1", "show"));
 		Play.Run ("touch 50 400", "frames 3", "release", "frames 2");
-		Assert.Equal (15, turnLevelcontrols.staminaBarCounter);
-		Assert.Equal (15, timeAttackGraphics.MAX_HEALTH);
-		Assert.Equal (0, turnLevelcontrols.score);
+		Assert.Equal (full, Stamina (bike));
+		Assert.Equal (full, timeAttackGraphics.MAX_HEALTH);
+		Assert.Equal (0, Score (bike));
 		Assert.Contains ("texture staminabr-Green_BG", Play.Run ("show"));
 	}
 
