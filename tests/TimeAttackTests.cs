@@ -178,12 +178,22 @@ public class TimeAttackTests {
 		Assert.True (GameObject.Find (Rider (bike)).transform.FindChild (mesh).gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void GangsterBike_ContactKillsTheFatRider () {
-		Begin (1);
-		Play.Run ("place gangster 1 0 0 1.5", "frames 2");
-		Assert.True (turnLevelcontrols.isdead);
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void GangsterAttack_KillsTheRider (int bike) {
+		// a walker in front swings his axe (its front trigger on the bike), then meets the bike
+		Begin (bike);
+		Play.Run ("place walkingStraight 4 0 0 6", "frames 3");
+		Assert.Contains ("playing axe_attack", Play.Run ("find walkingStraight 4"));
+		Assert.False (Dead (bike));
+		Play.Run ("place walkingStraight 4 0 0 1.2", "frames 2");
+		Assert.True (Dead (bike));
 		Assert.Equal ("Bip01", GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target.name);
+		// a gangster's bike kills on contact
+		Begin (bike);
+		Play.Run ("place gangster 1 0 0 1.5", "frames 2");
+		Assert.True (Dead (bike));
 	}
 
 	[Theory]
