@@ -5,8 +5,8 @@ using Xunit;
 public class TimeAttackTests {
 	// bike 1 = fat rider (turnLevelcontrols), bike 2 = tall rider (heavyBikeTurnControls)
 	static string Begin (int bike, int cash = 1000) {
-		bikeSelection.bikeCount = bike;
-		Assert.Equal ("", Play.Start ("heavybikeGame 1", "cash=i:" + cash, "bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin"));
+		Assert.Equal ("", Play.StartOn (bike, "heavybikeGame 1", "cash=i:" + cash, "bike" + bike + "=s:true",
+			"bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin"));
 		return Play.Run ("frames 140", "show");
 	}
 
@@ -31,8 +31,7 @@ public class TimeAttackTests {
 	[InlineData (1, "playerFatguy", "Player", 15)]
 	[InlineData (2, "Player", "playerFatguy", 18)]
 	public void Start_CountdownThenHudOfTheChosenRider (int bike, string rider, string other, int stamina) {
-		bikeSelection.bikeCount = bike;
-		Play.Start ("heavybikeGame 1", "cash=i:1000", "bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin");
+		Play.StartOn (bike, "heavybikeGame 1", "cash=i:1000", "bikerMesh=s:biker_skin", "bikeMesh=s:bike_skin");
 		string count = Play.Run ("frames 5", "show");
 		Assert.Contains ("texture three", count);
 		Assert.DoesNotContain ("pauseStyle", count);
@@ -41,7 +40,7 @@ public class TimeAttackTests {
 		Assert.Contains ("inactive", Play.Run ("find " + other));
 		Assert.Contains ("label \"1000\"", hud);
 		Assert.Contains ("label \"0 /15\"", hud);
-		Assert.Contains ("label \"03 : 00\"", hud);
+		Assert.Contains ("label \"02 : 59\"", hud);
 		Assert.Contains ("texture staminaBar", hud);
 		Assert.Contains ("texture clockFG", hud);
 		Assert.Contains ("button pauseStyle", hud);
@@ -49,7 +48,7 @@ public class TimeAttackTests {
 		Assert.Contains ("button kickstyle", hud);
 		Assert.Equal (stamina, timeAttackGraphics.MAX_HEALTH);
 		Assert.Equal (stamina, timeAttackGraphics.INITIAL_HEALTH);
-		Assert.Contains ("label \"02 : 59\"", Play.Run ("wait 1", "show"));
+		Assert.Contains ("label \"02 : 58\"", Play.Run ("wait 1", "show"));
 		if (bike == 1) {
 			Transform fat = GameObject.Find ("playerFatguy").transform;
 			Assert.Equal ("biker_skin", fat.FindChild ("biker_fat-01").renderer.material.mainTexture.name);
@@ -83,22 +82,27 @@ public class TimeAttackTests {
 		Assert.Equal ("+50", GameObject.Find ("scorePopup(Clone)").GetComponent<TextMesh> ().text);
 	}
 
-	[Fact]
-	public void EmptyStamina_PromptsThenTheBarRefillsForThousand () {
-		Begin (1);
-		for (int i = 0; i < 15; i++)
+	static int Stamina (int bike) {
+		return bike == 2 ? heavyBikeTurnControls.staminaBarCounter : turnLevelcontrols.staminaBarCounter;
+	}
+
+	[Theory]
+	[InlineData (1, 15)]
+	[InlineData (2, 18)]
+	public void EmptyStamina_PromptsThenTheBarRefillsForThousand (int bike, int full) {
+		Begin (bike);
+		for (int i = 0; i < full; i++)
 			Play.Run ("tap punchstyle", "wait 1");
-		Assert.Equal (0, turnLevelcontrols.staminaBarCounter);
+		Assert.Equal (0, Stamina (bike));
 		string prompt = Play.Run ("tap punchstyle", "show");
 		Assert.Contains ("texture purchase", prompt);
 		Assert.Contains ("texture buyIt", prompt);
-		Assert.Equal (0, turnLevelcontrols.staminaBarCounter);
-		string blink = Play.Run ("wait 1", "show");
-		Assert.Contains ("staminabr-", blink);
+		Assert.Equal (0, Stamina (bike));
+		Assert.Contains ("texture staminabr-", Play.Run ("wait 1", "show"));
 		Play.Run ("touch 50 400", "frames 3", "release", "frames 2");
-		Assert.Equal (15, turnLevelcontrols.staminaBarCounter);
-		Assert.Equal (15, timeAttackGraphics.MAX_HEALTH);
-		Assert.Equal (0, turnLevelcontrols.score);
+		Assert.Equal (full, Stamina (bike));
+		Assert.Equal (full, timeAttackGraphics.MAX_HEALTH);
+		Assert.Equal (0, Score (bike));
 		Assert.Contains ("texture staminabr-Green_BG", Play.Run ("show"));
 	}
 
@@ -136,9 +140,12 @@ public class TimeAttackTests {
 	public void TimeOver_BrakeThenGameOverAndMenuSavesScore (int bike) {
 		Begin (bike);
 		Play.Run ("place walkingStraight 3 0 0 0", "frames 2");
-		Play.Run ("wait 179");
+		Play.Run ("wait 179.8");
 		Assert.Contains ("playing brake", Play.Run ("find " + Rider (bike)));
-		string over = Play.Run ("wait 1.5", "show");
+		Assert.True (bike == 2 ? heavyBikeTurnControls.timeover : turnLevelcontrols.timeover);
+		Assert.DoesNotContain ("overDialogue", Play.Run ("frames 1", "show"));
+		string over = Play.Run ("wait 1", "show");
+		Assert.Contains ("texture overDialogue", over);
 		Assert.Contains ("texture timeovertexture", over);
 		Assert.DoesNotContain ("texture gameovertexture", over);
 		Play.Run ("tap menuStyle");
@@ -165,14 +172,28 @@ public class TimeAttackTests {
 		Assert.Contains ("texture gameovertexture", over);
 		Assert.Contains ("button menuStyle", over);
 		Assert.Contains ("button retryStyle", over);
+		string retried = Play.Run ("tap retryStyle", "frames 141", "show");
+		Assert.False (Dead (bike));
+		Assert.Contains ("button pauseStyle", retried);
+		Assert.True (GameObject.Find (Rider (bike)).transform.FindChild (mesh).gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void GangsterBike_ContactKillsTheFatRider () {
-		Begin (1);
-		Play.Run ("place gangster 1 0 0 1.5", "frames 2");
-		Assert.True (turnLevelcontrols.isdead);
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void GangsterAttack_KillsTheRider (int bike) {
+		// a walker in front swings his axe (its front trigger on the bike), then meets the bike
+		Begin (bike);
+		Play.Run ("place walkingStraight 4 0 0 6", "frames 3");
+		Assert.Contains ("playing axe_attack", Play.Run ("find walkingStraight 4"));
+		Assert.False (Dead (bike));
+		Play.Run ("place walkingStraight 4 0 0 1.2", "frames 2");
+		Assert.True (Dead (bike));
 		Assert.Equal ("Bip01", GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target.name);
+		// a gangster's bike kills on contact
+		Begin (bike);
+		Play.Run ("place gangster 1 0 0 1.5", "frames 2");
+		Assert.True (Dead (bike));
 	}
 
 	[Theory]
@@ -180,25 +201,29 @@ public class TimeAttackTests {
 	[InlineData (2)]
 	public void Pause_ButtonOrBackKey_ResumeNewGameMenu (int bike) {
 		Begin (bike);
-		string paused = Play.Run ("tap pauseStyle", "show");
+		string paused = Play.Run ("tap pauseStyle", "frames 1", "show");
 		Assert.Equal ("Pause", timeAttackGraphics.gameMode);
+		Assert.Equal (0f, Time.timeScale);
 		Assert.Contains ("texture pauseDialogue", paused);
 		Assert.Contains ("button resumeStyle", paused);
 		Assert.Contains ("button newGameStyle", paused);
 		Assert.Contains ("button menuStyle", paused);
-		Play.Run ("tap resumeStyle");
+		Play.Run ("tap resumeStyle", "frames 1");
 		Assert.Equal ("Idle", timeAttackGraphics.gameMode);
 		Assert.Equal (1f, Time.timeScale);
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal ("Pause", timeAttackGraphics.gameMode);
 		Play.Run ("key Escape", "frames 1");
 		Assert.Equal ("Idle", timeAttackGraphics.gameMode);
-		Play.Run ("key Escape", "frames 2", "tap newGameStyle", "frames 2");
+		Play.Run ("place walkingStraight 5 0 0 0", "frames 2", "key Escape", "frames 1", "tap newGameStyle", "frames 1");
+		Assert.Equal (1050, PlayerPrefs.GetInt ("cash"));
+		string again = Play.Run ("frames 3", "show");
 		Assert.Equal ("heavybikeGame 1", Application.loadedLevelName);
-		Assert.False (Dead (bike));
-		Assert.Contains ("texture three", Play.Run ("frames 3", "show"));
-		Play.Run ("frames 140", "tap pauseStyle", "tap menuStyle");
-		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
+		Assert.Contains ("texture three", again);
+		Assert.Contains ("label \"1050\"", Play.Run ("frames 140", "show"));
+		Play.Run ("place walkingStraight 6 0 0 0", "frames 2", "tap pauseStyle", "frames 1", "tap menuStyle");
+		Assert.Equal (1100, PlayerPrefs.GetInt ("cash"));
+		Assert.Equal ("bikeSelectLevel 2", Application.loadedLevelName);
 	}
 
 	// rule 4: the fat bikes' stamina
@@ -237,5 +262,16 @@ public class TimeAttackTests {
 		Play.Run ("release", "frames 3");
 		Assert.False (turns.reverse);
 		Assert.Contains ("inactive", Play.Run ("find backlight"));
+	}
+
+	// rule 11: a second obstacle after death spawns no second ragdoll
+	[Fact]
+	public void SecondContactAfterDeath_DiesOnlyOnce () {
+		Begin (1);
+		Play.Run ("place Building 1 0 0 0", "frames 2", "show");
+		Transform first = GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target;
+		string again = Play.Run ("place CrashBarrier 1 0 0 0", "frames 2", "show");
+		Assert.Same (first, GameObject.Find ("Main Camera").GetComponent<MotorCamera> ().target);
+		Assert.DoesNotContain ("death", again);
 	}
 }
