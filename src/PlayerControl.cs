@@ -4,7 +4,7 @@ using UnityEngine;
 /// The fat rider's controller in the knockout race ("sceneNewEnv"): touches, attacks, stamina blink,
 /// the barrel and car crashes, distance and the finish at "lapComplete".
 /// </summary>
-public class PlayerControl : MonoBehaviour {
+public class PlayerControl : touchControls {
 
 	public static bool startGame;
 	public static bool isdead;
@@ -28,22 +28,8 @@ public class PlayerControl : MonoBehaviour {
 	public AnimationClip survive;
 	public AnimationClip death;
 
-	public GUIStyle punchstyle;
-	public GUIStyle kickstyle;
-
 	private graphicsStyle script;
 	private Transform lapMark;
-
-	private Rect rightPunchRect;
-	private Rect rightKickRect;
-	private Rect staminaRect;
-
-	private bool punchOnce;
-	private bool attackOnce;
-	private bool leftPunchbool;
-	private bool leftAttackbool;
-	private bool hover=true;
-	float myTimer=2;
 
 	// Use this for initialization
 	void Start () {
@@ -57,17 +43,13 @@ public class PlayerControl : MonoBehaviour {
 		isAttacking=false;
 		scoreOnce=true;
 		soundOnce=true;
-		punchOnce=true;
-		attackOnce=true;
 		distance=0;
 		// Every exit of the HUD banks score as "cash", so the race starts from it.
 		score=PlayerPrefs.GetInt("cash");
 		script=GameObject.Find("graphics").GetComponent<graphicsStyle>();
 		lapMark=GameObject.Find("lapComplete").transform;
 
-		rightPunchRect=new Rect(0,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
-		rightKickRect=new Rect(Screen.width-Screen.width*0.14f,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
-		staminaRect=new Rect(0,Screen.height*0.2f,Screen.width*0.8f*45/464,Screen.height*0.5f);
+		setTouches();
 	}
 
 	void FixedUpdate () {
@@ -94,68 +76,12 @@ public class PlayerControl : MonoBehaviour {
 			}
 		}
 
-		if(Application.isEditor)
+		if(!Application.isEditor && startGame && !isdead && !crash && !lapCompletebool)
 		{
-
-		}
-		else
-		{
-			if(startGame && !isdead && !crash && !lapCompletebool)
+			if(readTouches())
 			{
-				for(int i=0;i<Input.touchCount;i++)
-				{
-					Touch tap=Input.GetTouch(i);
-
-					if(tap.phase!=TouchPhase.Ended && tap.phase!=TouchPhase.Canceled)
-					{
-						// Touch y starts at the bottom and GUI Rect y at the top, so y is flipped
-						// before the hit tests.
-						Vector2 pos=new Vector2(tap.position.x,Screen.height-tap.position.y);
-						if(rightPunchRect.Contains(pos) && punchOnce)
-						{
-							leftPunchbool=true;
-							punchOnce=false;
-							Invoke("setter",1f);
-						}
-						if(rightKickRect.Contains(pos) && attackOnce)
-						{
-							leftAttackbool=true;
-							attackOnce=false;
-							Invoke("setter",1f);
-						}
-						if(staminaRect.Contains(pos))
-						{
-							emptyStamina=true;
-						}
-					}
-					else
-					{
-						leftPunchbool=false;
-						leftAttackbool=false;
-					}
-				}
+				emptyStamina=true;
 			}
-		}
-	}
-
-	void setter()
-	{
-		attackOnce=true;
-		punchOnce=true;
-	}
-
-	/// <summary>
-	/// Toggles the stamina bar colour; Update calls it while stamina is zero, making the bar blink.
-	/// </summary>
-	void reset1()
-	{
-		if(hover)
-		{
-			hover=false;
-		}
-		else
-		{
-			hover=true;
 		}
 	}
 
@@ -163,16 +89,7 @@ public class PlayerControl : MonoBehaviour {
 
 		if(staminaBarCounter==0)
 		{
-			myTimer-=Time.deltaTime;
-			if(myTimer<=1.5f)
-			{
-				reset1();
-				myTimer=2;
-			}
-			if(hover)
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-Green_BG");
-			else
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-red_BG");
+			script.staminaBar=blink();
 		}
 
 		// knockoutMovement's wave clip keeps race from replacing it while it plays.
@@ -232,20 +149,7 @@ public class PlayerControl : MonoBehaviour {
 	{
 		if(startGame && !isdead && !crash && !lapCompletebool && graphicsStyle.gameMode=="Idle")
 		{
-			if(GUI.Button(rightPunchRect,string.Empty,punchstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftPunchbool=true;
-				}
-			}
-			if(GUI.Button(rightKickRect,string.Empty,kickstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftAttackbool=true;
-				}
-			}
+			attackButtons();
 		}
 	}
 

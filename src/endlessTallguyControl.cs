@@ -4,13 +4,11 @@ using UnityEngine;
 /// The tall rider's controller in the endless run and the time trial: attacks, stamina, crashes and
 /// death. Movement and steering are translate's.
 /// </summary>
-public class endlessTallguyControl : MonoBehaviour {
+public class endlessTallguyControl : touchControls {
 
 	Transform ragdoll;
 	Transform ragdoll_rigid;
 	public Transform timefinish;
-	private bool hover=true;
-	float myTimer=2;
 
 	public Transform ragdollprefab;
 
@@ -29,24 +27,12 @@ public class endlessTallguyControl : MonoBehaviour {
 	public AnimationClip survive;
 	public AnimationClip death;
 
-	private Rect rightPunchRect;
-	private Rect rightKickRect;
-	private Rect staminaRect;
-
-	private bool attackOnce;
-	private bool leftPunchbool;
-	private bool leftAttackbool;
-	private bool punchOnce;
-
 	public static bool isdead;
 	public static bool startGame;
 	public static bool timeover;
 	public static bool levelClear;
 	public static int staminaBarCounter;
 	public static bool emptyStamina;
-
-	public GUIStyle punchstyle;
-	public GUIStyle kickstyle;
 
 	public bool isAttacking;
 	public bool crash;
@@ -71,8 +57,6 @@ public class endlessTallguyControl : MonoBehaviour {
 		isAttacking=false;
 		scoreOnce=true;
 		playAnimationOnce=true;
-		punchOnce=true;
-		attackOnce=true;
 		collideOnce=true;
 		distance=0;
 		triggerDistance=0;
@@ -83,11 +67,7 @@ public class endlessTallguyControl : MonoBehaviour {
 		cash=PlayerPrefs.GetInt("cash");
 		score=PlayerPrefs.GetInt("cash");
 
-		staminaRect=new Rect(0,Screen.height*0.2f,Screen.width*0.8f*45/464,Screen.height*0.5f);
-		rightKickRect=new Rect(Screen.width-Screen.width*0.14f,
-		                       Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
-		rightPunchRect=new Rect(Screen.width*0f,Screen.height-Screen.width*0.14f,
-		                        Screen.width*0.14f,Screen.width*0.14f);
+		setTouches();
 	}
 
 	void FixedUpdate () {
@@ -108,57 +88,10 @@ public class endlessTallguyControl : MonoBehaviour {
 
 		if(!Application.isEditor && startGame && !isdead)
 		{
-			for(int i=0;i<Input.touchCount;i++)
+			if(readTouches())
 			{
-				Touch tap=Input.GetTouch(i);
-
-				if(tap.phase!=TouchPhase.Ended && tap.phase!=TouchPhase.Canceled)
-				{
-					Vector2 pos=new Vector2(tap.position.x,Screen.height-tap.position.y);
-					if(rightPunchRect.Contains(pos) && punchOnce)
-					{
-						leftPunchbool=true;
-						punchOnce=false;
-						Invoke("setter",1f);
-					}
-					if(rightKickRect.Contains(pos) && attackOnce)
-					{
-						leftAttackbool=true;
-						attackOnce=false;
-						Invoke("setter",1f);
-					}
-					if(staminaRect.Contains(pos))
-					{
-						emptyStamina=true;
-					}
-				}
-				else
-				{
-					leftPunchbool=false;
-					leftAttackbool=false;
-				}
+				emptyStamina=true;
 			}
-		}
-	}
-
-	void setter()
-	{
-		attackOnce=true;
-		punchOnce=true;
-	}
-
-	/// <summary>
-	/// Toggles the stamina bar colour; Update calls it every half second while stamina is zero.
-	/// </summary>
-	void reset1()
-	{
-		if(hover)
-		{
-			hover=false;
-		}
-		else
-		{
-			hover=true;
 		}
 	}
 
@@ -166,16 +99,7 @@ public class endlessTallguyControl : MonoBehaviour {
 
 		if(staminaBarCounter==0)
 		{
-			myTimer-=Time.deltaTime;
-			if(myTimer<=1.5f)
-			{
-				reset1();
-				myTimer=2;
-			}
-			if(hover)
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-Green_BG");
-			else
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-red_BG");
+			script.staminaBar=blink();
 		}
 
 		if(startGame && !isdead && !crash && !isAttacking && !timeover && !levelClear)
@@ -236,20 +160,7 @@ public class endlessTallguyControl : MonoBehaviour {
 	{
 		if(startGame && !isdead && endlessmodeGraphics.gameMode=="Idle")
 		{
-			if(GUI.Button(rightPunchRect,"",punchstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftPunchbool=true;
-				}
-			}
-			if(GUI.Button(rightKickRect,"",kickstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftAttackbool=true;
-				}
-			}
+			attackButtons();
 		}
 	}
 

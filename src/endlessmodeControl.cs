@@ -4,7 +4,7 @@ using UnityEngine;
 /// The fat rider's controller in endlessMode: punch and kick cost stamina, a car, barrel or armed
 /// gangster costs a chance, and the last chance ends the run. Score starts from the saved cash.
 /// </summary>
-public class endlessmodeControl : MonoBehaviour {
+public class endlessmodeControl : touchControls {
 
 	public static bool startGame;
 	public static bool isdead;
@@ -33,23 +33,10 @@ public class endlessmodeControl : MonoBehaviour {
 
 	public Transform ragdollprefab;
 
-	public GUIStyle punchstyle;
-	public GUIStyle kickstyle;
-
 	private endlessmodeGraphics script;
 	int levels;
 
-	private Rect rightPunchRect;
-	private Rect rightKickRect;
-	private Rect staminaRect;
-
-	private bool punchOnce;
-	private bool attackOnce;
-	private bool leftPunchbool;
-	private bool leftAttackbool;
 	bool collideOnce;
-	private bool hover=true;
-	float myTimer=2;
 
 	void Start () {
 		startGame=false;
@@ -61,8 +48,6 @@ public class endlessmodeControl : MonoBehaviour {
 		isAttacking=false;
 		scoreOnce=true;
 		soundOnce=true;
-		punchOnce=true;
-		attackOnce=true;
 		collideOnce=true;
 		// A negative distance left from the last run would count a checkpoint at load.
 		distance=0;
@@ -74,9 +59,7 @@ public class endlessmodeControl : MonoBehaviour {
 		cash=PlayerPrefs.GetInt("cash");
 		score=PlayerPrefs.GetInt("cash");
 
-		rightPunchRect=new Rect(0,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
-		rightKickRect=new Rect(Screen.width-Screen.width*0.14f,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
-		staminaRect=new Rect(0,Screen.height*0.2f,Screen.width*0.8f*45/464,Screen.height*0.5f);
+		setTouches();
 	}
 
 	void FixedUpdate () {
@@ -95,73 +78,18 @@ public class endlessmodeControl : MonoBehaviour {
 
 			if(!Application.isEditor)
 			{
-				for(int i=0;i<Input.touchCount;i++)
+				if(readTouches())
 				{
-					Touch tap=Input.GetTouch(i);
-					if(tap.phase!=TouchPhase.Ended && tap.phase!=TouchPhase.Canceled)
-					{
-						Vector2 pos=new Vector2(tap.position.x,Screen.height-tap.position.y);
-						if(rightPunchRect.Contains(pos) && punchOnce)
-						{
-							leftPunchbool=true;
-							punchOnce=false;
-							Invoke("setter",1f);
-						}
-						if(rightKickRect.Contains(pos) && attackOnce)
-						{
-							leftAttackbool=true;
-							attackOnce=false;
-							Invoke("setter",1f);
-						}
-						if(staminaRect.Contains(pos))
-						{
-							emptyStamina=true;
-						}
-					}
-					else
-					{
-						leftPunchbool=false;
-						leftAttackbool=false;
-					}
+					emptyStamina=true;
 				}
 			}
-		}
-	}
-
-	void setter()
-	{
-		attackOnce=true;
-		punchOnce=true;
-	}
-
-	/// <summary>
-	/// Toggles the stamina bar colour; Update calls it every half second while stamina is zero.
-	/// </summary>
-	void reset1()
-	{
-		if(hover)
-		{
-			hover=false;
-		}
-		else
-		{
-			hover=true;
 		}
 	}
 
 	void Update () {
 		if(staminaBarCounter==0)
 		{
-			myTimer-=Time.deltaTime;
-			if(myTimer<=1.5f)
-			{
-				reset1();
-				myTimer=2;
-			}
-			if(hover)
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-Green_BG");
-			else
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-red_BG");
+			script.staminaBar=blink();
 		}
 
 		// The gates leave trackEndless's brake and stunt clips and the crash clips playing.
@@ -221,20 +149,7 @@ public class endlessmodeControl : MonoBehaviour {
 	{
 		if(startGame && !isdead && endlessmodeGraphics.gameMode=="Idle")
 		{
-			if(GUI.Button(rightPunchRect,"",punchstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftPunchbool=true;
-				}
-			}
-			if(GUI.Button(rightKickRect,"",kickstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftAttackbool=true;
-				}
-			}
+			attackButtons();
 		}
 	}
 

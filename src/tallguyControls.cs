@@ -4,7 +4,7 @@ using UnityEngine;
 /// The tall rider's controller in the knockout race: punch and kick touches, stamina, the finish
 /// line and crashes. translate moves and steers the bike.
 /// </summary>
-public class tallguyControls : MonoBehaviour {
+public class tallguyControls : touchControls {
 
 	public static bool startGame;
 	public static bool isdead;
@@ -29,23 +29,8 @@ public class tallguyControls : MonoBehaviour {
 	public AnimationClip survive;
 	public AnimationClip death;
 
-	public GUIStyle punchstyle;
-	public GUIStyle kickstyle;
-
 	private graphicsStyle script;
 	private Transform lapMark;
-
-	private Rect rightPunchRect;
-	private Rect rightKickRect;
-	private Rect staminaRect;
-
-	private bool punchOnce;
-	private bool attackOnce;
-	private bool leftPunchbool;
-	private bool leftAttackbool;
-
-	private bool hover=true;
-	float myTimer=2;
 
 	// Use this for initialization
 	void Start () {
@@ -62,8 +47,6 @@ public class tallguyControls : MonoBehaviour {
 		hitOnce=true;
 		scoreOnce=true;
 		playAnimationOnce=true;
-		punchOnce=true;
-		attackOnce=true;
 
 		distance=0;
 		// graphicsStyle banks score into "cash" on every exit.
@@ -72,11 +55,7 @@ public class tallguyControls : MonoBehaviour {
 		script=GameObject.Find("graphics").GetComponent<graphicsStyle>();
 		lapMark=GameObject.Find("lapComplete").transform;
 
-		staminaRect=new Rect(0,Screen.height*0.2f,Screen.width*0.8f*45/464,Screen.height*0.5f);
-		rightKickRect=new Rect(Screen.width-Screen.width*0.14f,
-		                       Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
-		rightPunchRect=new Rect(Screen.width*0f,Screen.height-Screen.width*0.14f,
-		                        Screen.width*0.14f,Screen.width*0.14f);
+		setTouches();
 	}
 
 	void FixedUpdate () {
@@ -103,69 +82,12 @@ public class tallguyControls : MonoBehaviour {
 			}
 		}
 
-		if(!Application.isEditor)
+		if(!Application.isEditor && startGame && !isdead && !crash && !lapCompletebool)
 		{
-			if(startGame && !isdead && !crash && !lapCompletebool)
+			if(readTouches())
 			{
-				for(int i=0;i<Input.touchCount;i++)
-				{
-					Touch tap=Input.GetTouch(i);
-
-					if(tap.phase!=TouchPhase.Ended && tap.phase!=TouchPhase.Canceled)
-					{
-						// Touch y starts at the bottom and GUI Rect y at the top.
-						Vector2 pos=new Vector2(tap.position.x,Screen.height-tap.position.y);
-						if(rightPunchRect.Contains(pos))
-						{
-							if(punchOnce)
-							{
-								leftPunchbool=true;
-								punchOnce=false;
-								Invoke("setter",1f);
-							}
-						}
-						if(staminaRect.Contains(pos))
-						{
-							emptyStamina=true;
-						}
-						if(rightKickRect.Contains(pos))
-						{
-							if(attackOnce)
-							{
-								leftAttackbool=true;
-								attackOnce=false;
-								Invoke("setter",1f);
-							}
-						}
-					}
-					else
-					{
-						leftPunchbool=false;
-						leftAttackbool=false;
-					}
-				}
+				emptyStamina=true;
 			}
-		}
-	}
-
-	void setter()
-	{
-		attackOnce=true;
-		punchOnce=true;
-	}
-
-	/// <summary>
-	/// Toggles the stamina bar colour, making the empty bar blink.
-	/// </summary>
-	void reset1()
-	{
-		if(hover)
-		{
-			hover=false;
-		}
-		else
-		{
-			hover=true;
 		}
 	}
 
@@ -173,16 +95,7 @@ public class tallguyControls : MonoBehaviour {
 
 		if(staminaBarCounter==0)
 		{
-			myTimer-=Time.deltaTime;
-			if(myTimer<=1.5f)
-			{
-				reset1();
-				myTimer=2;
-			}
-			if(hover)
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-Green_BG");
-			else
-				script.staminaBar=Resources.Load<Texture2D>("staminabr-red_BG");
+			script.staminaBar=blink();
 		}
 
 		if(startGame && !isdead && !crash && !isAttacking && !GetComponent<knockoutMovement>().playingAnim)
@@ -241,20 +154,7 @@ public class tallguyControls : MonoBehaviour {
 	{
 		if(startGame && !isdead && !crash && !lapCompletebool && graphicsStyle.gameMode=="Idle")
 		{
-			if(GUI.Button(rightPunchRect,string.Empty,punchstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftPunchbool=true;
-				}
-			}
-			if(GUI.Button(rightKickRect,string.Empty,kickstyle))
-			{
-				if(Application.isEditor)
-				{
-					leftAttackbool=true;
-				}
-			}
+			attackButtons();
 		}
 	}
 
