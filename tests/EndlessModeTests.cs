@@ -28,7 +28,7 @@ public class EndlessModeTests {
 	static Transform Bike { get { return Rider.transform.root; } }
 
 	static void Place (string name, float x, float z) {
-		Play.Run (string.Format (CultureInfo.InvariantCulture, "place {0} {1} 0 {2}", name, x, z));
+		Play.Run (Play.At (name, x, 0, z));
 	}
 
 	// Rides off the road (clear of the traffic) until an object of that name is on it; then the

@@ -1,11 +1,8 @@
 // Knockout race, tall rider ("heavyBikeEnvoirment"), issue 8: played through the host as a player would.
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 public class HeavyBikeEnvoirmentTests {
-	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
-
 	// Bike 2 (the showroom's tall bike, stamina 18), show = 1 (traffic), the given level and cash;
 	// runs through the countdown.
 	static void Race (int level, int cash = 0) {
@@ -19,16 +16,12 @@ public class HeavyBikeEnvoirmentTests {
 	static Transform Rival (int n) { return Driver.FindAny ("opponent" + n).transform; }
 	static float LapZ { get { return GameObject.Find ("lapComplete").transform.position.z; } }
 
-	static string At (string name, float x, float y, float z) {
-		return string.Format (inv, "place {0} {1} {2} {3}", name, x, y, z);
-	}
-
 	// The rider's bike to z (lane middle), each listed rival's bike to z plus its offset.
 	static void Stage (float z, params float[] rivalOffsets) {
-		Play.Run (At ("tallguyBike", 3f, Rider.position.y, z));
+		Play.Run (Play.At ("tallguyBike", 3f, Rider.position.y, z));
 		for (int i = 0; i < rivalOffsets.Length; i++) {
 			Transform r = Rival (i + 1).root;
-			Play.Run (At (r.name, r.position.x, r.position.y, z + rivalOffsets [i]));
+			Play.Run (Play.At (r.name, r.position.x, r.position.y, z + rivalOffsets [i]));
 		}
 	}
 
@@ -36,18 +29,6 @@ public class HeavyBikeEnvoirmentTests {
 	// back to the middle.
 	static void PunchOpponent2 () {
 		Play.Run ("tilt -1", "touch 90 90", "frames 1", "release", "frames 20", "tilt 1", "frames 12", "tilt 0");
-	}
-
-	static GameObject Spawned (params string[] names) {
-		for (int s = 0; s < 40; s++) {
-			foreach (string n in names) {
-				GameObject go = Driver.FindAny (n + "(Clone)");
-				if (go != null)
-					return go;
-			}
-			Play.Run ("wait 1");
-		}
-		return null;
 	}
 
 	[Fact]
@@ -97,9 +78,9 @@ public class HeavyBikeEnvoirmentTests {
 	[Fact]
 	public void BarrelThrowsTheRiderAndACarKillsHim () {
 		Race (1);
-		GameObject barrel = Spawned ("barrel1", "barrel2");
+		GameObject barrel = Play.Spawned ("barrel1", "barrel2");
 		Assert.NotNull (barrel);
-		Play.Run (At (barrel.name, Rider.position.x, Rider.position.y, Rider.position.z + 1.5f), "frames 1");
+		Play.Run (Play.At (barrel.name, Rider.position.x, Rider.position.y, Rider.position.z + 1.5f), "frames 1");
 		Assert.True (Control.crash);
 		Assert.Equal ("survive", Rider.GetComponent<Animation> ().current);
 		Assert.True (knockoutMovement.playerCrashed);
@@ -107,9 +88,9 @@ public class HeavyBikeEnvoirmentTests {
 		Assert.False (Control.crash);
 		Assert.False (knockoutMovement.playerCrashed);
 
-		GameObject car = Spawned ("Car1", "Car2");
+		GameObject car = Play.Spawned ("Car1", "Car2");
 		Assert.NotNull (car);
-		Play.Run (At (car.name, Rider.position.x, Rider.position.y, Rider.position.z + 2.5f), "frames 1");
+		Play.Run (Play.At (car.name, Rider.position.x, Rider.position.y, Rider.position.z + 2.5f), "frames 1");
 		Assert.True (tallguyControls.isdead && tallguyControls.carCrash);
 		Assert.Equal ("death", Rider.GetComponent<Animation> ().current);
 		string show = Play.Run ("wait 2.5", "show");

@@ -1,6 +1,5 @@
 // "heavybikeGame" (issue 5): the tall rider's endless run and time trial, and the first-run tutorial
 // ride, played through the host on bike 2.
-using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -22,7 +21,7 @@ public class HeavybikeGameTests {
 	static int Chances { get { return GameObject.Find ("graphics").GetComponent<endlessmodeGraphics> ().chances; } }
 
 	static string Place (string name, Vector3 p) {
-		return Play.Run (string.Format (CultureInfo.InvariantCulture, "place {0} {1} {2} {3}", name, p.x, p.y, p.z));
+		return Play.Run (Play.At (name, p.x, p.y, p.z));
 	}
 
 	static int Circles () {

@@ -1,5 +1,7 @@
 // Starts a scene through the host with the given saved prefs ("key=i:1", "name=s:text"), in a temp file.
+using System.Globalization;
 using System.IO;
+using UnityEngine;
 
 static class Play {
 	public static string Start (string scene, params string[] prefs) {
@@ -26,5 +28,23 @@ static class Play {
 		foreach (string c in commands)
 			output += Host.Run (c);
 		return output;
+	}
+
+	// The host's command that puts an object at x y z.
+	public static string At (string name, float x, float y, float z) {
+		return string.Format (CultureInfo.InvariantCulture, "place {0} {1} {2} {3}", name, x, y, z);
+	}
+
+	// The first clone of any of the named templates, waiting up to 40 s of game time for one.
+	public static GameObject Spawned (params string[] names) {
+		for (int s = 0; s < 40; s++) {
+			foreach (string n in names) {
+				GameObject go = Driver.FindAny (n + "(Clone)");
+				if (go != null)
+					return go;
+			}
+			Run ("wait 1");
+		}
+		return null;
 	}
 }

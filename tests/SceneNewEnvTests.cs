@@ -1,11 +1,8 @@
 // Knockout race, fat rider ("sceneNewEnv"), issue 7: played through the host as a player would.
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 public class SceneNewEnvTests {
-	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
-
 	// Bike 1 (stamina 15), the given level and cash, traffic unless show = 0; runs through the countdown.
 	static void Race (int level, int cash = 0, int show = 1) {
 		bikeSelection.bikeCount = 1;
@@ -17,16 +14,12 @@ public class SceneNewEnvTests {
 	static Transform Rider { get { return GameObject.Find ("Fatguy-on-harley_animated-FBX 1").transform; } }
 	static PlayerControl Control { get { return Rider.GetComponent<PlayerControl> (); } }
 
-	static string At (string name, float x, float y, float z) {
-		return string.Format (inv, "place {0} {1} {2} {3}", name, x, y, z);
-	}
-
 	// Moves the rider's bike to z, and every rival in the list to the given z offsets from it.
 	static void Stage (float z, params float[] rivalOffsets) {
-		Play.Run (At ("fatBike", 2.5f, 0, z));
+		Play.Run (Play.At ("fatBike", 2.5f, 0, z));
 		for (int i = 0; i < rivalOffsets.Length; i++) {
 			Transform r = GameObject.Find ("opponent" + (i + 1)).transform;
-			Play.Run (At ("opponent" + (i + 1), r.position.x, r.position.y, z + rivalOffsets [i]));
+			Play.Run (Play.At ("opponent" + (i + 1), r.position.x, r.position.y, z + rivalOffsets [i]));
 		}
 	}
 
@@ -35,28 +28,16 @@ public class SceneNewEnvTests {
 	// A punch from the touch zone, then opponent2 brought beside the rider's hand.
 	static void PunchOpponent2 () {
 		Play.Run ("touch 90 90", "frames 1", "release", "frames 1");
-		Play.Run (At ("opponent2", 0.4f, 0.5341105f, Rider.position.z), "frames 2");
+		Play.Run (Play.At ("opponent2", 0.4f, 0.5341105f, Rider.position.z), "frames 2");
 	}
 
 	static void AwayOpponent2 () {
-		Play.Run (At ("opponent2", -1.988218f, 0.5341105f, Rider.position.z), "frames 1");
+		Play.Run (Play.At ("opponent2", -1.988218f, 0.5341105f, Rider.position.z), "frames 1");
 	}
 
 	// Puts a spawned traffic object just ahead of the rider; the contact starts within three frames.
 	static void HitBy (GameObject thing) {
-		Play.Run (At (thing.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 3");
-	}
-
-	static GameObject Spawned (params string[] names) {
-		for (int s = 0; s < 40; s++) {
-			foreach (string n in names) {
-				GameObject go = Driver.FindAny (n + "(Clone)");
-				if (go != null)
-					return go;
-			}
-			Play.Run ("wait 1");
-		}
-		return null;
+		Play.Run (Play.At (thing.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 3");
 	}
 
 	[Fact]
@@ -108,7 +89,7 @@ public class SceneNewEnvTests {
 	[Fact]
 	public void BarrelThrowsTheRiderAndACarKillsHim () {
 		Race (1);
-		GameObject barrel = Spawned ("barrel1", "barrel2");
+		GameObject barrel = Play.Spawned ("barrel1", "barrel2");
 		Assert.NotNull (barrel);
 		HitBy (barrel);
 		Assert.True (Control.crash);
@@ -118,7 +99,7 @@ public class SceneNewEnvTests {
 		Assert.False (Control.crash);
 		Assert.False (PlayerControl.isdead);
 
-		GameObject car = Spawned ("Car1", "Car2");
+		GameObject car = Play.Spawned ("Car1", "Car2");
 		Assert.NotNull (car);
 		HitBy (car);
 		Assert.True (PlayerControl.isdead);
@@ -207,7 +188,7 @@ public class SceneNewEnvTests {
 	[Fact]
 	public void RegroupAfterABarrelCrashCompletes () {
 		Race (1);
-		GameObject barrel = Spawned ("barrel1", "barrel2");
+		GameObject barrel = Play.Spawned ("barrel1", "barrel2");
 		HitBy (barrel);
 		Assert.True (knockoutMovement.enter && knockoutMovement.rightenter);
 		Play.Run ("touch 90 90", "frames 1", "release", "frames 1");
