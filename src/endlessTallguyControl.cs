@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class endlessTallguyControl : touchControls {
 
-	Transform ragdoll;
-	Transform ragdoll_rigid;
 	public Transform timefinish;
 
 	public Transform ragdollprefab;
@@ -199,15 +197,15 @@ public class endlessTallguyControl : touchControls {
 		}
 	}
 
-	public void playerDeath()
+	void playerDeath()
 	{
 		if(collideOnce)
 		{
 			crash=true;
 			isdead=true;
 			animation.Play(death.name,PlayMode.StopAll);
-			ragdoll=(Transform)Instantiate(ragdollprefab,transform.position+new Vector3(0,1,0),Quaternion.identity);
-			ragdoll_rigid=ragdoll.FindChild("Bip01").transform;
+			Transform ragdoll=(Transform)Instantiate(ragdollprefab,transform.position+new Vector3(0,1,0),Quaternion.identity);
+			Transform ragdoll_rigid=ragdoll.FindChild("Bip01").transform;
 			GameObject.Find("Main Camera").GetComponent<MotorCamera>().target=ragdoll_rigid;
 			ragdoll_rigid.rigidbody.velocity=new Vector3(0,0,40);
 
