@@ -87,13 +87,11 @@ namespace UnityEngine
 			Log("load " + name);
 			List<GameObject> scene = World.Objects();
 			foreach (GameObject go in scene)
-				foreach (Component c in go.components.ToArray()) World.Wake(c, false);
-			foreach (GameObject go in scene)
-				foreach (Component c in go.components.ToArray()) World.UpdateEnabled(c);
+				foreach (Component c in go.components.ToArray()) World.Wake(c);
 			return true;
 		}
 
-		// One frame: FixedUpdate + physics (unless paused), due Invokes and coroutines, Update,
+		// One frame: FixedUpdate + physics (unless paused), Update, due Invokes and coroutines,
 		// LateUpdate, OnGUI (recorded in Screen), due Destroys, then a pending level load.
 		public static void Frame()
 		{
@@ -106,9 +104,9 @@ namespace UnityEngine
 				World.Pass("FixedUpdate");
 				Physics.Step();
 			}
+			World.Pass("Update");
 			World.RunInvokes();
 			World.RunCoroutines();
-			World.Pass("Update");
 			World.Pass("LateUpdate");
 			GUI.record = new List<Drawn>();
 			World.Pass("OnGUI");

@@ -148,7 +148,8 @@ namespace UnityEngine
 		public Collider otherCollider;
 	}
 
-	// What the other side of a contact was, as OnCollisionEnter receives it.
+	// What the other side of a contact was, as OnCollisionEnter receives it: plainly the collider's own
+	// object (a child box under a Rigidbody reports itself, not the Rigidbody's object).
 	public class Collision
 	{
 		public Collider collider;

@@ -65,7 +65,7 @@ namespace UnityEngine
 			Assets.FillArt(c);
 			go.components.Add(c);
 			if (c is MonoBehaviour mb) behaviours.Add(mb);
-			if (!building) Wake(c, true);
+			if (!building) Wake(c);
 			return c;
 		}
 
@@ -75,10 +75,10 @@ namespace UnityEngine
 		{
 			if (building || root == null) return;
 			foreach (GameObject go in Subtree(root))
-				foreach (Component c in go.components.ToArray()) Wake(c, true);
+				foreach (Component c in go.components.ToArray()) Wake(c);
 		}
 
-		internal static void Wake(Component c, bool enable)
+		internal static void Wake(Component c)
 		{
 			if (c.destroyed || !c.go.InScene) return;
 			if (!c.awoken && c.go.activeInHierarchy)
@@ -87,7 +87,7 @@ namespace UnityEngine
 				c.EngineAwake();
 				if (c is MonoBehaviour) Send(c, "Awake");
 			}
-			if (enable) UpdateEnabled(c);
+			UpdateEnabled(c);
 		}
 
 		internal static void UpdateEnabled(Component c)
