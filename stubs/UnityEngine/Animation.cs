@@ -1,9 +1,8 @@
 // Stand-in for Unity 4's legacy animation: AnimationClip (length settable, default 1 s), Animation
-// (AddClip, Play/CrossFade, Stop, IsPlaying, this[name]) and AnimationState. Nothing moves: a clip
+// (AddClip, Play, IsPlaying, this[name]) and AnimationState. Nothing moves: a clip
 // "plays" from its start time for length / speed seconds of scaled time, or for ever when looping.
 // Each start of a clip is logged as "anim OBJ CLIP" to Driver.Events.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,8 +13,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public WrapMode wrapMode;
-		public float frameRate = 30f;
 	}
 
 	public class AnimationState
@@ -27,22 +24,12 @@ namespace UnityEngine
 		public string name;
 		public float speed = 1f;
 		public int layer;
-		public float weight = 1f;
-		public WrapMode wrapMode;
-		public bool enabled { get { return playing; } set { if (value && !playing) owner.Start(this); else if (!value) playing = false; } }
-		public float length { get { return clip.length; } }
-		public float time
-		{
-			get { return playing ? (float)(Time.timeD - startTime) * speed : 0f; }
-			set { startTime = Time.timeD - (speed == 0 ? 0 : value / speed); }
-		}
-		public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
 
 		internal bool Looping
 		{
 			get
 			{
-				WrapMode w = wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode != WrapMode.Default ? clip.wrapMode : owner.wrapMode;
+				WrapMode w = owner.wrapMode;
 				return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever;
 			}
 		}
@@ -57,13 +44,11 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Animation : Behaviour, IEnumerable
+	public sealed class Animation : Behaviour
 	{
 		List<AnimationState> states = new List<AnimationState>();
 		AnimationState last;
-		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 
 		// The clip playing now (the last one started), or null.
 		public string current { get { return last != null && last.IsPlaying ? last.name : null; } }
@@ -73,8 +58,6 @@ namespace UnityEngine
 			AnimationState s = State(newName);
 			s.clip = clip;
 		}
-		public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
-		public int GetClipCount() { return states.Count; }
 
 		// A name never added still plays, as a 1 s clip.
 		AnimationState State(string name)
@@ -87,13 +70,10 @@ namespace UnityEngine
 
 		public AnimationState this[string name] { get { return State(name); } }
 
-		public bool Play() { return Play(PlayMode.StopSameLayer); }
-		public bool Play(PlayMode mode) { return clip != null && Play(clip.name, mode); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		public bool Play(string animation, PlayMode mode)
 		{
 			if (animation == null) return false;
-			if (clip != null && animation == clip.name && !states.Exists(s => s.name == animation)) AddClip(clip, animation);
 			AnimationState st = State(animation);
 			foreach (AnimationState s in states)
 				if (s != st && (mode == PlayMode.StopAll || s.layer == st.layer)) s.playing = false;
@@ -101,9 +81,6 @@ namespace UnityEngine
 			last = st;
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
 
 		internal void Start(AnimationState st)
 		{
@@ -113,19 +90,12 @@ namespace UnityEngine
 			Driver.Log("anim " + name + " " + st.name);
 		}
 
-		public void Stop() { foreach (AnimationState s in states) s.playing = false; }
-		public void Stop(string name) { State(name).playing = false; }
 		public bool IsPlaying(string name)
 		{
 			foreach (AnimationState s in states) if (s.name == name) return s.IsPlaying;
 			return false;
 		}
-		public bool isPlaying { get { return states.Exists(s => s.IsPlaying); } }
 
-		// Unity starts the default clip when the object wakes.
-		internal override void EngineAwake() { if (playAutomatically && clip != null) Play(); }
-
-		public IEnumerator GetEnumerator() { return new List<AnimationState>(states).GetEnumerator(); }
 
 		internal override void AfterClone(Func<object, object> remap)
 		{
@@ -135,7 +105,7 @@ namespace UnityEngine
 				copies.Add(new AnimationState
 				{
 					owner = this, name = s.name, clip = s.clip, speed = s.speed, layer = s.layer,
-					weight = s.weight, wrapMode = s.wrapMode, playing = s.playing, startTime = s.startTime
+					playing = s.playing, startTime = s.startTime
 				});
 				if (ReferenceEquals(s, last)) last = copies[copies.Count - 1];
 			}

@@ -9,7 +9,7 @@ namespace UnityEngine
 	// One thing an OnGUI pass drew.
 	public class Drawn
 	{
-		public string Kind;    // "label", "button", "texture", "box"
+		public string Kind;    // "label", "button", "texture"
 		public string Name;    // button: style name, else text, else texture name; texture: texture name; label: text
 		public string Text;
 		public Rect Rect;      // absolute, GUI coordinates (top-left origin)
@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static string Stopped;
 		public static List<Drawn> Screen = new List<Drawn>();
 		public static List<string> Events = new List<string>();
-		public static List<string> Errors = new List<string>();
 
 		// the held touch (Touch/Release) and a tap's one-frame touch
 		static bool held, heldBegan, heldMoved, heldEnding;
@@ -55,7 +54,6 @@ namespace UnityEngine
 			AudioListener.volume = 1f;
 			Screen.Clear();
 			Events.Clear();
-			Errors.Clear();
 			Stopped = null;
 		}
 

@@ -9,10 +9,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319
+		None = 0, Escape = 27
 	}
 
 	public struct Touch
@@ -34,19 +31,10 @@ namespace UnityEngine
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch GetTouch(int index) { return frameTouches[index]; }
-		public static bool multiTouchEnabled = true;
 
 		public static Vector3 acceleration { get { return new Vector3(tilt, 0f, 0f); } }
 		public static float GetAxis(string axisName) { return axisName == "Horizontal" ? tilt : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
 	}
 }

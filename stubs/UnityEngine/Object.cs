@@ -1,6 +1,6 @@
 // Stand-in for Unity 4's UnityEngine.Object: names, Unity's "destroyed equals null" comparison,
-// Instantiate (a deep copy, see Clone.cs), Destroy (at the end of the frame), and the small
-// attributes the scripts carry (AddComponentMenu, SerializeField, HideInInspector, RequireComponent).
+// Instantiate (a deep copy, see Clone.cs), Destroy (at the end of the frame), and the one
+// attribute the scripts carry (AddComponentMenu).
 using System;
 
 namespace UnityEngine
@@ -21,7 +21,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other)
 		{
 			if (other == null) return IsNull(this);
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		// A copy of the object's whole GameObject tree; returns the copy of what was passed.
-		public static Object Instantiate(Object original) { return Clone.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Clone.Instantiate(original, position, rotation);
@@ -44,10 +42,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			World.QueueDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) World.DestroyNow(obj); }
-
-		// Statics and scene objects: the stand-in keeps only the scene's objects, so this is a no-op.
-		public static void DontDestroyOnLoad(Object target) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -56,18 +50,5 @@ namespace UnityEngine
 		public AddComponentMenu(string menuName) { }
 	}
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public RequireComponent(Type requiredComponent) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
 }

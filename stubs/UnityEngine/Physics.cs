@@ -9,7 +9,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 
 	[Flags]
 	public enum RigidbodyConstraints
@@ -23,43 +23,18 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public float mass = 1f;
-		public float drag;
-		public float angularDrag = 0.05f;
-		public bool useGravity = true;
 		public bool isKinematic;
 		public bool detectCollisions = true;
-		public bool freezeRotation;
 		public RigidbodyConstraints constraints;
 		public Vector3 centerOfMass;
-		bool sleeping;
-
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode) { velocity += Change(force, mode); sleeping = false; }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
-		public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
-		public void AddTorque(Vector3 torque, ForceMode mode) { angularVelocity += Change(torque, mode); }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-		public void Sleep() { sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += Change(force, mode); }
 
-		Vector3 Change(Vector3 f, ForceMode mode)
+		// The mass is 1 (the scripts never set one).
+		static Vector3 Change(Vector3 f, ForceMode mode)
 		{
-			float m = mass > 0 ? mass : 1f;
-			switch (mode)
-			{
-				case ForceMode.Impulse: return f / m;
-				case ForceMode.VelocityChange: return f;
-				case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-				default: return f * Time.fixedDeltaTime / m;
-			}
+			return mode == ForceMode.Impulse ? f : f * Time.fixedDeltaTime;
 		}
 
 		internal void Move()
@@ -117,35 +92,16 @@ namespace UnityEngine
 		internal override Vector3 BoxSize { get { return size; } }
 		internal override Vector3 BoxCenter { get { return center; } }
 	}
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-		public Vector3 center;
-		internal override Vector3 BoxSize { get { return Vector3.one * (radius * 2); } }
-		internal override Vector3 BoxCenter { get { return center; } }
-	}
 	public class CapsuleCollider : Collider
 	{
 		public Vector3 center;
 		internal override Vector3 BoxCenter { get { return center; } }
 	}
-	public class MeshCollider : Collider { }
 
 	public class WheelCollider : Collider
 	{
-		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f, suspensionDistance = 0.1f, mass = 1f;
-		public Vector3 center;
-		public float rpm { get { return 0f; } }
-		public bool isGrounded { get { return false; } }
+		public float motorTorque, brakeTorque, steerAngle;
 		internal override bool Solid { get { return false; } }
-	}
-
-	public struct ContactPoint
-	{
-		public Vector3 point;
-		public Vector3 normal;
-		public Collider thisCollider;
-		public Collider otherCollider;
 	}
 
 	// What the other side of a contact was, as OnCollisionEnter receives it: plainly the collider's own
@@ -153,51 +109,26 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
-		public ContactPoint[] contacts = new ContactPoint[0];
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public float distance;
-		public Vector3 point;
-		public Vector3 normal;
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-		public Transform transform
-		{
-			get
-			{
-				if (collider == null) return null;
-				Rigidbody rb = collider.attachedRigidbody;
-				return rb != null ? rb.transform : collider.transform;
-			}
-		}
 	}
 
 	public struct LayerMask
 	{
 		public int value;
-		public static implicit operator int(LayerMask mask) { return mask.value; }
 		public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int AllLayers = -1;
 
-		public static bool Raycast(Vector3 origin, Vector3 direction)
-		{ return Raycast(origin, direction, out _, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
-		{ return Raycast(origin, direction, out _, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
-		{ return Raycast(origin, direction, out _, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-		{ return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{ return Raycast(origin, direction, out hitInfo, distance, DefaultRaycastLayers); }
 
@@ -212,19 +143,18 @@ namespace UnityEngine
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				c.Box(out Vector3 center, out Vector3 half);
-				if (!RayBox(origin, dir, center - half, center + half, out float t, out Vector3 normal)) continue;
+				if (!RayBox(origin, dir, center - half, center + half, out float t)) continue;
 				if (t > distance || t >= best) continue;
 				best = t;
-				hitInfo = new RaycastHit { collider = c, distance = t, point = origin + dir * t, normal = normal };
+				hitInfo = new RaycastHit { collider = c, distance = t };
 			}
 			return hitInfo.collider != null;
 		}
 
-		static bool RayBox(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter, out Vector3 normal)
+		static bool RayBox(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter)
 		{
 			tEnter = float.NegativeInfinity;
 			float tExit = float.PositiveInfinity;
-			normal = Vector3.zero;
 			for (int axis = 0; axis < 3; axis++)
 			{
 				float oa = axis == 0 ? o.x : axis == 1 ? o.y : o.z;
@@ -238,13 +168,7 @@ namespace UnityEngine
 				}
 				float t1 = (lo - oa) / da, t2 = (hi - oa) / da;
 				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-				if (t1 > tEnter)
-				{
-					tEnter = t1;
-					normal = Vector3.zero;
-					float n = da > 0 ? -1f : 1f;
-					if (axis == 0) normal.x = n; else if (axis == 1) normal.y = n; else normal.z = n;
-				}
+				if (t1 > tEnter) tEnter = t1;
 				if (t2 < tExit) tExit = t2;
 			}
 			return tEnter >= 0 && tEnter <= tExit;
@@ -339,19 +263,14 @@ namespace UnityEngine
 			}
 			else
 			{
-				Deliver(p.a, "OnCollision" + phase, Hit(p.a, p.b));
-				Deliver(p.b, "OnCollision" + phase, Hit(p.b, p.a));
+				Deliver(p.a, "OnCollision" + phase, Hit(p.b));
+				Deliver(p.b, "OnCollision" + phase, Hit(p.a));
 			}
 		}
 
-		static Collision Hit(Collider self, Collider other)
+		static Collision Hit(Collider other)
 		{
-			Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
-			Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
-			self.Box(out Vector3 ca, out _);
-			other.Box(out Vector3 cb, out _);
-			var contact = new ContactPoint { point = (ca + cb) * 0.5f, normal = (ca - cb).normalized, thisCollider = self, otherCollider = other };
-			return new Collision { collider = other, relativeVelocity = vb - va, contacts = new[] { contact } };
+			return new Collision { collider = other };
 		}
 
 		// To the scripts of the collider's object, and of its Rigidbody's object when that is another.

@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's PlayerPrefs: real, kept in a plain text file (Driver.PrefsFile), one
 // "key=type:value" line per key (type i, f or s; strings written with \n and \\ escapes). Loaded at
-// Driver.Reset, written at every Set, Delete and Save. A key read with another type gives the default.
+// Driver.Reset, written at every Set and Save. A key read with another type gives the default; the
+// scripts use no floats, so an f line is only kept and written back.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -17,11 +18,6 @@ namespace UnityEngine
 		{
 			return prefs.TryGetValue(key, out var v) && v.type == 'i' && int.TryParse(v.value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int r) ? r : defaultValue;
 		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return prefs.TryGetValue(key, out var v) && v.type == 'f' && float.TryParse(v.value, NumberStyles.Float, CultureInfo.InvariantCulture, out float r) ? r : defaultValue;
-		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
 		{
@@ -29,12 +25,7 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
-
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
-		public static void DeleteAll() { prefs.Clear(); Save(); }
 
 		static void Set(string key, char type, string value)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for Unity 4's UnityEngine.Random: Range and value, backed by a System.Random with a fixed
+// Stand-in for Unity 4's UnityEngine.Random: Range (int), backed by a System.Random with a fixed
 // seed so that runs repeat. The engine's Driver.Reset calls Reseed().
 namespace UnityEngine
 {
@@ -9,12 +9,6 @@ namespace UnityEngine
 
 		// Start the sequence again from the fixed seed.
 		public static void Reseed() { rng = new System.Random(Seed); }
-
-		// A float in 0..1, both ends included.
-		public static float value { get { return rng.Next(0x1000001) / (float)0x1000000; } }
-
-		// min inclusive, max inclusive.
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 
 		// min inclusive, max exclusive; Range(5, 5) is 5, and Range(5, 3) gives 4 or 5, as in Unity.
 		public static int Range(int min, int max)

@@ -1,5 +1,5 @@
-// Stand-in for Unity 4's rendering pieces the scripts touch, as plain data: Material (mainTexture,
-// color), Renderer/MeshRenderer/SkinnedMeshRenderer (each with its own Material), TextMesh,
+// Stand-in for Unity 4's rendering pieces the scripts touch, as plain data: Material (mainTexture),
+// Renderer/MeshRenderer (each with its own Material), TextMesh,
 // GUITexture, and Camera (Camera.main, a plain perspective projection for WorldToViewportPoint).
 using System;
 
@@ -8,11 +8,8 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 		public Material() { }
-		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
-		public void SetTexture(string propertyName, Texture texture) { if (propertyName == "_MainTex") mainTexture = texture; }
-		public Texture GetTexture(string propertyName) { return propertyName == "_MainTex" ? mainTexture : null; }
+		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
 	}
 
 	public class Renderer : Component
@@ -24,8 +21,6 @@ namespace UnityEngine
 			get { return materialField ?? (materialField = new Material { name = name }); }
 			set { materialField = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } set { if (value != null && value.Length > 0) material = value[0]; } }
 
 		internal override void AfterClone(Func<object, object> remap)
 		{
@@ -33,7 +28,6 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 
 	public class TextMesh : Component
 	{
@@ -44,15 +38,12 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = Color.white;
 	}
 
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float depth;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		// The active object tagged "MainCamera"; its Camera, added if the scene gave it none.
@@ -74,11 +65,6 @@ namespace UnityEngine
 			float h = z * (float)Math.Tan(fieldOfView * 0.5f * Math.PI / 180.0);
 			if (Math.Abs(h) < 1e-6f) h = 1e-6f;
 			return new Vector3(0.5f + local.x / (h * aspect) * 0.5f, 0.5f + local.y / h * 0.5f, z);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
 	}
 }

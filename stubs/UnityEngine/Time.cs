@@ -1,5 +1,5 @@
 // Stand-in for Unity 4's UnityEngine.Time: one frame is 0.02 s; deltaTime = 0.02 x timeScale,
-// time and timeSinceLevelLoad add it up, realtimeSinceStartup adds 0.02 unscaled. Driver.Frame ticks it.
+// timeSinceLevelLoad adds it up, realtimeSinceStartup adds 0.02 unscaled. Driver.Frame ticks it.
 namespace UnityEngine
 {
 	public static class Time
@@ -12,10 +12,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return frameDelta; } }
 		public static float smoothDeltaTime { get { return frameDelta; } }
-		public static float unscaledDeltaTime { get { return Step; } }
 		public static float fixedDeltaTime { get { return fixedDelta; } set { fixedDelta = value; } }
-		public static float time { get { return (float)timeD; } }
-		public static float fixedTime { get { return (float)timeD; } }
 		public static float timeSinceLevelLoad { get { return (float)levelTimeD; } }
 		public static float realtimeSinceStartup { get { return (float)realtimeD; } }
 		public static int frameCount { get; private set; }

@@ -1,11 +1,10 @@
 // Stand-in for Unity 4's UnityEngine.Transform: local position/rotation/scale with a parent; world
 // values computed through the parent chain; Translate, Rotate, children, Find/FindChild.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentField;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -45,31 +44,25 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// Setting the parent keeps the world position, rotation and (roughly) scale.
 		public Transform parent
 		{
 			get { return parentField; }
-			set { SetParent(value, true); }
-		}
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
-		public void SetParent(Transform newParent, bool worldPositionStays)
-		{
-			if (ReferenceEquals(newParent, parentField)) return;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			if (parentField != null) parentField.children.Remove(this);
-			parentField = newParent;
-			if (newParent != null) newParent.children.Add(this);
-			if (worldPositionStays)
+			set
 			{
+				if (ReferenceEquals(value, parentField)) return;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				if (parentField != null) parentField.children.Remove(this);
+				parentField = value;
+				if (value != null) value.children.Add(this);
 				position = pos;
 				rotation = rot;
-				localScaleField = newParent == null ? scale : Divide(scale, newParent.lossyScale);
+				localScaleField = value == null ? scale : Divide(scale, value.lossyScale);
+				World.Refresh(go);
 			}
-			World.Refresh(go);
 		}
 
 		public Transform root
@@ -81,13 +74,7 @@ namespace UnityEngine
 				return t;
 			}
 		}
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentField) if (ReferenceEquals(t, parent)) return true;
-			return false;
-		}
 
 		// A direct child by name (active or not); "a/b" walks down.
 		public Transform Find(string name)
@@ -104,19 +91,12 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string name) { return Find(name); }
 
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			position += relativeTo == Space.World ? translation : TransformDirection(translation);
 		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			position += relativeTo == null ? translation : relativeTo.TransformDirection(translation);
-		}
 
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
@@ -126,14 +106,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRotationField = localRotationField * q;
-			else rotation = q * rotation;
-		}
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }

@@ -25,7 +25,6 @@ namespace UnityEngine
 			foreach (GameObject go in objects) if (go.InScene) list.Add(go);
 			return list;
 		}
-		internal static List<GameObject> AllObjects() { return new List<GameObject>(objects); }
 
 		// Forget everything without messages (Driver.Reset, failed builds).
 		internal static void Drop(List<GameObject> keep)
@@ -188,25 +187,20 @@ namespace UnityEngine
 		{
 			string line = "exception in " + className + "." + method + ": " + e.Message;
 			Console.Error.WriteLine(line);
-			Driver.Errors.Add(line);
 		}
 
 		// ---------- Invoke ----------
-		class Pending { public MonoBehaviour mb; public string name; public double due; public float repeat; }
+		class Pending { public MonoBehaviour mb; public string name; public double due; }
 		static readonly List<Pending> invokes = new List<Pending>();
 		const double Eps = 1e-5;
 
-		internal static void Invoke(MonoBehaviour mb, string name, float time, float repeat)
+		internal static void Invoke(MonoBehaviour mb, string name, float time)
 		{
-			invokes.Add(new Pending { mb = mb, name = name, due = Time.timeD + time, repeat = repeat });
+			invokes.Add(new Pending { mb = mb, name = name, due = Time.timeD + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name)
 		{
 			invokes.RemoveAll(p => ReferenceEquals(p.mb, mb) && (name == null || p.name == name));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return invokes.Exists(p => ReferenceEquals(p.mb, mb) && (name == null || p.name == name));
 		}
 		internal static void RunInvokes()
 		{
@@ -216,7 +210,7 @@ namespace UnityEngine
 			foreach (Pending p in due)
 			{
 				if (!invokes.Contains(p) || p.mb.destroyed) continue;
-				if (p.repeat > 0) p.due += p.repeat; else invokes.Remove(p);
+				invokes.Remove(p);
 				Call(p.mb, p.name);
 			}
 		}
@@ -232,7 +226,7 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e, string name)
 		{
 			var r = new Routine { owner = mb, e = e, name = name ?? IteratorName(e) };
-			var handle = new Coroutine(r);
+			var handle = new Coroutine();
 			Step(r);
 			if (!r.done) routines.Add(r);
 			return handle;
@@ -269,7 +263,6 @@ namespace UnityEngine
 			{
 				case WaitForSeconds _: return Time.timeD + Eps >= r.resumeAt;
 				case AsyncOperation op: return op.isDone;
-				case Coroutine co: return co.routine.done;
 				default: return true;
 			}
 		}
@@ -283,16 +276,6 @@ namespace UnityEngine
 				if (Ready(r)) Step(r);
 			}
 			routines.RemoveAll(r => r.done);
-		}
-
-		internal static void StopCoroutines(MonoBehaviour mb, string name)
-		{
-			foreach (Routine r in routines)
-				if (ReferenceEquals(r.owner, mb) && (name == null || r.name == name)) r.done = true;
-		}
-		internal static void StopCoroutine(IEnumerator e)
-		{
-			foreach (Routine r in routines) if (ReferenceEquals(r.e, e)) r.done = true;
 		}
 
 		// ---------- Destroy ----------
