@@ -1,12 +1,9 @@
-// Stand-in for Unity 4's audio: AudioClip (length settable, default 1 s), AudioSource and
+// Stand-in for Unity 4's audio: AudioClip, AudioSource and
 // AudioListener. No sound is made; Play/PlayOneShot log "sound CLIP on OBJ" and Pause logs
 // "pause OBJ" to Driver.Events.
 namespace UnityEngine
 {
-	public class AudioClip : Object
-	{
-		public float length = 1f;
-	}
+	public class AudioClip : Object { }
 
 	public sealed class AudioSource : Behaviour
 	{
@@ -22,8 +19,7 @@ namespace UnityEngine
 			if (!CanPlay) return;
 			Driver.Log("sound " + (clip != null ? clip.name : "null") + " on " + name);
 		}
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale)
+		public void PlayOneShot(AudioClip clip)
 		{
 			if (!CanPlay) return;
 			Driver.Log("sound " + (clip != null ? clip.name : "null") + " on " + name);
