@@ -56,7 +56,10 @@ public static class Host {
 			Driver.Tilt (float.Parse (w [1], inv));
 			return "";
 		case "key":
-			Driver.Key ((KeyCode)Enum.Parse (typeof(KeyCode), w [1]));
+			KeyCode k;
+			if (!Enum.TryParse (w [1], out k))
+				return "unknown key: " + w [1] + "\n";
+			Driver.Key (k);
 			return "";
 		case "show":
 			return Show ();
