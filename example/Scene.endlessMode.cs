@@ -27,14 +27,6 @@ public static partial class Scenes {
 		c.GetType ().GetField (field).SetValue (c, value);
 	}
 
-	static AnimationClip endlessClip (GameObject go, string name, float length = 1f) {
-		Animation anim = go.GetComponent<Animation> ();
-		if (anim == null) anim = go.AddComponent<Animation> ();
-		AnimationClip clip = new AnimationClip { name = name, length = length };
-		anim.AddClip (clip, name);
-		return clip;
-	}
-
 	static GameObject endlessMesh (string name, Transform parent) {
 		GameObject go = Obj (name, parent);
 		go.transform.localPosition = Vector3.zero;
@@ -63,13 +55,13 @@ public static partial class Scenes {
 		rider.AddComponent<Rigidbody> ();
 		rider.AddComponent<AudioSource> ();
 
-		AnimationClip race = endlessClip (rider, "race");
-		AnimationClip punch = endlessClip (rider, "punch");
-		AnimationClip kick = endlessClip (rider, "kick");
-		AnimationClip survive = endlessClip (rider, "survive", 2f);
-		AnimationClip death = endlessClip (rider, "death", 2f);
-		AnimationClip brake = endlessClip (rider, "brake");
-		AnimationClip stunt = endlessClip (rider, "stunt", 2f);
+		AnimationClip race = Clip (rider, "race");
+		AnimationClip punch = Clip (rider, "punch");
+		AnimationClip kick = Clip (rider, "kick");
+		AnimationClip survive = Clip (rider, "survive", 2f);
+		AnimationClip death = Clip (rider, "death", 2f);
+		AnimationClip brake = Clip (rider, "brake");
+		AnimationClip stunt = Clip (rider, "stunt", 2f);
 
 		endlessMesh (mesh, rider.transform);
 		// The hand and leg boxes span the body's box, so a contact reaches all three at once.
@@ -236,11 +228,11 @@ public static partial class Scenes {
 		gc.itself = go.transform;
 		gc.ragdollprefab = doll;
 		gc.scorePopup = popup;
-		gc.walk = endlessClip (go, "walk");
-		gc.axeAttack = endlessClip (go, "axeAttack");
-		gc.punch = endlessClip (go, "punch");
-		gc.kick = endlessClip (go, "kick");
-		gc.idle = endlessClip (go, "idle");
+		gc.walk = Clip (go, "walk");
+		gc.axeAttack = Clip (go, "axeAttack");
+		gc.punch = Clip (go, "punch");
+		gc.kick = Clip (go, "kick");
+		gc.idle = Clip (go, "idle");
 		GameObject axe = Obj ("axe", go.transform);
 		axe.AddComponent<Rigidbody> ();
 		axe.SetActive (false);
@@ -300,12 +292,8 @@ public static partial class Scenes {
 	static void endlessRivalHits (Component hits, GameObject root, GameObject hitBox, Transform left, Transform right) {
 		Transform rival = root.transform.GetChild (1);
 		controls c = rival.GetComponent<controls> ();
-		Animation anim = rival.GetComponent<Animation> ();
-		AnimationClip race = new AnimationClip { name = "race" }, unstable = new AnimationClip { name = "unstable" },
-			survive = new AnimationClip { name = "survive", length = 3f };
-		anim.AddClip (race, "race");
-		anim.AddClip (unstable, "unstable");
-		anim.AddClip (survive, "survive");
+		AnimationClip race = Clip (rival.gameObject, "race"), unstable = Clip (rival.gameObject, "unstable"),
+			survive = Clip (rival.gameObject, "survive", 3f);
 		c.race = race;
 		endlessSet (hits, "race", race);
 		endlessSet (hits, "unstable", unstable);

@@ -80,8 +80,8 @@ public static partial class Scenes {
 			Box (rider, 1, 2, 2);
 			rider.AddComponent<AudioSource> ();
 			// survive outlasts the 1.5 s after which the crashed bike is held back (attacked.cs:58).
-			AnimationClip survive = new AnimationClip { name = "survive", length = 3f };
-			Clips (rider, "race", "unstable").AddClip (survive, survive.name);
+			Clips (rider, "race", "unstable");
+			AnimationClip survive = Clip (rider, "survive", 3f);
 			GameObject shadow = Obj ("shadow", rider.transform);
 			shadow.SetActive (false);
 			GameObject bar = Obj ("healthBar" + n);

@@ -29,16 +29,15 @@ public static partial class Scenes {
 		GameObject fat = Obj ("playerFatguy", bike.transform);
 		fat.tag = "Player";
 		fat.AddComponent<AudioSource> ().clip = new AudioClip { name = "bikeEngine" };
-		Animation fa = fat.AddComponent<Animation> ();
 		turnLevelcontrols fc = fat.AddComponent<turnLevelcontrols> ();
 		fc.player = fat.transform;
-		fc.race = TaClip (fa, "race");
-		fc.idle = TaClip (fa, "idle");
-		fc.reverse = TaClip (fa, "reverse");
-		fc.brake = TaClip (fa, "brake");
-		fc.kick = TaClip (fa, "kick");
-		fc.punch = TaClip (fa, "punch");
-		fc.death = TaClip (fa, "death");
+		fc.race = Clip (fat, "race");
+		fc.idle = Clip (fat, "idle");
+		fc.reverse = Clip (fat, "reverse");
+		fc.brake = Clip (fat, "brake");
+		fc.kick = Clip (fat, "kick");
+		fc.punch = Clip (fat, "punch");
+		fc.death = Clip (fat, "death");
 		TaMesh ("biker_fat-01", fat.transform);
 		TaMesh ("bike_body", fat.transform);
 		fc.hand = TaAttackBox ("hand", fat.transform, -1.2f, 1);
@@ -54,17 +53,16 @@ public static partial class Scenes {
 		GameObject tall = Obj ("Player", bike.transform);
 		tall.tag = "Player";
 		tall.AddComponent<AudioSource> ().clip = new AudioClip { name = "bikeEngine" };
-		Animation ta = tall.AddComponent<Animation> ();
-		TaClip (ta, "race");
+		Clip (tall, "race");
 		heavyBikeTurnControls tc = tall.AddComponent<heavyBikeTurnControls> ();
 		tc.player = tall.transform;
-		tc.race = TaClip (ta, "time attack race");
-		tc.idle = TaClip (ta, "idle");
-		tc.reverse = TaClip (ta, "reverse");
-		tc.brake = TaClip (ta, "brake");
-		tc.kick = TaClip (ta, "kick");
-		tc.punch = TaClip (ta, "punch");
-		tc.death = TaClip (ta, "death");
+		tc.race = Clip (tall, "time attack race");
+		tc.idle = Clip (tall, "idle");
+		tc.reverse = Clip (tall, "reverse");
+		tc.brake = Clip (tall, "brake");
+		tc.kick = Clip (tall, "kick");
+		tc.punch = Clip (tall, "punch");
+		tc.death = Clip (tall, "death");
 		TaMesh ("biker-v3", tall.transform);
 		TaMesh ("bike_crb", tall.transform);
 		tc.hand = TaAttackBox ("hand", tall.transform, -1.2f, 1);
@@ -122,17 +120,16 @@ public static partial class Scenes {
 			g.transform.eulerAngles = new Vector3 (0, 180, 0);
 			g.AddComponent<CapsuleCollider> ();
 			g.AddComponent<Rigidbody> ();
-			Animation ga = g.AddComponent<Animation> ();
 			Turngangster t = g.AddComponent<Turngangster> ();
 			t.itself = g.transform;
 			t.ragdollprefab = gangRagdoll.transform;
 			t.scorePopup = popup.transform;
-			t.walk = TaClip (ga, "walk");
-			t.axeAttack = TaClip (ga, "axe_attack");
-			t.axe_start = TaClip (ga, "axe_start");
-			t.punch = TaClip (ga, "punch");
-			t.kick = TaClip (ga, "kick");
-			t.idle = TaClip (ga, "idle");
+			t.walk = Clip (g, "walk");
+			t.axeAttack = Clip (g, "axe_attack");
+			t.axe_start = Clip (g, "axe_start");
+			t.punch = Clip (g, "punch");
+			t.kick = Clip (g, "kick");
+			t.idle = Clip (g, "idle");
 			g.AddComponent<triggerColliders> ();
 			TaMesh ("biker_fat-01", g.transform);
 			Box (Obj ("frontTrigger", g.transform, 0, 0, 3), 2, 2, 6, true).gameObject.AddComponent<triggerColliders> ();
@@ -149,22 +146,15 @@ public static partial class Scenes {
 		gt.itself = gb.transform;
 		gt.ragdollprefab = gangRagdoll.transform;
 		gt.scorePopup = popup.transform;
-		gt.punch = TaClip (gba, "attack_hand");
-		gt.kick = TaClip (gba, "attack_kick");
-		gt.idle = TaClip (gba, "idle");
+		gt.punch = Clip (gba.gameObject, "attack_hand");
+		gt.kick = Clip (gba.gameObject, "attack_kick");
+		gt.idle = Clip (gba.gameObject, "idle");
 		TaMesh ("biker_fat-01", gb.transform);
 		Box (Obj ("gangsterBike", gb.transform, 0, 0, 0.5f), 1, 1, 2).gameObject.AddComponent<triggerColliders> ();
 
 		// what the bike must not ride into (heavyBiketurns.cs:306-309)
 		Box (Obj ("Building 1", null, -60, 0, 100), 4, 4, 4);
 		Box (Obj ("CrashBarrier 1", null, 60, 0, 100), 4, 1, 1);
-	}
-
-	static AnimationClip TaClip (Animation a, string name) {
-		AnimationClip c = new AnimationClip ();
-		c.name = name;
-		a.AddClip (c, name);
-		return c;
 	}
 
 	static Texture TaArt (string name) {

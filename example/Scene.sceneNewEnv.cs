@@ -33,9 +33,8 @@ public static partial class Scenes {
 		Box (rider, 1, 2, 2);
 		rider.AddComponent<Rigidbody> ().isKinematic = true;
 		rider.AddComponent<AudioSource> ();
-		Animation anim = Clips (rider, "race", "punch", "kick", "death", "waveHand");
-		AnimationClip survive = new AnimationClip { name = "survive", length = 2f };
-		anim.AddClip (survive, survive.name);
+		Clips (rider, "race", "punch", "kick", "death", "waveHand");
+		AnimationClip survive = Clip (rider, "survive", 2f);
 
 		PlayerControl control = rider.AddComponent<PlayerControl> ();
 		control.survive = survive;
@@ -102,9 +101,8 @@ public static partial class Scenes {
 		rider.tag = "Opponent";
 		Box (rider, 1, 2, 2);
 		rider.AddComponent<AudioSource> ();
-		Animation anim = Clips (rider, "race", "unstable");
-		AnimationClip survive = new AnimationClip { name = "survive", length = 3f };
-		anim.AddClip (survive, survive.name);
+		Clips (rider, "race", "unstable");
+		AnimationClip survive = Clip (rider, "survive", 3f);
 
 		rider.AddComponent<opponentControls> ();
 		attackedScript hits = rider.AddComponent<attackedScript> ();

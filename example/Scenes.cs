@@ -22,13 +22,17 @@ public static partial class Scenes {
 
 	// An Animation with a 1 s clip for each name.
 	static Animation Clips (GameObject go, params string[] names) {
+		foreach (string n in names)
+			Clip (go, n);
+		return go.GetComponent<Animation> () ?? go.AddComponent<Animation> ();
+	}
+
+	// A clip of that length on the object's Animation.
+	static AnimationClip Clip (GameObject go, string name, float length = 1f) {
 		Animation a = go.GetComponent<Animation> () ?? go.AddComponent<Animation> ();
-		foreach (string n in names) {
-			AnimationClip c = new AnimationClip ();
-			c.name = n;
-			a.AddClip (c, n);
-		}
-		return a;
+		AnimationClip c = new AnimationClip { name = name, length = length };
+		a.AddClip (c, name);
+		return c;
 	}
 
 	static BoxCollider Box (GameObject go, float sx = 1, float sy = 1, float sz = 1, bool trigger = false) {
