@@ -1,21 +1,13 @@
 // Scene "heavyBikeEnvoirment": the knockout race with the tall rider (GAPS.md F3). The rider's bike
-// and the five tall rivals are built here; the HUD, finish, targets, camera, countdown and traffic
-// are the knockout pieces shared with "sceneNewEnv" (Scene.sceneNewEnv.cs).
+// and the five tall rivals are built here; the HUD, track and finish, targets, camera, countdown
+// and traffic are the knockout pieces shared with "sceneNewEnv" (Scene.sceneNewEnv.cs).
 using UnityEngine;
 
 public static partial class Scenes {
 	static void heavyBikeEnvoirment () {
 		knockoutHud ();
 		knockoutCountdown ();
-		Transform lap = knockoutLap (2.258852f, -0.872813f, 3241.802f);
-
-		// Track pieces: tracks lays the segments and puts lapComplete at the level's length.
-		tracks track = Obj ("tracks").AddComponent<tracks> ();
-		track.lapComplete = lap;
-		track.finalLap = Obj ("finalLap").transform;
-		track.snowEnterance = Obj ("snowEnterance").transform;
-		for (int i = 0; i < track.Track.Length; i++)
-			track.Track [i] = Prefab ("Track" + i);
+		knockoutTrack ();
 
 		// The bike root: translate moves it along local -x and steers it on local +y; Euler(270, 90, 0)
 		// maps these to world +z and -x. Start z as knockoutMovement.cs:133.

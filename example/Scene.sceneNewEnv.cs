@@ -4,7 +4,7 @@ using UnityEngine;
 // The knockout...() builders are shared with "heavyBikeEnvoirment" (its rider is "Player"):
 //   knockoutHud()            "graphics" (graphicsStyle + AudioSource)
 //   knockoutCountdown()      "handleArrow" (handleArrow + AudioSource, four go textures)
-//   knockoutLap(x, y, z)     "lapComplete" (the finish; the track script moves it per level)
+//   knockoutTrack()          "tracks" and the finish "lapComplete" (tracks moves it per level)
 //   knockoutTargets(km, rider, parent, leftX, rightX, y)  leftTarget, rightTarget, firstleftTarget,
 //                            firstrightTarget under parent, wired into knockoutMovement km with
 //                            km.player = rider; returns them in that order (attacked scripts need [0], [1])
@@ -14,15 +14,7 @@ public static partial class Scenes {
 	static void sceneNewEnv () {
 		knockoutHud ();
 		knockoutCountdown ();
-		Transform lap = knockoutLap (2.258852f, -0.872813f, 3241.802f);
-
-		// Track pieces: tracks lays the segments and puts lapComplete at the level's length.
-		tracks track = Obj ("tracks").AddComponent<tracks> ();
-		track.lapComplete = lap;
-		track.finalLap = Obj ("finalLap").transform;
-		track.snowEnterance = Obj ("snowEnterance").transform;
-		for (int i = 0; i < track.Track.Length; i++)
-			track.Track[i] = Prefab ("Track" + i);
+		knockoutTrack ();
 
 		// Rider rig: the root steers and moves (playerTranslate); the rider faces back (yaw 180)
 		// so that MotorCamera sits behind it looking along +z.
@@ -140,8 +132,15 @@ public static partial class Scenes {
 		return arrow;
 	}
 
-	static Transform knockoutLap (float x, float y, float z) {
-		return Obj ("lapComplete", null, x, y, z).transform;
+	// The finish "lapComplete" and the track pieces: tracks lays the segments and puts the finish at
+	// the level's length.
+	static void knockoutTrack () {
+		tracks track = Obj ("tracks").AddComponent<tracks> ();
+		track.lapComplete = Obj ("lapComplete", null, 2.258852f, -0.872813f, 3241.802f).transform;
+		track.finalLap = Obj ("finalLap").transform;
+		track.snowEnterance = Obj ("snowEnterance").transform;
+		for (int i = 0; i < track.Track.Length; i++)
+			track.Track [i] = Prefab ("Track" + i);
 	}
 
 	static Transform[] knockoutTargets (knockoutMovement km, Transform rider, Transform parent, float leftX, float rightX, float y) {
