@@ -27,13 +27,6 @@ public static partial class Scenes {
 		c.GetType ().GetField (field).SetValue (c, value);
 	}
 
-	static GameObject endlessMesh (string name, Transform parent) {
-		GameObject go = Obj (name, parent);
-		go.transform.localPosition = Vector3.zero;
-		go.AddComponent<MeshRenderer> ();
-		return go;
-	}
-
 	// A floating "+100" / "CheckPoint n Cleared!" text template.
 	static Transform endlessPopup () {
 		GameObject popup = Prefab ("scorePopup");
@@ -63,7 +56,7 @@ public static partial class Scenes {
 		AnimationClip brake = Clip (rider, "brake");
 		AnimationClip stunt = Clip (rider, "stunt", 2f);
 
-		endlessMesh (mesh, rider.transform);
+		Mesh (mesh, rider.transform);
 		// The hand and leg boxes span the body's box, so a contact reaches all three at once.
 		foreach (string limb in new[] { "hand", "leg" }) {
 			GameObject box = Obj (limb, rider.transform);
@@ -101,7 +94,7 @@ public static partial class Scenes {
 		GameObject bip = Obj ("Bip01", doll.transform);
 		bip.transform.localPosition = Vector3.zero;
 		bip.AddComponent<Rigidbody> ();
-		foreach (string mesh in meshes) endlessMesh (mesh, doll.transform);
+		foreach (string mesh in meshes) Mesh (mesh, doll.transform);
 		return doll.transform;
 	}
 
@@ -205,7 +198,7 @@ public static partial class Scenes {
 		GameObject walker = Prefab (name);
 		walker.AddComponent<CapsuleCollider> ();
 		walker.AddComponent<Rigidbody> ();
-		endlessMesh (name.EndsWith ("1") ? "biker_fat-022" : "biker_fat-01", walker.transform);
+		Mesh (name.EndsWith ("1") ? "biker_fat-022" : "biker_fat-01", walker.transform);
 		endlessGangster (walker, doll, popup);
 		return walker;
 	}
@@ -217,8 +210,8 @@ public static partial class Scenes {
 		gang.AddComponent<Rigidbody> ();
 		GameObject rider = Obj ("walkingStraight", gang.transform);
 		rider.transform.localPosition = Vector3.zero;
-		endlessMesh ("biker_fat-01", rider.transform);
-		endlessMesh ("bike_body", gang.transform);
+		Mesh ("biker_fat-01", rider.transform);
+		Mesh ("bike_body", gang.transform);
 		endlessGangster (gang, doll, popup);
 		return gang;
 	}

@@ -20,10 +20,10 @@ public static partial class Scenes {
 		// riders' ragdolls: "Bip01" becomes the camera's target (turnLevelcontrols, heavyBikeTurnControls)
 		GameObject fatRagdoll = Prefab ("fatguyRagdoll");
 		Obj ("Bip01", fatRagdoll.transform).AddComponent<Rigidbody> ();
-		TaMesh ("biker_fat-01", fatRagdoll.transform);
+		Mesh ("biker_fat-01", fatRagdoll.transform);
 		GameObject tallRagdoll = Prefab ("tallguyRagdoll");
 		Obj ("Bip01", tallRagdoll.transform).AddComponent<Rigidbody> ();
-		TaMesh ("biker-v3", tallRagdoll.transform);
+		Mesh ("biker-v3", tallRagdoll.transform);
 
 		// the fat rider (bikes 1, 3, 5, 6, 7, 8)
 		GameObject fat = Obj ("playerFatguy", bike.transform);
@@ -38,8 +38,8 @@ public static partial class Scenes {
 		fc.kick = Clip (fat, "kick");
 		fc.punch = Clip (fat, "punch");
 		fc.death = Clip (fat, "death");
-		TaMesh ("biker_fat-01", fat.transform);
-		TaMesh ("bike_body", fat.transform);
+		Mesh ("biker_fat-01", fat.transform);
+		Mesh ("bike_body", fat.transform);
 		fc.hand = TaAttackBox ("hand", fat.transform, -1.2f, 1);
 		fc.leg = TaAttackBox ("leg", fat.transform, 1.2f, 0.5f);
 		fc.ragdollprefab = fatRagdoll.transform;
@@ -63,8 +63,8 @@ public static partial class Scenes {
 		tc.kick = Clip (tall, "kick");
 		tc.punch = Clip (tall, "punch");
 		tc.death = Clip (tall, "death");
-		TaMesh ("biker-v3", tall.transform);
-		TaMesh ("bike_crb", tall.transform);
+		Mesh ("biker-v3", tall.transform);
+		Mesh ("bike_crb", tall.transform);
 		tc.hand = TaAttackBox ("hand", tall.transform, -1.2f, 1);
 		tc.leg = TaAttackBox ("leg", tall.transform, 1.2f, 0.5f);
 		tc.ragdollprefab = tallRagdoll.transform;
@@ -110,8 +110,8 @@ public static partial class Scenes {
 		popup.AddComponent<TextMesh> ();
 		GameObject gangRagdoll = Prefab ("gangsterRagdoll");
 		Obj ("Bip01", gangRagdoll.transform).AddComponent<Rigidbody> ();
-		TaMesh ("biker_fat-01", gangRagdoll.transform);
-		TaMesh ("biker_fat-022", gangRagdoll.transform);
+		Mesh ("biker_fat-01", gangRagdoll.transform);
+		Mesh ("biker_fat-022", gangRagdoll.transform);
 		gangRagdoll.AddComponent<gangster_hide> ();
 
 		// walkers, turned to face the bike's way in: an axe swing (axe_attack) that meets the bike kills
@@ -131,7 +131,7 @@ public static partial class Scenes {
 			t.kick = Clip (g, "kick");
 			t.idle = Clip (g, "idle");
 			g.AddComponent<triggerColliders> ();
-			TaMesh ("biker_fat-01", g.transform);
+			Mesh ("biker_fat-01", g.transform);
 			Box (Obj ("frontTrigger", g.transform, 0, 0, 3), 2, 2, 6, true).gameObject.AddComponent<triggerColliders> ();
 			Box (Obj ("backTrigger", g.transform, 0, 0, -2), 2, 2, 2, true).gameObject.AddComponent<triggerColliders> ();
 		}
@@ -149,7 +149,7 @@ public static partial class Scenes {
 		gt.punch = Clip (gba.gameObject, "attack_hand");
 		gt.kick = Clip (gba.gameObject, "attack_kick");
 		gt.idle = Clip (gba.gameObject, "idle");
-		TaMesh ("biker_fat-01", gb.transform);
+		Mesh ("biker_fat-01", gb.transform);
 		Box (Obj ("gangsterBike", gb.transform, 0, 0, 0.5f), 1, 1, 2).gameObject.AddComponent<triggerColliders> ();
 
 		// what the bike must not ride into (heavyBiketurns.cs:306-309)
@@ -165,10 +165,6 @@ public static partial class Scenes {
 		GameObject go = Obj (name, parent);
 		go.AddComponent<AudioSource> ();
 		return go;
-	}
-
-	static void TaMesh (string name, Transform parent) {
-		Obj (name, parent).AddComponent<MeshRenderer> ();
 	}
 
 	// a rider's hand or leg: the "PlayerAttack" box gangsters test while the rider attacks

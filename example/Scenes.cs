@@ -35,6 +35,13 @@ public static partial class Scenes {
 		return c;
 	}
 
+	// A child with a renderer (a mesh the scripts hide, show or skin).
+	static GameObject Mesh (string name, Transform parent) {
+		GameObject go = Obj (name, parent);
+		go.AddComponent<MeshRenderer> ();
+		return go;
+	}
+
 	static BoxCollider Box (GameObject go, float sx = 1, float sy = 1, float sz = 1, bool trigger = false) {
 		BoxCollider b = go.AddComponent<BoxCollider> ();
 		b.size = new Vector3 (sx, sy, sz);
