@@ -1,5 +1,5 @@
 // Scene "bikeSelectLevel 2": the showroom (bikeSelection) and, in place of it after Play, the mode list
-// (levelSelectionBtnClicked on "Item 0".."Item 3", changeTextures), as GAPS.md A3 lists them.
+// (levelSelectionBtnClicked on "Item 0".."Item 3", changeTextures).
 using UnityEngine;
 
 public static partial class Scenes {

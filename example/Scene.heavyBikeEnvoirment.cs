@@ -1,4 +1,4 @@
-// Scene "heavyBikeEnvoirment": the knockout race with the tall rider (GAPS.md F3). The rider's bike
+// Scene "heavyBikeEnvoirment": the knockout race with the tall rider. The rider's bike
 // and the five tall rivals are built here; the HUD, track and finish, targets, camera, countdown
 // and traffic are the knockout pieces shared with "sceneNewEnv" (Scene.sceneNewEnv.cs).
 using UnityEngine;

@@ -1,6 +1,6 @@
 // Scene "mainMenu3": the menu rider rides on along the endless menu track (menuMove, menutrack), each
 // lap (leaving a "TimeFinishLine" marker) counted by menuBike2, which bike2 turns into a new rider skin;
-// two showcase bikes ride beside it (run, runing). GAPS.md A3.
+// two showcase bikes ride beside it (run, runing).
 using UnityEngine;
 
 public static partial class Scenes {

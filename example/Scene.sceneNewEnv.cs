@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Knockout race, fat rider: "sceneNewEnv" (GAPS.md E6).
+// Knockout race, fat rider: "sceneNewEnv".
 // The knockout...() builders are shared with "heavyBikeEnvoirment" (its rider is "Player"):
 //   knockoutHud()            "graphics" (graphicsStyle + AudioSource)
 //   knockoutCountdown()      "handleArrow" (handleArrow + AudioSource, four go textures)

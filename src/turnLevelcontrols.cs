@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Player input, stamina, sound and animation for the fat rider in the time attack scene; crashing

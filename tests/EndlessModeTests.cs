@@ -1,4 +1,4 @@
-// "endlessMode" (issue 4): the fat rider's endless run and time trial, played through the host.
+// "endlessMode": the fat rider's endless run and time trial, played through the host.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Knockout race, tall rider ("heavyBikeEnvoirment"), issue 8: played through the host as a player would.
+// Knockout race, tall rider ("heavyBikeEnvoirment"): played through the host as a player would.
 using UnityEngine;
 using Xunit;
 
@@ -168,7 +168,7 @@ public class HeavyBikeEnvoirmentTests {
 		Assert.Equal (1, PlayerPrefs.GetInt ("KnockOutLevel"));
 	}
 
-	// F2: at level 2 the rear bike of each side is held (startRace false) until knockoutMovement moves it.
+	// At level 2 the rear bike of each side is held (startRace false) until knockoutMovement moves it.
 	[Fact]
 	public void LevelTwoHoldsTheRearRivals () {
 		Race (2);
@@ -179,7 +179,7 @@ public class HeavyBikeEnvoirmentTests {
 		Assert.True (Rival (2).position.z > z2 + 50f);
 	}
 
-	// F2: a rival crashed by the third hit rides on at crashedSpeed (50 for bike 2) until its bike is down.
+	// A rival crashed by the third hit rides on at crashedSpeed (50 for bike 2) until its bike is down.
 	[Fact]
 	public void ACrashedRivalSlowsToCrashedSpeed () {
 		Race (1);

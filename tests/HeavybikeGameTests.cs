@@ -1,4 +1,4 @@
-// "heavybikeGame" (issue 5): the tall rider's endless run and time trial, and the first-run tutorial
+// "heavybikeGame": the tall rider's endless run and time trial, and the first-run tutorial
 // ride, played through the host on bike 2.
 using System.Text.RegularExpressions;
 using UnityEngine;

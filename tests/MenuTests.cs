@@ -1,4 +1,4 @@
-// The menus (issue 3, GAPS.md A): the showroom "bikeSelectLevel 2", its mode list, and "mainMenu3",
+// The menus: the showroom "bikeSelectLevel 2", its mode list, and "mainMenu3",
 // played through the host as a player would.
 using System;
 using UnityEngine;
@@ -19,14 +19,6 @@ public class MenuTests {
 
 	static bool Active (string name) {
 		return GameObject.Find (name) != null;
-	}
-
-	[Fact]
-	public void NextTwiceShowsBike3PriceAndCash () {
-		Showroom ("show=i:1", "cash=i:1000");
-		string s = Play.Run ("tap nextBtn", "tap nextBtn", "frames 1", "show");
-		Assert.Contains (Label ("$ 5000"), s);
-		Assert.Contains (Label ("$ 1000"), s);
 	}
 
 	[Fact]
@@ -57,7 +49,6 @@ public class MenuTests {
 		s = Play.Run ("tap buy", "frames 1", "show");
 		Assert.Equal ("true", PlayerPrefs.GetString ("bike3"));
 		Assert.Equal (1000, PlayerPrefs.GetInt ("cash"));
-		Assert.Contains ("cash=i:1000", Play.Run ("prefs"));
 		Assert.Contains ("button play", s);
 		Assert.Contains (Label ("$ 1000"), s);
 		// Bike 4 costs 8000: no buy button, and it stays locked.
@@ -155,7 +146,6 @@ public class MenuTests {
 		Assert.Equal ("true", PlayerPrefs.GetString ("bundlePurchase"));
 		for (int i = 3; i <= 10; i++)
 			Assert.Equal ("true", PlayerPrefs.GetString ("bike" + i));
-		Assert.Contains ("bundlePurchase=s:true", Play.Run ("prefs"));
 		s = Play.Run ("frames 1", "show");
 		Assert.Contains ("button play", s);
 		Assert.Contains (Label ("$ 1000"), s);

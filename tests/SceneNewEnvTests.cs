@@ -1,4 +1,4 @@
-// Knockout race, fat rider ("sceneNewEnv"), issue 7: played through the host as a player would.
+// Knockout race, fat rider ("sceneNewEnv"): played through the host as a player would.
 using UnityEngine;
 using Xunit;
 
@@ -171,7 +171,7 @@ public class SceneNewEnvTests {
 		Assert.Equal (1, PlayerPrefs.GetInt ("KnockOutLevel"));
 	}
 
-	// E3: the last racer over the line loses; the place is frozen at the crossing.
+	// The last racer over the line loses; the place is frozen at the crossing.
 	[Fact]
 	public void FinishLastLosesWithYouLose () {
 		Race (5);

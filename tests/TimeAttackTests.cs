@@ -1,4 +1,4 @@
-// Time attack, both riders ("heavybikeGame 1"), issue 6: run through the host as a player would.
+// Time attack, both riders ("heavybikeGame 1"): run through the host as a player would.
 using UnityEngine;
 using Xunit;
 
@@ -226,7 +226,7 @@ public class TimeAttackTests {
 		Assert.Equal ("bikeSelectLevel 2", Application.loadedLevelName);
 	}
 
-	// rule 4: the fat bikes' stamina
+	// The fat bikes' stamina
 	[Theory]
 	[InlineData (3, 21)]
 	[InlineData (5, 20)]
@@ -239,7 +239,7 @@ public class TimeAttackTests {
 		Assert.Equal (stamina, timeAttackGraphics.MAX_HEALTH);
 	}
 
-	// rules 6, 9: the leg counts only during the attack second
+	// The leg counts only during the attack second
 	[Fact]
 	public void GangsterOnTheLeg_WithoutAnAttack_IsNotKnockedDown () {
 		Begin (1);
@@ -250,7 +250,7 @@ public class TimeAttackTests {
 		Assert.Equal (1000, turnLevelcontrols.score);
 	}
 
-	// rule 5: the brake zone reverses while held
+	// The brake zone reverses while held
 	[Fact]
 	public void BrakeZone_ReversesWhileHeld () {
 		Begin (1);
@@ -264,7 +264,7 @@ public class TimeAttackTests {
 		Assert.Contains ("inactive", Play.Run ("find backlight"));
 	}
 
-	// rule 11: a second obstacle after death spawns no second ragdoll
+	// A second obstacle after death spawns no second ragdoll
 	[Fact]
 	public void SecondContactAfterDeath_DiesOnlyOnce () {
 		Begin (1);

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public string Text;
 		public Rect Rect;      // absolute, GUI coordinates (top-left origin)
 		public bool Enabled;
-		public override string ToString() { return Kind + " " + Name + (Enabled ? "" : " (disabled)"); }
 	}
 
 	public static class Driver
@@ -28,8 +27,8 @@ namespace UnityEngine
 		public static List<string> Events = new List<string>();
 
 		// the held touch (Touch/Release) and a tap's one-frame touch
-		static bool held, heldBegan, heldMoved, heldEnding;
-		static Vector2 heldPos, heldDelta;
+		static bool held, heldBegan, heldEnding;
+		static Vector2 heldPos;
 		static Vector2? tapPos;
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
@@ -43,7 +42,7 @@ namespace UnityEngine
 			Resources.Clear();
 			Random.Reseed();
 			PlayerPrefs.Load();
-			held = heldBegan = heldMoved = heldEnding = false;
+			held = heldBegan = heldEnding = false;
 			tapPos = null;
 			keys.Clear();
 			Input.tilt = 0;
@@ -58,8 +57,8 @@ namespace UnityEngine
 		}
 
 		// Loads now: the host builds the new scene beside the old one; then the old one is destroyed
-		// and the new one wakes (all Awakes, then all OnEnables). If the host cannot build it, the old
-		// scene stays, frozen, and Stopped says why.
+		// and the new one wakes, component by component (its Awake, then its OnEnable). If the host
+		// cannot build it, the old scene stays, frozen, and Stopped says why.
 		public static bool LoadScene(string name)
 		{
 			List<GameObject> old = World.Detach();
@@ -139,11 +138,11 @@ namespace UnityEngine
 			var touches = new List<Touch>();
 			if (held)
 			{
-				TouchPhase phase = heldBegan ? TouchPhase.Began : heldEnding ? TouchPhase.Ended : heldMoved ? TouchPhase.Moved : TouchPhase.Stationary;
-				touches.Add(new Touch { fingerId = 0, position = heldPos, deltaPosition = heldMoved ? heldDelta : Vector2.zero, phase = phase, tapCount = 1, deltaTime = Time.Step });
+				TouchPhase phase = heldBegan ? TouchPhase.Began : heldEnding ? TouchPhase.Ended : TouchPhase.Stationary;
+				touches.Add(new Touch { position = heldPos, phase = phase });
 			}
 			if (tapPos.HasValue)
-				touches.Add(new Touch { fingerId = held ? 1 : 0, position = tapPos.Value, phase = TouchPhase.Began, tapCount = 1, deltaTime = Time.Step });
+				touches.Add(new Touch { position = tapPos.Value, phase = TouchPhase.Began });
 			Input.frameTouches = touches.ToArray();
 			Input.keysDown.Clear();
 			Input.keysDown.UnionWith(keys);
@@ -153,7 +152,7 @@ namespace UnityEngine
 		static void EndInput()
 		{
 			if (heldEnding) held = false;
-			heldBegan = heldMoved = heldEnding = false;
+			heldBegan = heldEnding = false;
 			tapPos = null;
 			GUI.tapName = null;
 			Input.keysDown.Clear();
@@ -183,22 +182,16 @@ namespace UnityEngine
 		}
 
 		// Holds a touch at screen pixels (bottom-left origin): Began the first frame, then Stationary
-		// (Moved for a frame when it is touched again elsewhere).
+		// (touched again elsewhere, the held touch moves there).
 		public static void Touch(float x, float y)
 		{
-			var p = new Vector2(x, y);
-			if (held && !heldEnding)
-			{
-				heldDelta = p - heldPos;
-				heldMoved = heldDelta.sqrMagnitude > 0;
-			}
-			else
+			if (!held || heldEnding)
 			{
 				held = true;
 				heldBegan = true;
 				heldEnding = false;
 			}
-			heldPos = p;
+			heldPos = new Vector2(x, y);
 		}
 
 		// The held touch is Ended for one frame, then gone.

@@ -27,7 +27,6 @@ namespace UnityEngine
 			return other is Object o && this == o;
 		}
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		// A copy of the object's whole GameObject tree; returns the copy of what was passed.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
