@@ -136,10 +136,11 @@ public static partial class Scenes {
 			Box (Obj ("backTrigger", g.transform, 0, 0, -2), 2, 2, 2, true).gameObject.AddComponent<triggerColliders> ();
 		}
 
-		// a gangster on a bike: its "gangsterBike" kills on contact, while he punches or kicks nearby
+		// a gangster on a bike: its "gangsterBike" kills on contact; his body, above the bike's box,
+		// kills while he punches or kicks (attack_hand, attack_kick)
 		GameObject gb = Obj ("gangster 1", null, -40, 0, 50);
 		gb.transform.eulerAngles = new Vector3 (0, 180, 0);
-		gb.AddComponent<CapsuleCollider> ();
+		gb.AddComponent<CapsuleCollider> ().center = new Vector3 (0, 1, 0);
 		gb.AddComponent<Rigidbody> ();
 		Animation gba = gb.AddComponent<Animation> ();
 		gangsterBikeTurns gt = gb.AddComponent<gangsterBikeTurns> ();
@@ -149,6 +150,7 @@ public static partial class Scenes {
 		gt.punch = Clip (gba.gameObject, "attack_hand");
 		gt.kick = Clip (gba.gameObject, "attack_kick");
 		gt.idle = Clip (gba.gameObject, "idle");
+		gb.AddComponent<triggerColliders> ();
 		Mesh ("biker_fat-01", gb.transform);
 		Box (Obj ("gangsterBike", gb.transform, 0, 0, 0.5f), 1, 1, 2).gameObject.AddComponent<triggerColliders> ();
 

@@ -82,6 +82,20 @@ public class TimeAttackTests {
 		Assert.Equal ("+50", GameObject.Find ("scorePopup(Clone)").GetComponent<TextMesh> ().text);
 	}
 
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void PunchOnTheBikeGangster_KnocksHimDownAndTheRiderRidesOn (int bike) {
+		// the rider's hand meets his body, above his bike's box
+		Begin (bike);
+		Play.Run ("tap punchstyle", "place gangster 1 -1.2 -0.5 0", "frames 2");
+		Assert.False (Dead (bike));
+		Assert.Contains ("no object", Play.Run ("find gangster 1"));
+		Assert.Contains ("gangsterRagdoll(Clone)", Play.Run ("find gangsterRagdoll(Clone)"));
+		Assert.Equal (1050, Score (bike));
+		Assert.Contains ("label \"1 /15\"", Play.Run ("show"));
+	}
+
 	static int Stamina (int bike) {
 		return bike == 2 ? heavyBikeTurnControls.staminaBarCounter : turnLevelcontrols.staminaBarCounter;
 	}
@@ -193,6 +207,18 @@ public class TimeAttackTests {
 		// a gangster's bike kills on contact
 		Begin (bike);
 		Play.Run ("place gangster 1 0 0 1.5", "frames 2");
+		Assert.True (Dead (bike));
+	}
+
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void BikeGangsterSwing_KillsTheRiderItReaches (int bike) {
+		// in front of the bike he punches, then his body meets the rider's hand
+		Begin (bike);
+		Play.Run ("place gangster 1 0 0 6", "frames 3");
+		Assert.Contains ("playing attack_hand", Play.Run ("find gangster 1"));
+		Play.Run ("place gangster 1 -1.2 -0.5 0", "frames 2");
 		Assert.True (Dead (bike));
 	}
 
