@@ -119,9 +119,13 @@ public static class Host {
 			return "no object named " + name + "\n";
 		Animation a = go.GetComponent<Animation> ();
 		Renderer r = go.GetComponent<Renderer> ();
+		UITexture u = go.GetComponent<UITexture> ();
+		TextMesh t = go.GetComponent<TextMesh> ();
 		return go.name + " at " + V (go.transform.position) + (go.activeInHierarchy ? " active" : " inactive")
 			+ (a != null && a.current != null ? " playing " + a.current : "")
-			+ (r != null && r.material.mainTexture != null ? " texture " + r.material.mainTexture.name : "") + "\n";
+			+ (r != null && r.material.mainTexture != null ? " texture " + r.material.mainTexture.name : "")
+			+ (u != null && u.mainTexture != null ? " texture " + u.mainTexture.name : "")
+			+ (t != null ? " text \"" + t.text + "\"" : "") + "\n";
 	}
 
 	static string Place (string[] w) {

@@ -193,4 +193,12 @@ public class HeavyBikeEnvoirmentTests {
 		Play.Run ("frames 10");
 		Assert.Equal (z + 10f, Rival (2).position.z, 1);
 	}
+
+	// The host's find prints the rider's place from the TextMesh "positionNo".
+	[Fact]
+	public void FindPrintsThePlace () {
+		Race (1);
+		Stage (Rider.position.z, -20, -20, -20, -20, -20);
+		Assert.Contains ("text \"1\"", Play.Run ("frames 1", "find positionNo"));
+	}
 }
