@@ -20,13 +20,13 @@ public static partial class Scenes {
 		player.AddComponent<Rigidbody> ().isKinematic = true;
 		player.AddComponent<AudioSource> ();
 		Clips (player, "race", "punch", "kick", "death", "survive", "waveHand");
-		// Hand and leg boxes reach beside and ahead of the bike (the rider faces back, so -z is
-		// ahead): a front rival (3.4 ahead) in the next lane is hit when the rider steers to the
-		// lane's edge.
-		foreach (float side in new float[] { 1.6f, -1.6f }) {
+		// Hand and leg boxes reach 1.5 beside and 3.5 ahead of the bike (the rider faces back, so
+		// -z is ahead): a front rival (3.4 ahead) in the next lane is hit when the rider steers to
+		// the lane's edge, and upright at the right edge he clears a car in the middle lane.
+		foreach (float side in new float[] { 1f, -1f }) {
 			GameObject limb = Obj (side > 0 ? "hand" : "leg", player.transform, side, 0.5f, -2f);
 			limb.tag = "PlayerAttack";
-			Box (limb, 2, 1, 3);
+			Box (limb, 1, 1, 3);
 		}
 		GameObject positionNo = Obj ("positionNo", player.transform, 0, 3, 0);
 		positionNo.AddComponent<TextMesh> ();
@@ -69,7 +69,8 @@ public static partial class Scenes {
 			opponent.AddComponent<Rigidbody> ();
 			GameObject rider = Obj ("opponentRider" + n, root.transform);
 			rider.tag = "Opponent";
-			Box (rider, 1, 2, 2);
+			// 2 wide, as a car across the road.
+			Box (rider, 2, 2, 2);
 			rider.AddComponent<AudioSource> ();
 			// survive outlasts the 1.5 s after which the crashed bike is held back (attacked.cs:58).
 			Clips (rider, "race", "unstable");

@@ -40,12 +40,12 @@ public static partial class Scenes {
 		mover.childplayer = rider.transform;
 		steer.player = rider.transform;
 
-		// Hand and leg boxes reach beside the bike: a rival in the next lane is hit when the rider
-		// steers to the lane's edge.
-		foreach (float side in new float[] { 1.6f, -1.6f }) {
+		// Hand and leg boxes reach 1.5 beside the bike: a rival in the next lane is hit when the rider
+		// steers to the lane's edge, and upright at the right edge he clears a car in the middle lane.
+		foreach (float side in new float[] { 1f, -1f }) {
 			GameObject limb = Obj (side > 0 ? "hand" : "leg", rider.transform, side, 1f, 0f);
 			limb.tag = "PlayerAttack";
-			Box (limb, 2, 1, 1.5f);
+			Box (limb, 1, 1, 1.5f);
 		}
 
 		GameObject wheel = Obj ("frontWheel", rider.transform, 0, 0.4f, -1.2f);
@@ -91,7 +91,8 @@ public static partial class Scenes {
 		Obj ("rivalBike" + n, root.transform);
 		GameObject rider = Obj ("rival" + n, root.transform);
 		rider.tag = "Opponent";
-		Box (rider, 1, 2, 2);
+		// 2 wide, as a car across the road.
+		Box (rider, 2, 2, 2);
 		rider.AddComponent<AudioSource> ();
 		Clips (rider, "race", "unstable");
 		AnimationClip survive = Clip (rider, "survive", 3f);
@@ -184,7 +185,8 @@ public static partial class Scenes {
 		for (int i = 0; i < names.Length; i++) {
 			GameObject p = Prefab (names[i]);
 			if (names[i].StartsWith ("Car")) {
-				Box (p, 2, 1.5f, 4);
+				// TrafficManager turns a car by 270 degrees: 4 long along the road, 2 wide across it.
+				Box (p, 4, 1.5f, 2);
 				p.AddComponent<carmove> ();
 			}
 			else

@@ -40,6 +40,20 @@ public class SceneNewEnvTests {
 		Play.Run (Play.At (thing.name, Rider.position.x, 1f, Rider.position.z + 1.5f), "frames 3");
 	}
 
+	// How far ahead of z the first car or barrel in the lane is, looking from 4 behind to 40 ahead
+	// (99: none there).
+	static float TrafficAhead (float lane, float y, float z) {
+		Vector3 from = new Vector3 (lane, y, z - 4f);
+		RaycastHit hit;
+		while (Physics.Raycast (from, Vector3.forward, out hit, z + 40f - from.z)) {
+			string name = hit.collider.transform.root.name;
+			if (name.Contains ("Car") || name.Contains ("barrel"))
+				return from.z + hit.distance - z;
+			from.z += hit.distance + 0.01f;
+		}
+		return 99;
+	}
+
 	[Fact]
 	public void StartShowsHudAndRacesSixMinusLevelRivals () {
 		for (int level = 1; level <= 5; level++) {
@@ -197,5 +211,31 @@ public class SceneNewEnvTests {
 		Assert.False (knockoutMovement.playerCrashed);
 		Assert.False (knockoutMovement.rightplayerCrashed);
 		Assert.False (knockoutMovement.enter);
+	}
+
+	// Traffic on, level 1, in both knockout scenes (they share the traffic): the rider steers to the
+	// left edge while the nearest traffic is in the right lane (4.6) and to the right edge otherwise,
+	// upright once there; he reaches the finish and the race ends by his place.
+	[Theory]
+	[InlineData ("sceneNewEnv", 1, "Fatguy-on-harley_animated-FBX 1")]
+	[InlineData ("heavyBikeEnvoirment", 2, "Player")]
+	public void ALevelOneRaceWithTrafficIsRiddenToTheFinish (string scene, int bike, string name) {
+		Assert.Equal ("", Play.StartOn (bike, scene, "show=i:1", "KnockOutLevel=i:1"));
+		Play.Run ("wait 5");
+		Transform rider = GameObject.Find (name).transform;
+		float y = GameObject.Find ("TrafficManager").GetComponent<TrafficManager> ().yAxis;
+		int side = 1;
+		for (int f = 0; f < 4000 && graphicsStyle.gameMode == "Idle"; f++) {
+			float z = rider.position.z, right = TrafficAhead (4.6f, y, z);
+			float left = System.Math.Min (TrafficAhead (0.8f, y, z), TrafficAhead (2.7f, y, z));
+			if (left < 99 || right < 99)
+				side = left < right ? 1 : -1;
+			bool there = side < 0 ? rider.position.x <= 0.3f : rider.position.x >= 5.5f;
+			Play.Run ("tilt " + (there ? 0 : side), "frames 1");
+		}
+		Assert.True (rider.position.z >= LapZ);
+		Assert.Equal ("LevelComplete", graphicsStyle.gameMode);
+		string place = rider.Find ("positionNo").GetComponent<TextMesh> ().text;
+		Assert.Contains ("label \"" + place + "/6\"", Play.Run ("show"));
 	}
 }
