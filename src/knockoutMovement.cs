@@ -332,9 +332,7 @@ public class knockoutMovement : MonoBehaviour {
 					rightBike[1].root.position = Vector3.MoveTowards(rightBike[1].root.position,rightTarget.position,0.7f);
 					rightBike[0].root.position =  new Vector3(rightBike[0].root.position.x,rightBike[0].root.position.y,player.position.z - 30.0f);
 					
-					// This compares the target's root z with the bike's own z, not with its root z
-					// as the left side does.
-					if(rightTarget.root.position.z == rightBike[1].position.z)
+					if(rightTarget.position.z == rightBike[1].root.position.z)
 					{
 						rightoppocrashed = false;
 						if(Application.loadedLevelName.Equals("sceneNewEnv")){

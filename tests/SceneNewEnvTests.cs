@@ -238,4 +238,21 @@ public class SceneNewEnvTests {
 		string place = rider.Find ("positionNo").GetComponent<TextMesh> ().text;
 		Assert.Contains ("label \"" + place + "/6\"", Play.Run ("show"));
 	}
+
+	// Three kicks at the right edge crash opponent3, the right side's front rival: opponent5 moves up
+	// beside the rider, opponent3 is let go, and a later kick at opponent5 scores.
+	[Fact]
+	public void RightFrontRivalCrashedIsReplacedAndLetGo () {
+		Race (1);
+		for (int hit = 1; hit <= 3; hit++)
+			Play.Run ("tilt 1", "touch 1190 90", "frames 1", "release", "frames 20", "tilt -1", "frames 8", "tilt 0", "wait 1");
+		Assert.Equal (500, PlayerControl.score);
+		Play.Run ("wait 2");
+		Assert.Equal ("opponent5", Rider.GetComponent<knockoutMovement> ().rightBike [0].name);
+		Assert.False (GameObject.Find ("rival3").GetComponent<opponentControls> ().bikeCrashed);
+		Assert.InRange (GameObject.Find ("opponent5").transform.position.z - Rider.position.z, -0.1f, 1.3f);
+		Play.Run ("tilt 1", "touch 1190 90", "frames 1", "release", "frames 20");
+		Assert.Equal (600, PlayerControl.score);
+		Assert.Equal (1, GameObject.Find ("rival5").GetComponent<attackedScript> ().count);
+	}
 }
