@@ -136,8 +136,9 @@ public static partial class Scenes {
 			Box (Obj ("backTrigger", g.transform, 0, 0, -2), 2, 2, 2, true).gameObject.AddComponent<triggerColliders> ();
 		}
 
-		// a gangster on a bike: its "gangsterBike" kills on contact; his body, above the bike's box,
-		// kills while he punches or kicks (attack_hand, attack_kick)
+		// a gangster on a bike: its "gangsterBike" kills on contact and sits low enough that only the
+		// bike's own box, not the rider's hand or leg, reaches it; his body, above it, kills while he
+		// punches or kicks (attack_hand, attack_kick)
 		GameObject gb = Obj ("gangster 1", null, -40, 0, 50);
 		gb.transform.eulerAngles = new Vector3 (0, 180, 0);
 		gb.AddComponent<CapsuleCollider> ().center = new Vector3 (0, 1, 0);
@@ -152,7 +153,7 @@ public static partial class Scenes {
 		gt.idle = Clip (gba.gameObject, "idle");
 		gb.AddComponent<triggerColliders> ();
 		Mesh ("biker_fat-01", gb.transform);
-		Box (Obj ("gangsterBike", gb.transform, 0, 0, 0.5f), 1, 1, 2).gameObject.AddComponent<triggerColliders> ();
+		Box (Obj ("gangsterBike", gb.transform, 0, -0.6f, 0.5f), 1, 1, 2).gameObject.AddComponent<triggerColliders> ();
 
 		// what the bike must not ride into (heavyBiketurns.cs:306-309)
 		Box (Obj ("Building 1", null, -60, 0, 100), 4, 4, 4);

@@ -88,7 +88,7 @@ public class TimeAttackTests {
 	public void PunchOnTheBikeGangster_KnocksHimDownAndTheRiderRidesOn (int bike) {
 		// the rider's hand meets his body, above his bike's box
 		Begin (bike);
-		Play.Run ("tap punchstyle", "place gangster 1 -1.2 -0.5 0", "frames 2");
+		Play.Run ("tap punchstyle", "place gangster 1 -1.2 0 0", "frames 2");
 		Assert.False (Dead (bike));
 		Assert.Contains ("no object", Play.Run ("find gangster 1"));
 		Assert.Contains ("gangsterRagdoll(Clone)", Play.Run ("find gangsterRagdoll(Clone)"));
@@ -218,7 +218,7 @@ public class TimeAttackTests {
 		Begin (bike);
 		Play.Run ("place gangster 1 0 0 6", "frames 3");
 		Assert.Contains ("playing attack_hand", Play.Run ("find gangster 1"));
-		Play.Run ("place gangster 1 -1.2 -0.5 0", "frames 2");
+		Play.Run ("place gangster 1 -1.2 0 0", "frames 2");
 		Assert.True (Dead (bike));
 	}
 
