@@ -158,6 +158,8 @@ public static partial class Scenes {
 		// what the bike must not ride into (heavyBiketurns.cs:306-309)
 		Box (Obj ("Building 1", null, -60, 0, 100), 4, 4, 4);
 		Box (Obj ("CrashBarrier 1", null, 60, 0, 100), 4, 1, 1);
+		// a fence, aside: brought ahead of the bike it makes the rider brake (global_var)
+		Box (Obj ("ChainLinkFence 1", null, -100, 0, 50), 10, 4, 1);
 	}
 
 	static Texture TaArt (string name) {

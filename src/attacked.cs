@@ -114,14 +114,14 @@ public class attacked : MonoBehaviour {
 						
 						       
 			       			}
-					// These Invokes sit outside playOnce, so each further qualifying hit after the
-					// third schedules the shadow again.
+					// The shadow is scheduled once, with the crash, as later hits find playOnce
+					// false.
 					if (count >= 3)
-			       				{	Invoke("shadowsOn", 1.0f);
-			       						Invoke("shadowsOff", 4.2f);
-			       		
+			       				{
 						if (playOnce)
 						{
+							Invoke("shadowsOn", 1.0f);
+							Invoke("shadowsOff", 4.2f);
 							if (PlayerPrefs.GetInt("SoundOff") == 0)
 							{
 							audio.PlayOneShot(crashSound);

@@ -343,17 +343,17 @@ public class bikeControl : MonoBehaviour {
 	}
 	public void standing()
 	{
+		standing_flag = true;
 		if(!player.animation.IsPlaying("race"))
 		{
-			standing_flag = true;
 			player.animation.Play("race");
 		}			
 	}
 	public void running()
 	{
+		standing_flag = false;
 		if(!player.animation.IsPlaying("race"))
 		{
-			standing_flag = false;
 			player.animation.Play("race");
 		}
 	}

@@ -67,13 +67,13 @@
 			}
 			
 			if(!childplayer.GetComponent<controls>().crashed && start && endlessmodeGraphics.gameMode=="Idle" && !playerCrashed ) {
-				// Distance is scaled by Time.fixedDeltaTime. At speed 60 and a 0.02 step that is
-				// 1.2 units per frame.
-				if(showTutorial==1) itself.Translate(Vector3.forward*normalSpeed*Time.fixedDeltaTime);
-				else if(showTutorial==0 && tutorialScript.demoMode=="play") itself.Translate(Vector3.forward*normalSpeed*Time.fixedDeltaTime);
+				// Distance is scaled by Time.deltaTime: speed 60 is 60 units a second, 1.2 in a
+				// 0.02 s frame.
+				if(showTutorial==1) itself.Translate(Vector3.forward*normalSpeed*Time.deltaTime);
+				else if(showTutorial==0 && tutorialScript.demoMode=="play") itself.Translate(Vector3.forward*normalSpeed*Time.deltaTime);
 			}
 			if(start && childplayer.GetComponent<controls>().crashed && !childplayer.GetComponent<controls>().bikeCrashed && endlessmodeGraphics.gameMode=="Idle"){
-				itself.Translate(Vector3.forward*crashedSpeed*Time.fixedDeltaTime);
+				itself.Translate(Vector3.forward*crashedSpeed*Time.deltaTime);
 			}
 		}
 		

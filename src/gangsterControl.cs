@@ -124,7 +124,8 @@
 			if(!playerCrash && !playerDeath && !gameMode.Equals("Pause")) {
 				
 				// Eases back to normal time by 10% of the gap per frame, for example timeScale 0.3
-				// → 0.37 → 0.433. Once both values are exactly normal, the gangster is destroyed.
+				// → 0.37 → 0.433. The easing never lands exactly on normal, so once both values are
+				// within a millionth of it they are set to normal and the gangster is destroyed.
 				if(setTimeScale) {
 					if(Time.timeScale < 1f) {
 						Time.timeScale = Mathf.Lerp(Time.timeScale, 1f, 0.1f);
@@ -132,7 +133,9 @@
 					if(Time.fixedDeltaTime < 0.02f) {
 						Time.fixedDeltaTime = Mathf.Lerp(Time.fixedDeltaTime, 0.02f,0.1f);	
 					}
-					if(Time.timeScale==1 && Time.fixedDeltaTime == 0.02f){
+					if(Mathf.Approximately(Time.timeScale,1) && Mathf.Approximately(Time.fixedDeltaTime,0.02f)){
+						Time.timeScale = 1f;
+						Time.fixedDeltaTime = 0.02f;
 						setTimeScale = false;
 						Destroy(itself.gameObject);
 					}
@@ -141,7 +144,7 @@
 				if(showTutorial==1) {
 					if(itself.root.gameObject.name.Contains("walkingStraight")) {
 						if(translate)
-							itself.Translate(Vector3.forward*30f*Time.fixedDeltaTime);
+							itself.Translate(Vector3.forward*30f*Time.deltaTime);
 						if(isWalking) {
 							itself.animation.Play(walk.name, PlayMode.StopAll);
 						}
@@ -153,7 +156,7 @@
 				else if(showTutorial==0) {
 					if(itself.root.gameObject.name.Contains("walkingStraight") && tutorialScript.demoMode=="play") {
 						if(translate)
-							itself.Translate(Vector3.forward*30f*Time.fixedDeltaTime);
+							itself.Translate(Vector3.forward*30f*Time.deltaTime);
 						if(isWalking) {
 							itself.animation.Play(walk.name, PlayMode.StopAll);
 						}
@@ -179,7 +182,7 @@
 					// it lasts about 2.2 real seconds.
 					if(itself.position.z-player.position.z <7.5f) {
 						if(itself.position.z-player.position.z >=0) { 
-							if(itself.position.x-player.position.x <= 1.25f) {
+							if(itself.position.x-player.position.x <= 1.25f && itself.position.x-player.position.x >= -1.25f) {
 								Time.timeScale = 0.3f;
 								Time.fixedDeltaTime = 0.006f;
 								CancelInvoke("setTime");
@@ -242,15 +245,15 @@
 				CancelInvoke("setTime");
 				playOnce = true;
 				
-				// Sidesteps left at 2 units per step until leftOff runs 1.5 s later.
+				// Sidesteps left at 2 units a second until leftOff runs 1.5 s later.
 				if(moveLeft) {
 					Invoke("leftOff", 1.5f);
-					itself.Translate(Vector3.left*2f*Time.fixedDeltaTime);
+					itself.Translate(Vector3.left*2f*Time.deltaTime);
 				}
 				
 				if(itself.root.gameObject.name.Contains("walkingStraight")) {
 					if(translate)
-						itself.Translate(Vector3.forward*30f*Time.fixedDeltaTime);
+						itself.Translate(Vector3.forward*30f*Time.deltaTime);
 					if(isWalking) {
 						itself.animation.Play(walk.name, PlayMode.StopAll);
 					}

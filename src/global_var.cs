@@ -121,16 +121,19 @@ public class global_var : MonoBehaviour {
 		Debug.DrawRay (eventPoint.position, transform.forward, Color.blue);
 		
 		//raycast for cloud over dust effect
-		if (Physics.Raycast (dustPosition.position, -transform.up, out hit, 10)) {
+		if (!death && Physics.Raycast (dustPosition.position, -transform.up, out hit, 10)) {
 			Debug.DrawRay (dustPosition.position, -transform.up * 10, Color.red);
 			if (hit.collider.name.Contains ("Ground1")) {
 				inDesert = true;
 				// Yaw above 180 degrees means the bike faces the other way, so the dust emitter on
 				// that side is used.
-				if(transform.eulerAngles.y > 180)
+				if(transform.eulerAngles.y > 180) {
 					dustParticle.gameObject.SetActive(true);
-				else
+					dustParticleRight.gameObject.SetActive(false);
+				} else {
 					dustParticleRight.gameObject.SetActive(true);
+					dustParticle.gameObject.SetActive(false);
+				}
 			} else {
 				//hide dust particle when desert is not on the player path
 				dustParticle.gameObject.SetActive(false);
@@ -159,7 +162,7 @@ public class global_var : MonoBehaviour {
 			if (hit.collider.name.Contains ("world collider")  || hit.collider.name.Contains("ChainLinkFence")) {
 				heavyBikeTurns.frontFence = true;
 				// brakeOnce is raised only on the first frame a fence comes into range, then held
-				// until the ray loses it.
+				// until the ray loses it (hits something else or nothing).
 				if (brakebool) {
 					brakeOnce = true;
 					brakebool = false;
@@ -169,6 +172,10 @@ public class global_var : MonoBehaviour {
 				brakeOnce = false;
 				brakebool = true;
 			}
+		} else {
+			heavyBikeTurns.frontFence = false;
+			brakeOnce = false;
+			brakebool = true;
 		}
 		}
 	

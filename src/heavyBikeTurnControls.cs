@@ -245,6 +245,7 @@ public class heavyBikeTurnControls : MonoBehaviour {
 			}
 			if (startGame && !isdead)
 			{	
+				bool brakeHeld=false;
 				for(int i=0;i<Input.touchCount;i++)
 				{
 					Touch tap =Input.GetTouch(i);
@@ -256,7 +257,7 @@ public class heavyBikeTurnControls : MonoBehaviour {
 						Vector2 pos=new Vector2(tap.position.x,Screen.height-tap.position.y);
 						if(brakeRect.Contains(pos))
 						{
-							
+							brakeHeld=true;
 							player.root.GetComponent<heavyBikeTurns>().reverse=true;
 							if(playBrakeOnce)
 							{
@@ -264,11 +265,6 @@ public class heavyBikeTurnControls : MonoBehaviour {
 								playBrakeOnce=false;
 							}
 							
-						}
-						else
-						{
-							player.root.GetComponent<heavyBikeTurns>().reverse=false;
-							playBrakeOnce=true;
 						}
 						if (rightPunchRect.Contains(pos))
 						{
@@ -322,10 +318,8 @@ public class heavyBikeTurnControls : MonoBehaviour {
 					}
 					else
 					{
-						// A lifted or cancelled touch releases the brake, resets the button sizes
-						// and clears any queued attack.
-						player.root.GetComponent<heavyBikeTurns>().reverse=false;
-						playBrakeOnce=true;
+						// A lifted or cancelled touch resets the button sizes and clears any
+						// queued attack.
 						rightKickRect=new Rect(Screen.width-Screen.width*0.14f,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
 						rightPunchRect=new Rect(Screen.width*0f,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
 						
@@ -334,7 +328,12 @@ public class heavyBikeTurnControls : MonoBehaviour {
 					}
 					
 				}
-				
+				// The brake is released once no finger holds the brake zone.
+				if(!brakeHeld)
+				{
+					player.root.GetComponent<heavyBikeTurns>().reverse=false;
+					playBrakeOnce=true;
+				}
 			}
 		}
 	}
@@ -425,7 +424,7 @@ public class heavyBikeTurnControls : MonoBehaviour {
 					leg.rigidbody.isKinematic=false;
 					leg.rigidbody.detectCollisions=true;
 				}
-				else if(global_var.brakeOnce)
+				else if(global_var.brakeOnce && !IsInvoking("brakeSet"))
 				{
 					player.animation.Play(brake.name,PlayMode.StopAll);
 					hand.rigidbody.isKinematic=true;
@@ -457,10 +456,13 @@ public class heavyBikeTurnControls : MonoBehaviour {
 					raceSound.audio.pitch=1.2f;
 				}
 				
-				// Plays race again even after the fence-brake branch above, which overrides that
-				// brake animation on the same frame.
-				player.animation.Play(race.name,PlayMode.StopAll);
-				audio.Pause();
+				// Plays race again, except while the fence brake above runs, so that its clip
+				// and sound play out.
+				if(!global_var.brakeOnce)
+				{
+					player.animation.Play(race.name,PlayMode.StopAll);
+					audio.Pause();
+				}
 				reverseSound.SetActive(false);
 				backlight.SetActive(false);
 			}

@@ -330,8 +330,8 @@ public class heavyBikeTurns : MonoBehaviour {
 	}
 	
 	public void standing(){
+		standing_flag = true;
 		if(!player.animation.IsPlaying("race")){
-			standing_flag = true;
 			player.animation.Play("race");
 			
 		}
@@ -341,8 +341,8 @@ public class heavyBikeTurns : MonoBehaviour {
 	
 	
 	public void running(){
+		standing_flag = false;
 		if(!player.animation.IsPlaying("race")){
-			standing_flag = false;
 			player.animation.Play("race");
 			
 		}

@@ -232,16 +232,16 @@ public class knockoutMovement : MonoBehaviour {
 				if(Application.loadedLevelName.Equals("sceneNewEnv")){
 					oppocrashed = leftBike[0].transform.root.GetChild(1).GetComponent<opponentControls>().bikeCrashed;
 					if(oppocrashed){
-						// swap is set only when the crashed front bike is level with or ahead of
-						// the rear one. Otherwise no repositioning happens.
-						if(leftBike[0].position.z - leftBike[1].position.z >= 0.0f)
+						// swap is set only when a rear bike is there (levels 1 and 2) and the crashed
+						// front bike is level with or ahead of it. Otherwise no repositioning happens.
+						if(leftBike.Length > 1 && leftBike[0].position.z - leftBike[1].position.z >= 0.0f)
 							swap = true;
 						else swap = false;
 					}
 				}else if(Application.loadedLevelName.Equals("heavyBikeEnvoirment")){
 					oppocrashed = leftBike[0].transform.root.GetChild(1).GetComponent<opponentControl>().bikeCrashed;
 					if(oppocrashed){
-						if(leftBike[0].position.z - leftBike[1].position.z >= 0.0f)
+						if(leftBike.Length > 1 && leftBike[0].position.z - leftBike[1].position.z >= 0.0f)
 							swap = true;
 						else swap = false;
 					}
@@ -300,13 +300,13 @@ public class knockoutMovement : MonoBehaviour {
 					rightoppocrashed = rightBike[0].transform.root.GetChild(1).GetComponent<opponentControls>().bikeCrashed;
 					if(rightoppocrashed){
 						// rightswap is only ever set true here, never back to false.
-						if(rightBike[0].position.z - rightBike[1].position.z >= 0.0f)
+						if(rightBike.Length > 1 && rightBike[0].position.z - rightBike[1].position.z >= 0.0f)
 							rightswap = true;
 					}
 				}else if(Application.loadedLevelName.Equals("heavyBikeEnvoirment")){
 					rightoppocrashed = rightBike[0].transform.root.GetChild(1).GetComponent<opponentControl>().bikeCrashed;
 					if(rightoppocrashed){
-						if(rightBike[0].position.z - rightBike[1].position.z >= 0.0f)
+						if(rightBike.Length > 1 && rightBike[0].position.z - rightBike[1].position.z >= 0.0f)
 							rightswap = true;
 					}
 				}

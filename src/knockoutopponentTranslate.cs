@@ -66,22 +66,22 @@ float crashedSpeed;
 						
 						if(level!=1 && level!=3){
 					
-							// Each rendered frame moves normalSpeed*Time.fixedDeltaTime. For
-							// example, 60*0.02 = 1.2 units at the default fixed step.
-							transform.Translate(transform.forward*normalSpeed*Time.fixedDeltaTime);
+							// Each rendered frame moves normalSpeed*Time.deltaTime. For
+							// example, 60*0.02 = 1.2 units in a 0.02 s frame.
+							transform.Translate(Vector3.forward*normalSpeed*Time.deltaTime);
 						}
 						else if(level==1 || level==3){
 					
 							// On levels 1 and 3, opponent1 gets one extra unit per frame. Only on
 							// these levels does it keep going after the player crashes.
-							transform.Translate(transform.forward*(normalSpeed*Time.fixedDeltaTime+1));
+							transform.Translate(Vector3.forward*(normalSpeed*Time.deltaTime+1));
 						}
 					}
 					else if(player.GetComponent<PlayerControl>().crash){
 						
 						if(level==1 || level==3){
 							
-							transform.Translate(transform.forward*(normalSpeed*Time.fixedDeltaTime+1));
+							transform.Translate(Vector3.forward*(normalSpeed*Time.deltaTime+1));
 						}
 					}
 				}
@@ -99,11 +99,11 @@ float crashedSpeed;
 						
 						if(!player.GetComponent<PlayerControl>().crash){
 							
-							transform.Translate(transform.forward*normalSpeed*Time.fixedDeltaTime);
+							transform.Translate(Vector3.forward*normalSpeed*Time.deltaTime);
 						}
 						else if(player.GetComponent<PlayerControl>().crash && !knockoutenter){
 							
-							transform.Translate(transform.forward*normalSpeed*Time.fixedDeltaTime);
+							transform.Translate(Vector3.forward*normalSpeed*Time.deltaTime);
 						}
 					}
 				}
@@ -112,7 +112,7 @@ float crashedSpeed;
 				// This applies to every opponent. A crashed rider whose bike has not crashed
 				// continues at the lower crashedSpeed.
 				if(script.startRace && script.crashed && !script.bikeCrashed){
-					transform.Translate(transform.forward*crashedSpeed*Time.fixedDeltaTime);
+					transform.Translate(Vector3.forward*crashedSpeed*Time.deltaTime);
 				}
 			}
 			
@@ -121,7 +121,7 @@ float crashedSpeed;
 				if(PlayerControl.isdead){
 					// Once the player is dead, every opponent moves a flat 0.7 units per frame on
 					// top of any move above. This step is not scaled by time.
-					transform.Translate(transform.forward*(0.7f));
+					transform.Translate(Vector3.forward*(0.7f));
 				}
 			}
 		}

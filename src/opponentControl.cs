@@ -77,16 +77,16 @@ public class opponentControl : MonoBehaviour {
 				if(startRace && !crashed){
 					if(!playerCrash){
 						if(level!=1 && level!=3){
-							move(normalSpeed*Time.fixedDeltaTime);
+							move(normalSpeed*Time.deltaTime);
 						}
 						else{
 							// On levels 1 and 3 opponent1 gets one extra unit per frame and keeps
 							// going while the player is crashed.
-							move(normalSpeed*Time.fixedDeltaTime+1);
+							move(normalSpeed*Time.deltaTime+1);
 						}
 					}
 					else if(level==1 || level==3){
-						move(normalSpeed*Time.fixedDeltaTime+1);
+						move(normalSpeed*Time.deltaTime+1);
 					}
 				}
 			}
@@ -100,14 +100,14 @@ public class opponentControl : MonoBehaviour {
 					}
 
 					if(!playerCrash || !knockoutenter){
-						move(normalSpeed*Time.fixedDeltaTime);
+						move(normalSpeed*Time.deltaTime);
 					}
 				}
 			}
 
 			// A crashed rider whose bike has not crashed goes on at the lower speed.
 			if(startRace && crashed && !bikeCrashed){
-				move(crashedSpeed*Time.fixedDeltaTime);
+				move(crashedSpeed*Time.deltaTime);
 			}
 
 			if(tallguyControls.isdead){

@@ -135,15 +135,15 @@ public class playerTranslate : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Forward speed is scaled by fixedDeltaTime although this runs in Update, so distance per
-		// frame is fixed and does not follow the frame rate.
+		// Forward speed is scaled by the frame's deltaTime, so the distance per second does not
+		// follow the frame rate.
 		if(levelID == 0 && endlessmodeGraphics.gameMode == "Idle") {
 			endlessmodeControl control = childplayer.GetComponent<endlessmodeControl>();
 			if(endlessmodeControl.startGame && !endlessmodeControl.isdead && !control.crash && !endlessmodeControl.timeover && !control.boostbool) {
-				player.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
+				player.Translate(Vector3.forward * normalSpeed * Time.deltaTime);
 			}
 			if(endlessmodeControl.startGame && !endlessmodeControl.isdead && !control.crash && !endlessmodeControl.timeover && control.boostbool) {
-				player.Translate(Vector3.forward * boostSpeed * Time.fixedDeltaTime);
+				player.Translate(Vector3.forward * boostSpeed * Time.deltaTime);
 			}
 		}
 
@@ -151,7 +151,7 @@ public class playerTranslate : MonoBehaviour {
 		// the rider.
 		if(levelID == 1 && graphicsStyle.gameMode == "Idle" && PlayerControl.startGame && !PlayerControl.isdead
 		   && !childplayer.GetComponent<PlayerControl>().crash && !childplayer.GetComponent<PlayerControl>().boostbool) {
-			player.Translate(Vector3.forward * normalSpeed * Time.fixedDeltaTime);
+			player.Translate(Vector3.forward * normalSpeed * Time.deltaTime);
 		}
 	}
 
@@ -193,15 +193,14 @@ public class playerTranslate : MonoBehaviour {
 					}
 					dir *= Time.smoothDeltaTime;
 
-					// These are separate ifs, unlike the editor path, so near an edge more than
-					// one can apply in the same step.
+					// As in the editor path, at most one of these applies in a step.
 					if(player.position.x < 5.5f && childplayer.position.x > 0.3f) {
 						player.Translate(dir * tiltSpeed);
 					}
-					if(player.position.x <= 0.3f && dir.x > 0f) {
+					else if(player.position.x <= 0.3f && dir.x > 0f) {
 						player.Translate(dir * tiltSpeed);
 					}
-					if(player.position.x >= 5.5f && dir.x < 0f) {
+					else if(player.position.x >= 5.5f && dir.x < 0f) {
 						player.Translate(dir * tiltSpeed);
 					}
 				}
@@ -242,10 +241,10 @@ public class playerTranslate : MonoBehaviour {
 				if(player.position.x < 5.5f && childplayer.position.x > 0.3f) {
 					player.Translate(dir * tiltSpeed);
 				}
-				if(player.position.x <= 0.3f && dir.x > 0f) {
+				else if(player.position.x <= 0.3f && dir.x > 0f) {
 					player.Translate(dir * tiltSpeed);
 				}
-				if(player.position.x >= 5.5f && dir.x < 0f) {
+				else if(player.position.x >= 5.5f && dir.x < 0f) {
 					player.Translate(dir * tiltSpeed);
 				}
 			}

@@ -136,11 +136,10 @@ public class translate : MonoBehaviour {
 					if (tallguyControls.startGame == true && tallguyControls.isdead == false 
 					    && childplayer.GetComponent<tallguyControls> ().crash == false) {
 
-						// Moves along local -X at normalSpeed units per second. It multiplies by
-						// fixedDeltaTime even though this runs in Update, so the distance per
-						// second depends on frame rate. For example, 60 × 0.02 = 1.2 units per
+						// Moves along local -X at normalSpeed units per second, scaled by the
+						// frame's deltaTime. For example, 60 × 0.02 = 1.2 units in a 0.02 s
 						// frame.
-						player.Translate (Vector3.left * normalSpeed * Time.fixedDeltaTime);
+						player.Translate (Vector3.left * normalSpeed * Time.deltaTime);
 
 					}
 				}
@@ -153,14 +152,14 @@ public class translate : MonoBehaviour {
 					if (endlessTallguyControl.startGame == true && endlessTallguyControl.isdead == false 
 					                                              && childplayer.GetComponent<endlessTallguyControl> ().crash == false && endlessTallguyControl.timeover == false && childplayer.GetComponent<endlessTallguyControl>().boostbool == false) {
 
-						player.Translate (Vector3.left * normalSpeed * Time.fixedDeltaTime);
+						player.Translate (Vector3.left * normalSpeed * Time.deltaTime);
 						
 					}
 
 					if (endlessTallguyControl.startGame == true && endlessTallguyControl.isdead == false 
 					    && childplayer.GetComponent<endlessTallguyControl> ().crash == false && endlessTallguyControl.timeover == false && childplayer.GetComponent<endlessTallguyControl>().boostbool == true) {
 
-						player.Translate (Vector3.left * boostSpeed * Time.fixedDeltaTime);
+						player.Translate (Vector3.left * boostSpeed * Time.deltaTime);
 						
 					}
 				}
@@ -174,14 +173,14 @@ public class translate : MonoBehaviour {
 						if (endlessTallguyControl.startGame == true && endlessTallguyControl.isdead == false 
 						    && childplayer.GetComponent<endlessTallguyControl> ().crash == false && endlessTallguyControl.timeover == false && childplayer.GetComponent<endlessTallguyControl>().boostbool == false) {
 							
-							player.Translate (Vector3.left * normalSpeed * Time.fixedDeltaTime);
+							player.Translate (Vector3.left * normalSpeed * Time.deltaTime);
 							
 						}
 						
 						if (endlessTallguyControl.startGame == true && endlessTallguyControl.isdead == false 
 						    && childplayer.GetComponent<endlessTallguyControl> ().crash == false && endlessTallguyControl.timeover == false && childplayer.GetComponent<endlessTallguyControl>().boostbool == true) {
 							
-							player.Translate (Vector3.left * boostSpeed * Time.fixedDeltaTime);
+							player.Translate (Vector3.left * boostSpeed * Time.deltaTime);
 							
 						}
 					}
@@ -314,10 +313,10 @@ public class translate : MonoBehaviour {
 						dir = dir * Time.smoothDeltaTime;
 
 						if (tilt == 12) { // not touching
-							// The device uses small dead zones (±0.0015, -0.02) in place of the
-							// editor's zero tests, so sensor noise on a flat-held phone does not
-							// count as a tilt.
-							if (childplayer.position.x > 1.0f && dir.y >= -0.02f) {
+							// The device uses small dead zones (±0.0015) in place of the editor's
+							// zero tests, so sensor noise on a flat-held phone does not count as a
+							// tilt.
+							if (childplayer.position.x > 1.0f && dir.y >= -0.0015f) {
 								tutorialScript.demoMode = "pause";
 							}
 						}

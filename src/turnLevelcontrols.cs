@@ -200,6 +200,7 @@ public class turnLevelcontrols : MonoBehaviour {
 			}
 			if (startGame && !isdead)
 			{	
+				bool brakeHeld=false;
 				for(int i=0;i<Input.touchCount;i++)
 				{
 					Touch tap =Input.GetTouch(i);
@@ -211,7 +212,7 @@ public class turnLevelcontrols : MonoBehaviour {
 						Vector2 pos=new Vector2(tap.position.x,Screen.height-tap.position.y);
 						if(brakeRect.Contains(pos))
 						{
-							
+							brakeHeld=true;
 							player.root.GetComponent<heavyBikeTurns>().reverse=true;
 							if(playBrakeOnce)
 							{
@@ -219,11 +220,6 @@ public class turnLevelcontrols : MonoBehaviour {
 								playBrakeOnce=false;
 							}
 							
-						}
-						else
-						{
-							player.root.GetComponent<heavyBikeTurns>().reverse=false;
-							playBrakeOnce=true;
 						}
 						if (rightPunchRect.Contains(pos))
 						{
@@ -271,8 +267,6 @@ public class turnLevelcontrols : MonoBehaviour {
 					}
 					else
 					{
-						player.root.GetComponent<heavyBikeTurns>().reverse=false;
-						playBrakeOnce=true;
 						rightKickRect=new Rect(Screen.width-Screen.width*0.14f,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
 						rightPunchRect=new Rect(Screen.width*0f,Screen.height-Screen.width*0.14f,Screen.width*0.14f,Screen.width*0.14f);
 						
@@ -281,7 +275,12 @@ public class turnLevelcontrols : MonoBehaviour {
 					}
 					
 				}
-				
+				// The brake is released once no finger holds the brake zone.
+				if(!brakeHeld)
+				{
+					player.root.GetComponent<heavyBikeTurns>().reverse=false;
+					playBrakeOnce=true;
+				}
 			}
 		}
 	}
@@ -354,7 +353,7 @@ public class turnLevelcontrols : MonoBehaviour {
 					leg.rigidbody.isKinematic=false;
 					leg.rigidbody.detectCollisions=true;
 				}
-				else if(global_var.brakeOnce)
+				else if(global_var.brakeOnce && !IsInvoking("brakeSet"))
 				{
 					player.animation.Play(brake.name,PlayMode.StopAll);
 					hand.rigidbody.isKinematic=true;
@@ -386,10 +385,13 @@ public class turnLevelcontrols : MonoBehaviour {
 					raceSound.audio.pitch=1.2f;
 				}
 				
-				// Plays race again even after the fence-brake branch above, which overrides that
-				// brake animation on the same frame.
-				player.animation.Play(race.name,PlayMode.StopAll);
-				audio.Pause();
+				// Plays race again, except while the fence brake above runs, so that its clip
+				// and sound play out.
+				if(!global_var.brakeOnce)
+				{
+					player.animation.Play(race.name,PlayMode.StopAll);
+					audio.Pause();
+				}
 				reverseSound.SetActive(false);
 				backlight.SetActive(false);
 			}

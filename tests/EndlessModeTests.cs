@@ -315,4 +315,23 @@ public class EndlessModeTests {
 		Assert.Contains ("texture timeovertexture", over);
 		Assert.DoesNotContain ("texture gameovertexture", over);
 	}
+
+	// In the endless and knockout scenes the rider and a rival cover as much ground a second with
+	// the physics step at 0.01 s.
+	[Theory]
+	[InlineData ("endlessMode", 1, "Fatguy-on-harley_animated-FBX 1", "opponent")]
+	[InlineData ("heavybikeGame", 2, "Player", "opponent")]
+	[InlineData ("sceneNewEnv", 1, "Fatguy-on-harley_animated-FBX 1", "opponent2")]
+	[InlineData ("heavyBikeEnvoirment", 2, "Player", "opponent2")]
+	public void RiderAndRivalSpeedsDoNotHangOnThePhysicsStep (string scene, int bike, string rider, string rival) {
+		Assert.Equal ("", Play.StartOn (bike, scene, "show=i:1", "levels=i:0", "KnockOutLevel=i:1", "cash=i:0"));
+		Play.Run ("wait 5");
+		float[] before = Play.ZPerSecond (rider, rival);
+		Time.fixedDeltaTime = 0.01f;
+		float[] after = Play.ZPerSecond (rider, rival);
+		Assert.InRange (before [0], 50f, 70f);
+		Assert.InRange (before [1], 50f, 70f);
+		Assert.Equal (before [0], after [0], 1);
+		Assert.Equal (before [1], after [1], 1);
+	}
 }

@@ -35,6 +35,17 @@ static class Play {
 		return string.Format (CultureInfo.InvariantCulture, "place {0} {1} {2} {3}", name, x, y, z);
 	}
 
+	// How far each named object moves along z in one second of game time.
+	public static float[] ZPerSecond (params string[] names) {
+		float[] z = new float[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			z [i] = GameObject.Find (names [i]).transform.position.z;
+		Run ("wait 1");
+		for (int i = 0; i < names.Length; i++)
+			z [i] = GameObject.Find (names [i]).transform.position.z - z [i];
+		return z;
+	}
+
 	// The first clone of any of the named templates, waiting up to 40 s of game time for one.
 	public static GameObject Spawned (params string[] names) {
 		for (int s = 0; s < 40; s++) {

@@ -255,4 +255,33 @@ public class SceneNewEnvTests {
 		Assert.Equal (600, PlayerControl.score);
 		Assert.Equal (1, GameObject.Find ("rival5").GetComponent<attackedScript> ().count);
 	}
+
+	// At level 3 each side has one rival: the lone left and right rivals crash with no second rival
+	// to swap in, and the race goes on without a fault.
+	[Fact]
+	public void LevelThreeLoneSideRivalsCrashWithoutAFault () {
+		System.IO.TextWriter stderr = System.Console.Error;
+		var errors = new System.IO.StringWriter ();
+		System.Console.SetError (errors);
+		try {
+			Race (3);
+			PunchOpponent2 ();
+			for (int hit = 2; hit <= 3; hit++) {
+				AwayOpponent2 ();
+				Play.Run ("wait 1.1");
+				PunchOpponent2 ();
+			}
+			AwayOpponent2 ();
+			Play.Run ("wait 1.6");
+			Assert.True (GameObject.Find ("rival2").GetComponent<opponentControls> ().bikeCrashed);
+			Assert.Equal ("waveHand", Rider.animation.current);
+			for (int hit = 1; hit <= 3; hit++)
+				Play.Run ("tilt 1", "touch 1190 90", "frames 1", "release", "frames 20", "tilt -1", "frames 8", "tilt 0", "wait 1");
+			Play.Run ("wait 1");
+			Assert.True (GameObject.Find ("rival3").GetComponent<opponentControls> ().bikeCrashed);
+		} finally {
+			System.Console.SetError (stderr);
+		}
+		Assert.DoesNotContain ("exception", errors.ToString ());
+	}
 }

@@ -1,4 +1,5 @@
 // Time attack, both riders ("heavybikeGame 1"): run through the host as a player would.
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -276,18 +277,39 @@ public class TimeAttackTests {
 		Assert.Equal (1000, turnLevelcontrols.score);
 	}
 
-	// The brake zone reverses while held
-	[Fact]
-	public void BrakeZone_ReversesWhileHeld () {
-		Begin (1);
+	// The brake zone reverses while held, also while another finger taps an attack
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void BrakeZone_ReversesWhileHeld (int bike) {
+		Begin (bike);
 		Play.Run ("touch 640 360", "frames 15");
 		heavyBikeTurns turns = GameObject.Find ("bikeParent").GetComponent<heavyBikeTurns> ();
 		Assert.True (turns.reverse);
-		Assert.Contains ("playing reverse", Play.Run ("find playerFatguy"));
+		Assert.Contains ("playing reverse", Play.Run ("find " + Rider (bike)));
 		Assert.Contains (" active", Play.Run ("find backlight"));
-		Play.Run ("release", "frames 3");
+		Play.Run ("tap punchstyle");
+		Assert.True (turns.reverse);
+		Assert.True (Attacking (bike));
+		Play.Run ("wait 1.1", "release", "frames 3");
 		Assert.False (turns.reverse);
 		Assert.Contains ("inactive", Play.Run ("find backlight"));
+	}
+
+	// A fence ahead brakes the rider once (one brake sound); once the ray has lost it, the next
+	// fence ahead brakes him again
+	[Theory]
+	[InlineData (1)]
+	[InlineData (2)]
+	public void FenceAhead_BrakesOnceAndAgainAtTheNextFence (int bike) {
+		Begin (bike);
+		Play.Run ("place ChainLinkFence 1 0 0 50", "frames 1");
+		Assert.True (heavyBikeTurns.frontFence);
+		Assert.Single (Regex.Matches (Play.Run ("wait 0.5", "show"), "sound brakeSound"));
+		Play.Run ("wait 1", "place ChainLinkFence 1 200 0 50", "frames 1");
+		Assert.False (heavyBikeTurns.frontFence);
+		Play.Run ("place ChainLinkFence 1 0 0 50", "frames 1", "show");
+		Assert.Single (Regex.Matches (Play.Run ("wait 0.5", "show"), "sound brakeSound"));
 	}
 
 	// A second obstacle after death spawns no second ragdoll

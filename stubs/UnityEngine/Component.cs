@@ -47,6 +47,7 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
+		public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine, null); }
 

@@ -28,6 +28,12 @@ namespace UnityEngine
 
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
+		// Equal within a millionth of their size (or eight times the smallest float).
+		public static bool Approximately(float a, float b)
+		{
+			return Math.Abs(b - a) < Max(1e-6f * Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
+		}
+
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
 		public static float LerpAngle(float a, float b, float t)

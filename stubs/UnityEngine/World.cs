@@ -202,6 +202,10 @@ namespace UnityEngine
 		{
 			invokes.RemoveAll(p => ReferenceEquals(p.mb, mb) && (name == null || p.name == name));
 		}
+		internal static bool IsInvoking(MonoBehaviour mb, string name)
+		{
+			return invokes.Exists(p => ReferenceEquals(p.mb, mb) && p.name == name);
+		}
 		internal static void RunInvokes()
 		{
 			invokes.RemoveAll(p => p.mb.destroyed);
