@@ -1033,6 +1033,7 @@ void Update()
 				else if(gameMode.Equals("Pause"))
 				{
 					showPauseAd=false;
+					TrafficManager.gameStatus=true;
 					gameMode="Idle";
 					Time.timeScale=1;
 					if (PlayerPrefs.GetInt ("SoundOff") == 0) {
@@ -1068,6 +1069,7 @@ void Update()
 		else if(gameMode.Equals("Pause"))
 		{
 			showPauseAd=false;
+			TrafficManager.gameStatus=true;
 			gameMode="Idle";
 			Time.timeScale=1;
 			if (PlayerPrefs.GetInt ("SoundOff") == 0) {

@@ -924,6 +924,7 @@ public class timeAttackGraphics : MonoBehaviour
 
 					} else if (gameMode.Equals ("Pause")) {
 						showPauseAd = false;
+						TrafficManager.gameStatus = true;
 						gameMode = "Idle";
 						Time.timeScale = 1.0f;
 
@@ -959,6 +960,7 @@ public class timeAttackGraphics : MonoBehaviour
 						}
 					} else if (gameMode.Equals ("Pause")) {
 						showPauseAd = false;
+						TrafficManager.gameStatus = true;
 						gameMode = "Idle";
 						Time.timeScale = 1.0f;
 

@@ -241,6 +241,15 @@ public class EndlessModeTests {
 		Assert.Contains ("bikeSelectLevel 2", Play.Run ("tap menuStyle", "frames 1", "show"));
 	}
 
+	// Paused with the on-screen button and resumed with the back key, the traffic comes again.
+	[Fact]
+	public void PauseButtonThenBackKeyResumesTheTraffic () {
+		Begin ("levels=i:0", "cash=i:0");
+		Go ();
+		Assert.NotNull (Play.TrafficAfterPauseButtonAndBackKey ());
+		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
+	}
+
 	[Fact]
 	public void TimeTrialCheckpointsToLevelComplete () {
 		Begin ("levels=i:1", "cash=i:0");

@@ -236,6 +236,15 @@ public class HeavybikeGameTests {
 		Assert.Equal (0, PlayerPrefs.GetInt ("cash"));
 	}
 
+	// Paused with the on-screen button and resumed with the back key, the traffic comes again.
+	[Fact]
+	public void PauseButtonThenBackKeyResumesTheTraffic () {
+		Begin ("show=i:1", "levels=i:0", "cash=i:0");
+		Go ();
+		Assert.NotNull (Play.TrafficAfterPauseButtonAndBackKey ());
+		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
+	}
+
 	// Time-over is trackEndless's: the brake clip stays (no riding clip over it), an attack is
 	// dropped, and Game Over shows "time over".
 	[Fact]

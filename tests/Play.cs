@@ -46,6 +46,13 @@ static class Play {
 		return z;
 	}
 
+	// Pauses with the on-screen button, resumes with the back key, then waits for the endless
+	// traffic's first clone.
+	public static GameObject TrafficAfterPauseButtonAndBackKey () {
+		Run ("tap pauseStyle", "frames 1", "key Escape", "frames 1");
+		return Spawned ("Car", "barrel", "walkingStraight", "gangster");
+	}
+
 	// The first clone of any of the named templates, waiting up to 40 s of game time for one.
 	public static GameObject Spawned (params string[] names) {
 		for (int s = 0; s < 40; s++) {
