@@ -255,8 +255,9 @@ public class trackEndless : MonoBehaviour
 			}
 			
 			
-			// distance <= -5 means the rider is past the marker; triggered blocks repeats until
-			// setting() clears it 3.5 s later.
+			// distance <= -5 means the rider is past the marker; triggered blocks repeats, and in
+			// the timed run instantiate blocks the trigger exit, until setting() clears them 3.5 s
+			// later.
 			if(timer > 0 && distance <= -5 && !triggered)
 			{
 				triggered = true;
@@ -264,6 +265,7 @@ public class trackEndless : MonoBehaviour
 				if(level == 1)
 				{
 					checkPoints++;
+					instantiate = false;
 					
 					
 					audio.clip = lapclear;
@@ -526,6 +528,7 @@ public class trackEndless : MonoBehaviour
 					
 					if(!firstTrigger)
 					{
+						firstTrigger = true;
 						
 						if(timer > 0)
 						{

@@ -250,6 +250,28 @@ public class EndlessModeTests {
 		Assert.Equal ("Idle", endlessmodeGraphics.gameMode);
 	}
 
+	// Checkpoints cleared by riding through the marker keep alternating: after +50 s and +47 s
+	// with new road, the third gives +37 s, lays no road and sets the marker back 95 past the
+	// last road laid.
+	[Fact]
+	public void TimeTrialThirdCheckpointAlternatesBack () {
+		Begin ("levels=i:1", "cash=i:0");
+		Go ();
+		trackEndless track = Rider.GetComponent<trackEndless> ();
+		for (int i = 0; i < 2; i++) {
+			Place ("fatBike", 3, GameObject.Find ("TimeFinishLine(Clone)").transform.position.z - 8);
+			Play.Run ("wait 5.1");
+		}
+		Assert.Equal (2, trackEndless.checkPoints);
+		float timer = track.timer;
+		float marker = GameObject.Find ("TimeFinishLine(Clone)").transform.position.z;
+		Place ("fatBike", 3, marker - 8);
+		Play.Run ("frames 10");
+		Assert.Equal (3, trackEndless.checkPoints);
+		Assert.Equal (timer + 37, track.timer, 0.5f);
+		Assert.True (GameObject.Find ("TimeFinishLine(Clone)").transform.position.z < marker);
+	}
+
 	[Fact]
 	public void TimeTrialCheckpointsToLevelComplete () {
 		Begin ("levels=i:1", "cash=i:0");
