@@ -25,8 +25,8 @@ public class bikeselectionTrack : MonoBehaviour
 		
 		// Spawned pieces hang off the scene root, not this object, so they stay where they were
 		// placed when the rider moves.
-		trackInstantiated.transform.parent = transform.root;
-		timefinishInstantiated.transform.parent = transform.root;
+		trackInstantiated.transform.parent = null;
+		timefinishInstantiated.transform.parent = null;
 		
 	}
 
@@ -51,10 +51,12 @@ public class bikeselectionTrack : MonoBehaviour
 			}
 			trackBool = !trackBool;
 			timefinishInstantiated = (GameObject)Instantiate (TimeFinishLine, new Vector3 (position.x, position.y, endPoint +500f), Quaternion.identity);
+			// The finish line just passed is destroyed, so old lines do not pile up.
+			Destroy (col.gameObject);
 			
 			instantiate = false;
-			trackInstantiated.transform.parent = transform.root;
-			timefinishInstantiated.transform.parent = transform.root;
+			trackInstantiated.transform.parent = null;
+			timefinishInstantiated.transform.parent = null;
 			// Spawning is re-armed after 5 seconds.
 			Invoke("setting",5);
 		}

@@ -1019,6 +1019,7 @@ int GetFontSize(int Ratio)
 		print( "Ad failed to cache" );
 		else
 		{
+			_lastframetime = Time.realtimeSinceStartup;
 			videoUnavailable = true;
 			print( "Ad failed to load" );
 		}

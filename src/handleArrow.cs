@@ -47,9 +47,9 @@ public class handleArrow : MonoBehaviour {
 
 		if (!start)
 		{
-			// Subtracts the total time since load every frame rather than a frame delta, so the
-			// countdown speeds up as the level runs and its length varies with frame rate.
-			time-=Time.timeSinceLevelLoad;
+			// Subtracts the time since load once per 0.02 s of game time (the frame's delta times
+			// 50), not once per frame, so the countdown takes the same time at any frame rate.
+			time-=Time.timeSinceLevelLoad*Time.deltaTime*50;
 		}
 	}
 

@@ -40,7 +40,9 @@ private float other = 520.797f;
 
 			}
 		trackBool=!trackBool;
-		// A new marker 100 units past this piece's start triggers the next spawn.
+		// The marker just left is destroyed; a new one 100 units past this piece's start
+		// triggers the next spawn.
+		Destroy(col.gameObject);
 		Instantiate(TimeFinishLine, new Vector3(1748.389f,-290.0085f,endPoint+100), Quaternion.identity);
 		// A 5-second lockout, so repeated trigger exits spawn only one piece.
 		instantiate = false;

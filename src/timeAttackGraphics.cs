@@ -550,7 +550,7 @@ public class timeAttackGraphics : MonoBehaviour
 			if (GameObject.Find ("bikeParent").GetComponent<global_var> ().timer > 0) {
 				
 				
-				GUI.DrawTexture (new Rect ((Screen.width - Screen.width * 0.35f)/ 2, Screen.height * 0.22f, Screen.width * 0.4f, Screen.width * 0.4f*59/365 ), gameovertexture);
+				GUI.DrawTexture (new Rect ((Screen.width - Screen.width * 0.4f)/ 2, Screen.height * 0.22f, Screen.width * 0.4f, Screen.width * 0.4f*59/365 ), gameovertexture);
 			}
 			
 			labels.fontSize = Convert.ToInt32(Screen.width * 0.03f);
