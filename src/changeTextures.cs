@@ -30,19 +30,19 @@ public class changeTextures : MonoBehaviour {
 		}
 		// The "_L" pictures are the locked versions.
 		if (timeAttackUnlocked.Equals("true"))
-			timeAttack.GetComponent<UITexture> ().mainTexture = (Texture)Resources.Load<Texture2D> ("Time-Attack2");
+			timeAttack.GetComponent<UITexture> ().mainTexture = Resources.Load<Texture2D> ("Time-Attack2");
 		else
-			timeAttack.GetComponent<UITexture> ().mainTexture = (Texture)Resources.Load<Texture2D> ("Time-Attack2_L");
+			timeAttack.GetComponent<UITexture> ().mainTexture = Resources.Load<Texture2D> ("Time-Attack2_L");
 		
 		if (knockOutUnlocked.Equals("true"))
-			knockout.GetComponent<UITexture> ().mainTexture = (Texture)Resources.Load<Texture2D> ("knockout");
+			knockout.GetComponent<UITexture> ().mainTexture = Resources.Load<Texture2D> ("knockout");
 		else
-			knockout.GetComponent<UITexture> ().mainTexture = (Texture)Resources.Load<Texture2D> ("knock_out_L");
+			knockout.GetComponent<UITexture> ().mainTexture = Resources.Load<Texture2D> ("knock_out_L");
 		
 		if (endlessUnlocked.Equals("true"))
-			endless.GetComponent<UITexture>().mainTexture = (Texture)Resources.Load<Texture2D> ("Endless");
+			endless.GetComponent<UITexture>().mainTexture = Resources.Load<Texture2D> ("Endless");
 		else
-			endless.GetComponent<UITexture>().mainTexture = (Texture)Resources.Load<Texture2D> ("endless_L");
+			endless.GetComponent<UITexture>().mainTexture = Resources.Load<Texture2D> ("endless_L");
 
 		// Coming back from a mode skips bike selection and opens level selection. Time scale goes
 		// back to 1 in case the game was left paused.
