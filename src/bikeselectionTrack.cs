@@ -19,7 +19,7 @@ public class bikeselectionTrack : MonoBehaviour
 		// endPoint becomes 43.005 + 620.797 = 663.802, so the first piece sits at z 500.0445 and
 		// the first finish line at z 1163.802.
 		endPoint += other;
-		trackInstantiated = (GameObject)Instantiate ((GameObject)Track.GetValue (0), new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
+		trackInstantiated = (GameObject)Instantiate (Track[0], new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
 		trackBool = !trackBool;
 		timefinishInstantiated = (GameObject)Instantiate (TimeFinishLine, new Vector3 (position.x, position.y, endPoint +500f), Quaternion.identity);
 		
@@ -43,11 +43,11 @@ public class bikeselectionTrack : MonoBehaviour
 			// 398.2425 and the next line at its z + 1062.
 			endPoint = col.gameObject.transform.position.z + 562f;
 			if (trackBool) {
-					trackInstantiated = (GameObject)Instantiate ((GameObject)Track.GetValue (d), new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
+					trackInstantiated = (GameObject)Instantiate (Track[d], new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
 			} 
 			else 
 			{
-					trackInstantiated = (GameObject)Instantiate ((GameObject)Track.GetValue (d), new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
+					trackInstantiated = (GameObject)Instantiate (Track[d], new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
 			}
 			trackBool = !trackBool;
 			timefinishInstantiated = (GameObject)Instantiate (TimeFinishLine, new Vector3 (position.x, position.y, endPoint +500f), Quaternion.identity);

@@ -19,7 +19,7 @@ private float other = 520.797f;
 	instantiate = true;
 	// The first piece starts at 35.25512 + 520.797 = 556.05212.
 	endPoint+=other;
-	SecondTrack=(GameObject)Instantiate((GameObject)Track.GetValue(0),new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+	SecondTrack=(GameObject)Instantiate(Track[0],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 	trackBool=!trackBool;
 	Instantiate(TimeFinishLine, new Vector3(1748.389f,-290.0085f,endPoint+100), Quaternion.identity);
 	}
@@ -31,12 +31,12 @@ private float other = 520.797f;
 			endPoint+=other;
 			if(trackBool){
 				Destroy(SecondTrack);
-				SecondTrack=(GameObject)Instantiate((GameObject)Track.GetValue(r),new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+				SecondTrack=(GameObject)Instantiate(Track[r],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 
 			}
 			else{
 				Destroy(FirstTrack);
-				FirstTrack=(GameObject)Instantiate((GameObject)Track.GetValue(r),new Vector3(position.x,position.y,endPoint),Quaternion.identity);
+				FirstTrack=(GameObject)Instantiate(Track[r],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 
 			}
 		trackBool=!trackBool;
