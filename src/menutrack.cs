@@ -21,7 +21,7 @@ private float other = 520.797f;
 	endPoint+=other;
 	SecondTrack=(GameObject)Instantiate(Track[0],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 	trackBool=!trackBool;
-	Instantiate(TimeFinishLine, new Vector3(1748.389f,-290.0085f,endPoint+100), Quaternion.identity);
+	Instantiate(TimeFinishLine, new Vector3(position.x,position.y,endPoint+100), Quaternion.identity);
 	}
 		
 	void OnTriggerExit(Collider col)	{
@@ -43,7 +43,7 @@ private float other = 520.797f;
 		// The marker just left is destroyed; a new one 100 units past this piece's start
 		// triggers the next spawn.
 		Destroy(col.gameObject);
-		Instantiate(TimeFinishLine, new Vector3(1748.389f,-290.0085f,endPoint+100), Quaternion.identity);
+		Instantiate(TimeFinishLine, new Vector3(position.x,position.y,endPoint+100), Quaternion.identity);
 		// A 5-second lockout, so repeated trigger exits spawn only one piece.
 		instantiate = false;
 		Invoke("setting", 5);			
