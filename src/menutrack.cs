@@ -14,11 +14,11 @@ bool trackBool = true;
 float endPoint = 35.25512f;
 bool instantiate;
 private Vector3 position = new Vector3(1748.389f,-290.0085f,0);
-private float other = 520.797f;
+private float trackLength = 520.797f;
 	void Start () {
 	instantiate = true;
 	// The first piece starts at 35.25512 + 520.797 = 556.05212.
-	endPoint+=other;
+	endPoint+=trackLength;
 	SecondTrack=(GameObject)Instantiate(Track[0],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
 	trackBool=!trackBool;
 	Instantiate(TimeFinishLine, new Vector3(position.x,position.y,endPoint+100), Quaternion.identity);
@@ -28,7 +28,7 @@ private float other = 520.797f;
 		if(col.name.Contains("TimeFinish")&&instantiate){
 			// The upper bound is exclusive, so only Track entries 0–2 are picked.
 			int r = Random.Range(0,3);
-			endPoint+=other;
+			endPoint+=trackLength;
 			if(trackBool){
 				Destroy(SecondTrack);
 				SecondTrack=(GameObject)Instantiate(Track[r],new Vector3(position.x,position.y,endPoint),Quaternion.identity);
