@@ -30,9 +30,9 @@ public class bike2 : MonoBehaviour {
 			if(start)
 			{
 				// Flip x here; translate() flips again, so the bike faces back before the stunt.
-				Vector3 lol = transform.localScale;
-				lol.x *= -1;
-				transform.localScale = lol;
+				Vector3 scale = transform.localScale;
+				scale.x *= -1;
+				transform.localScale = scale;
 				// start is never set true again here, so only the first count change in a session
 				// plays a stunt.
 				Invoke("translate",2);
@@ -46,9 +46,9 @@ public class bike2 : MonoBehaviour {
 			if(start)
 			{
 
-				Vector3 lol = transform.localScale;
-				lol.x *= -1;
-				transform.localScale = lol;
+				Vector3 scale = transform.localScale;
+				scale.x *= -1;
+				transform.localScale = scale;
 				stunt = stunt3;
 				Invoke("translate",2);
 				start = false;
@@ -61,9 +61,9 @@ public class bike2 : MonoBehaviour {
 			if(start)
 			{
 
-				Vector3 lol = transform.localScale;
-				lol.x *= -1;
-				transform.localScale = lol;
+				Vector3 scale = transform.localScale;
+				scale.x *= -1;
+				transform.localScale = scale;
 				stunt = stunt;
 				Invoke("translate",2);
 				start = false;
@@ -77,9 +77,9 @@ public class bike2 : MonoBehaviour {
 			if(start)
 			{
 				
-				Vector3 lol = transform.localScale;
-				lol.x *= -1;
-				transform.localScale = lol;
+				Vector3 scale = transform.localScale;
+				scale.x *= -1;
+				transform.localScale = scale;
 				stunt = stunt2;
 				Invoke("translate",2);
 				start = false;
@@ -91,9 +91,9 @@ public class bike2 : MonoBehaviour {
 
 	void translate()
 	{	
-		Vector3 lol = transform.localScale;
-		lol.x *= -1;
-		transform.localScale = lol;
+		Vector3 scale = transform.localScale;
+		scale.x *= -1;
+		transform.localScale = scale;
 		transform.animation.Play(stunt.name,PlayMode.StopAll);
 		Invoke("raceOn",stunt.length);
 	}
