@@ -1139,7 +1139,7 @@ public partial class bikeSelection : MonoBehaviour {
 	
 		if(showTutorial==0 && loadingbar==false)
 		{
-			GUIUtility.RotateAroundPivot(this.angle, new Vector2((float)(Screen.width/2), (float)(Screen.height/2)));
+			GUIUtility.RotateAroundPivot(this.angle, new Vector2(Screen.width/2, Screen.height/2));
 			
 			GUI.DrawTexture(new Rect(positionHand.x,positionHand.y,Screen.width*0.06f,Screen.width*0.06f*336f/210f),hand);
 		}
@@ -1148,7 +1148,7 @@ public partial class bikeSelection : MonoBehaviour {
 		{
 			hand=whiteHand;
 			
-			GUIUtility.RotateAroundPivot(this.angle, new Vector2((float)(Screen.width/2), (float)(Screen.height/2)));
+			GUIUtility.RotateAroundPivot(this.angle, new Vector2(Screen.width/2, Screen.height/2));
 			
 			angle=-125f;
 			
