@@ -94,10 +94,10 @@ bool setonce;
 		
 		
 			if(showTutorial==0){
-				string tt="false";
-				timeTrail=tt;
-				timeAttackUnlocked=tt;
-				knockOutUnlocked=tt;
+				string falseStr="false";
+				timeTrail=falseStr;
+				timeAttackUnlocked=falseStr;
+				knockOutUnlocked=falseStr;
 				endlessUnlocked="true";
 				
 			}
