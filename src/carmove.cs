@@ -6,14 +6,14 @@ public class carmove : MonoBehaviour {
 	private bool movingRight;
 	public Transform player;
 	private int counter;
-	private string move;
+	private string gameMode;
 	private float normalSpeed;
 	private float tiltSpeed;
 
 	// Use this for initialization
 	void Start () 
 	{
-		move = "start";
+		gameMode = "start";
 		player = GameObject.FindGameObjectWithTag ("Player").transform;
 		// Integer Random.Range gives 0, 1 or 2: 1 picks left, 0 and 2 pick right.
 		var random = Random.Range(0,3);
@@ -61,12 +61,12 @@ public class carmove : MonoBehaviour {
 	{
 		var speedOfcars = 20f;
 		
-		// Progress and game state come from a different source per level. In any other level, move
+		// Progress and game state come from a different source per level. In any other level, gameMode
 		// stays "start" and counter stays 0, so the car never moves.
 		if (Application.loadedLevelName.Equals ("endlessMode") || Application.loadedLevelName.Equals ("heavybikeGame")) 
 		{
 			counter = trackEndless.checkPoints;
-			move = endlessmodeGraphics.gameMode;
+			gameMode = endlessmodeGraphics.gameMode;
 		}
 		
 		else if (Application.loadedLevelName.Equals ("sceneNewEnv") ||  Application.loadedLevelName.Equals ("heavyBikeEnvoirment"))
@@ -75,17 +75,17 @@ public class carmove : MonoBehaviour {
 			counter = PlayerPrefs.GetInt ("KnockOutLevel");
 			if (Application.loadedLevelName.Equals ("sceneNewEnv")) 
 			{
-				move = graphicsStyle.gameMode;
+				gameMode = graphicsStyle.gameMode;
 			} 
 			
 			else if (Application.loadedLevelName.Equals ("heavyBikeEnvoirment")) 
 			{
-				move = graphicsStyle.gameMode;
+				gameMode = graphicsStyle.gameMode;
 			}
 		}
 		
 		// While paused or after game over, the car is neither moved nor removed.
-		if (!(move.Equals ("Pause") || move.Equals ("GameOver"))) 
+		if (!(gameMode.Equals ("Pause") || gameMode.Equals ("GameOver"))) 
 		{
 			if(!(Application.loadedLevelName.Equals("heavyBikeEnvoirment") || Application.loadedLevelName.Equals("sceneNewEnv")))
 			{
