@@ -108,18 +108,18 @@ public class heavyBikeTurnControls : MonoBehaviour {
 			audioSource=(AudioSource)GetComponent(typeof(AudioSource));
 			audio.playOnAwake=true;
 			audio.Play();
-			(audio as AudioSource).enabled=true;
-			(raceSound.audio).enabled=true;
-			(desertSound.audio).enabled=true;
-			(reverseSound.audio).enabled=true;
+			audio.enabled=true;
+			raceSound.audio.enabled=true;
+			desertSound.audio.enabled=true;
+			reverseSound.audio.enabled=true;
 		}
 		else
 		{
 			audio.Pause();
-			(audio as AudioSource).enabled=false;
-			(raceSound.audio).enabled=false;
-			(reverseSound.audio).enabled=false;
-			(desertSound.audio).enabled=false;
+			audio.enabled=false;
+			raceSound.audio.enabled=false;
+			reverseSound.audio.enabled=false;
+			desertSound.audio.enabled=false;
 		}
 	}
 
