@@ -285,10 +285,10 @@ public class timeAttackGraphics : MonoBehaviour
 				// 324 / 1.39 ≈ 116.5 px. If INITIAL_HEALTH is 0, the division gives infinity or
 				// NaN.
 				if (MAX_HEALTH == INITIAL_HEALTH) {
-					newBarWidth = (float)btnHealthWidth / 1.39f;
+					newBarWidth = btnHealthWidth / 1.39f;
 				} else {
 					currentHealth = MAX_HEALTH;
-					newBarWidth = currentHealth / INITIAL_HEALTH * (float)btnHealthWidth / 1.39f;
+					newBarWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth / 1.39f;
 				}
 				// Height and width are passed in swapped order here, so the frame is drawn tall
 				// and narrow.
