@@ -48,7 +48,7 @@ public class timeAttackGraphics : MonoBehaviour
 
 	private Rect dpGrp;
 	private bool pauseadd = true;
-	private int distance;
+	private int hitCount;
 	public Texture timeovertexture;
 	public Texture gameovertexture;
 	private bool showBanner = true;
@@ -319,7 +319,7 @@ public class timeAttackGraphics : MonoBehaviour
 				}
 				
 				
-				distance = Turngangster.hitCount;
+				hitCount = Turngangster.hitCount;
 				
 				GUI.DrawTexture(new Rect (Screen.width* 0f, Screen.height* 0.19f, Screen.width* 0.15f, Screen.width* 0.15f*55/215) ,timerTexture);
 				// The scene must contain an object named "bikeParent" with a global_var component.
@@ -338,7 +338,7 @@ public class timeAttackGraphics : MonoBehaviour
 				
 				// The checkpoint total shown is fixed at 15, whatever the real number of
 				// checkpoints in the level.
-				string cd = distance + " /"+15;
+				string cd = hitCount + " /"+15;
 				GUI.Label (new Rect (Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), cd, labels);
 				
 				GUI.Label (new Rect (Screen.width * 0.02f,Screen.height * 0.045f, Screen.width * 0.05f, Screen.width * 0.05f), score,labels );
@@ -562,9 +562,9 @@ public class timeAttackGraphics : MonoBehaviour
 			labels.fontSize = Convert.ToInt32(Screen.width * 0.03f);
 			
 			GUI.DrawTexture(new Rect (Screen.width* 0.56f, Screen.height* 0.37f, Screen.width* 0.05f, Screen.width* 0.05f*50/38) ,positionDisplay);
-			// distance is updated only while the HUD is drawn, so this shows the checkpoint count
+			// hitCount is updated only while the HUD is drawn, so this shows the hit count
 			// from the last Idle frame.
-			GUI.Label (new Rect (Screen.width * 0.635f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f),distance.ToString(),labels );
+			GUI.Label (new Rect (Screen.width * 0.635f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f),hitCount.ToString(),labels );
 			
 			
 			if(GUI.Button(menuPos,string.Empty,menuStyle)){
@@ -669,7 +669,7 @@ public class timeAttackGraphics : MonoBehaviour
 			
 			labels.fontSize = Convert.ToInt32(Screen.width * 0.03f);
 			
-			distance = Turngangster.hitCount;
+			hitCount = Turngangster.hitCount;
 			
 			
 			GUI.DrawTexture(new Rect (Screen.width* 0.27f, Screen.height* 0.385f, Screen.width* 0.07f, Screen.width* 0.07f*45/57) ,scoreDisplay);
@@ -678,7 +678,7 @@ public class timeAttackGraphics : MonoBehaviour
 			labels.fontSize = Convert.ToInt32(Screen.width * 0.03f);
 			
 			GUI.DrawTexture(new Rect (Screen.width* 0.56f, Screen.height* 0.37f, Screen.width* 0.05f, Screen.width* 0.05f*50/38) ,positionDisplay);
-			GUI.Label (new Rect (Screen.width * 0.635f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f),distance.ToString(),labels );
+			GUI.Label (new Rect (Screen.width * 0.635f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.width * 0.1f),hitCount.ToString(),labels );
 			
 			
 			if(GUI.Button(pausemenuPos,string.Empty,menuStyle)){
