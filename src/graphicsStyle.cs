@@ -815,78 +815,60 @@ void Update()
 				// While a button is held, it grows from 0.20 to 0.22 of the width and shifts up
 				// and left by 0.01, so it stays roughly centred. The else branches restore the
 				// resting rect.
-				Rect rect = new Rect( grpRect.width * 0.62f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
-				resumePos = rect;
+				resumePos = new Rect( grpRect.width * 0.62f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
 			}
 			else
 			{
-				Rect rect = new Rect( grpRect.width * 0.63f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
-				resumePos = rect;
+				resumePos = new Rect( grpRect.width * 0.63f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
 			}
 
 			if(pausemenuPos.Contains(touchPos)){
-				Rect rect1 =  new Rect( grpRect.width * 0.39f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
-				pausemenuPos = rect1;
+				pausemenuPos =  new Rect( grpRect.width * 0.39f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
 			}else{
-				Rect rect1 =  new Rect( grpRect.width * 0.40f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
-				pausemenuPos = rect1;
+				pausemenuPos =  new Rect( grpRect.width * 0.40f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
 			}
 			if(levelclearMenu.Contains(touchPos))
 			{
-				Rect rect1 =  new Rect( grpRect.width * 0.67f, grpRect.height * 0.64f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f));
-				levelclearMenu = rect1;
+				levelclearMenu =  new Rect( grpRect.width * 0.67f, grpRect.height * 0.64f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f));
 			}else{
-				Rect rect1 =  new Rect( grpRect.width * 0.68f, grpRect.height * 0.65f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f));
-				levelclearMenu = rect1;
+				levelclearMenu =  new Rect( grpRect.width * 0.68f, grpRect.height * 0.65f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f));
 			}
 			// The continue button enlarges only while the one-time video continue is still
 			// available.
 			if(continueRect.Contains(touchPos ) && showVideo)
 			{
-				Rect rect1 = new Rect( Screen.width * 0.48f, Screen.height * 0.67f, Screen.width * 0.37f, Screen.width * 0.37f*(69f/512f));
-					continueRect = rect1;
+				continueRect = new Rect( Screen.width * 0.48f, Screen.height * 0.67f, Screen.width * 0.37f, Screen.width * 0.37f*(69f/512f));
 			}else{
-				Rect rect1 = new Rect( Screen.width * 0.49f, Screen.height * 0.68f, Screen.width * 0.35f, Screen.width * 0.35f*(69f/512f));
-				continueRect = rect1;
+				continueRect = new Rect( Screen.width * 0.49f, Screen.height * 0.68f, Screen.width * 0.35f, Screen.width * 0.35f*(69f/512f));
 			}
 			if(pausenewGamePos.Contains(touchPos)){
-				Rect rect1 =  new Rect( grpRect.width * 0.16f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
-				pausenewGamePos = rect1;
+				pausenewGamePos =  new Rect( grpRect.width * 0.16f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
 			}else{
-				Rect rect1 =  new Rect( grpRect.width * 0.17f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
-				pausenewGamePos = rect1;
+				pausenewGamePos =  new Rect( grpRect.width * 0.17f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
 			}
 			if(levelclearRestart.Contains(touchPos))
 			{
-				Rect rect1 =  new Rect( grpRect.width * 0.44f, grpRect.height * 0.64f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f));
-				levelclearRestart = rect1;
+				levelclearRestart =  new Rect( grpRect.width * 0.44f, grpRect.height * 0.64f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f));
 			}else{
-				Rect rect1 =  new Rect( grpRect.width * 0.45f, grpRect.height * 0.65f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f));
-				levelclearRestart = rect1;
+				levelclearRestart =  new Rect( grpRect.width * 0.45f, grpRect.height * 0.65f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f));
 			}
 
 			if(menuPos.Contains(touchPos)){
-				Rect rect3 =  new Rect( grpRect.width * 0.54f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
-				menuPos = rect3;
+				menuPos =  new Rect( grpRect.width * 0.54f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
 			}else{
-				Rect rect3 =  new Rect( grpRect.width * 0.55f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
-				menuPos = rect3;
+				menuPos =  new Rect( grpRect.width * 0.55f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
 			}
 
 			if(newGamePos.Contains(touchPos)){
-				Rect rect4 =  new Rect( grpRect.width * 0.24f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
-				newGamePos = rect4;
+				newGamePos =  new Rect( grpRect.width * 0.24f, grpRect.height * 0.49f, grpRect.width * 0.22f, grpRect.width * 0.22f*(75f/275f) );
 			}else{
-				Rect rect4 =  new Rect( grpRect.width * 0.25f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
-				newGamePos = rect4;
+				newGamePos =  new Rect( grpRect.width * 0.25f, grpRect.height * 0.50f, grpRect.width * 0.2f, grpRect.width * 0.2f*(75f/275f) );
 			}
 
 			if(pausePos.Contains(touchPos)){
-				Rect rect5 =  new Rect( Screen.width * 0.86f, 9, Screen.width*0.12f, Screen.width*0.12f);
-				pausePos = rect5;
+				pausePos =  new Rect( Screen.width * 0.86f, 9, Screen.width*0.12f, Screen.width*0.12f);
 			}else{
-				Rect rect5 =  new Rect( Screen.width * 0.87f, 10, Screen.width*0.1f, Screen.width*0.1f);
-				pausePos = rect5;
+				pausePos =  new Rect( Screen.width * 0.87f, 10, Screen.width*0.1f, Screen.width*0.1f);
 			}
 		}else{
 			// A finished or cancelled touch puts every button back at its resting size.
