@@ -341,11 +341,8 @@ switch(gameMode)
 						AudioListener.volume = 0;
 					}
 				}
-				int dt = (int)riderDistance;
-				string dist = dt.ToString();
-				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), dist , labels);
-				string score= riderScore.ToString();
-				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.045f, Screen.width * 0.05f, Screen.width * 0.05f), score , labels);
+				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), ((int)riderDistance).ToString() , labels);
+				GUI.Label(new Rect(Screen.width * 0.02f, Screen.height * 0.045f, Screen.width * 0.05f, Screen.width * 0.05f), riderScore.ToString() , labels);
 
 				GUI.EndGroup();
 			}
