@@ -15,22 +15,22 @@ public class positioningText : Common {
 	public Transform playerBike;
 	public Transform itself;
 	
-	private Quaternion qLeft;
+	private Quaternion textRotation;
 	// Use this for initialization
 	void Start () {
-		qLeft = Quaternion.Euler(270f, 180f, 0f);
+		textRotation = Quaternion.Euler(270f, 180f, 0f);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// A mirrored parent (negative x scale) turns the text so it still reads the right way.
 		if(transform.localScale.x <= -1.53f) {
-			qLeft = Quaternion.Euler(90f, 360f, 0f);
+			textRotation = Quaternion.Euler(90f, 360f, 0f);
 		}
 		if(transform.localScale.x >= 1.53f) {
-			qLeft = Quaternion.Euler(270f, 180f, 0f);
+			textRotation = Quaternion.Euler(270f, 180f, 0f);
 		}
-		positionNo.transform.localRotation = qLeft;
+		positionNo.transform.localRotation = textRotation;
 
 		// After the lap is complete the last place is kept and shown.
 		if(!tallguyControls.lapCompletebool) {

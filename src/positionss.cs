@@ -14,23 +14,23 @@ public class positionss : Common {
 	public Transform playerBike;
 	public Transform itself;
 
-	private Quaternion qLeft;
+	private Quaternion textRotation;
 	// Use this for initialization
 	void Start () {
-		 qLeft = Quaternion.Euler(0f, 180f, 360f);
+		 textRotation = Quaternion.Euler(0f, 180f, 360f);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
 		if(transform.localScale.x <= -1.53f) {
-			qLeft = Quaternion.Euler(0f, 0f, 0f);
+			textRotation = Quaternion.Euler(0f, 0f, 0f);
 		}
 		if(transform.localScale.x >= 1.53f) {
-			qLeft = Quaternion.Euler(0f, 180f, 0f);
+			textRotation = Quaternion.Euler(0f, 180f, 0f);
 		}
 
-		positionNo.transform.localRotation = qLeft;
+		positionNo.transform.localRotation = textRotation;
 		// Looks up the player object by name each frame, so the place display depends on that
 		// exact object name.
 		if(!GameObject.Find("Fatguy-on-harley_animated-FBX 1").GetComponent<PlayerControl>().lapCompletebool) {
