@@ -125,7 +125,7 @@ public class trackEndless : MonoBehaviour
 		
 		// Random.Range with ints excludes the upper bound, so only Track[0..2] are picked here;
 		// Track[4] is used only for the alternating tunnel segment.
-		GameObject newTrack = (GameObject)Track.GetValue(rndTrack);
+		GameObject newTrack = Track[rndTrack];
 		
 		newTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 		// Placement alternates: false lays a random segment, true moves FirstTrack (or spawns
@@ -322,7 +322,7 @@ public class trackEndless : MonoBehaviour
 							if(!tunnel)
 							{
 								rndTrack = Random.Range(0, 3);
-								GameObject newTrack = (GameObject)Track.GetValue(rndTrack);
+								GameObject newTrack = Track[rndTrack];
 								newTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 								tunnel = !tunnel;
 							}
@@ -400,7 +400,7 @@ public class trackEndless : MonoBehaviour
 						if(!tunnel)
 						{
 							rndTrack = Random.Range(0, 3);
-							GameObject newTrack = (GameObject)Track.GetValue(rndTrack);
+							GameObject newTrack = Track[rndTrack];
 						
 							
 							
@@ -469,7 +469,7 @@ public class trackEndless : MonoBehaviour
 					if(!tunnel)
 					{
 						rndTrack = Random.Range(0, 3);
-						GameObject newTrack = (GameObject)Track.GetValue(rndTrack);
+						GameObject newTrack = Track[rndTrack];
 					
 						
 						newTrack.transform.position = new Vector3(position.x, position.y, endPoint);
@@ -549,7 +549,7 @@ public class trackEndless : MonoBehaviour
 							if(!tunnel)
 							{
 								rndTrack = Random.Range(0, 3);
-								GameObject newTrack = (GameObject)Track.GetValue(rndTrack);
+								GameObject newTrack = Track[rndTrack];
 								newTrack.transform.position = new Vector3(position.x, position.y, endPoint);
 								tunnel = !tunnel;
 							}

@@ -86,7 +86,7 @@ public class trackInstantiation : MonoBehaviour
 			int rndTrack = Random.Range(0, 3);
 				
 			endPoint += other;
-			Instantiate((GameObject)Track.GetValue(rndTrack), new Vector3(position.x, position.y, endPoint), Quaternion.identity);
+			Instantiate(Track[rndTrack], new Vector3(position.x, position.y, endPoint), Quaternion.identity);
 			
 		}
 		endPoint += other;

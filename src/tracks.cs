@@ -82,7 +82,7 @@ public class tracks : MonoBehaviour
 			}			
 			
 			endPoint += other;
-			Instantiate((GameObject)Track.GetValue(rndTrack), new Vector3(position.x, position.y, endPoint), Quaternion.identity);
+			Instantiate(Track[rndTrack], new Vector3(position.x, position.y, endPoint), Quaternion.identity);
 			
 		}
 		
