@@ -50,7 +50,7 @@ public class trackEndless : MonoBehaviour
 	bool triggered;
 	
 	endlessmodeGraphics script;
-	bool levelName;
+	bool heavyBikeGame;
 	bool startTimer;
 	bool onceBrake;
 	bool death;
@@ -79,15 +79,15 @@ public class trackEndless : MonoBehaviour
 		firstTrigger = true;
 
 
-		// levelName picks which rider controller to read; a scene matching neither name leaves it
+		// heavyBikeGame picks which rider controller to read; a scene matching neither name leaves it
 		// false, so endlessmodeControl is used.
 		if(Application.loadedLevelName.Equals("heavybikeGame"))
 		{
-			levelName = true;
+			heavyBikeGame = true;
 		}
 		else if(Application.loadedLevelName.Equals("endlessMode"))
 		{
-			levelName = false;
+			heavyBikeGame = false;
 		}
 
 
@@ -115,9 +115,9 @@ public class trackEndless : MonoBehaviour
 			
 		}
 		
-		if(levelName)
+		if(heavyBikeGame)
 			player.GetComponent<endlessTallguyControl>().timefinish = previousTime.transform;
-		else if(!levelName)
+		else if(!heavyBikeGame)
 			player.GetComponent<endlessmodeControl>().timefinish = previousTime.transform;
 		
 		trackBool = !trackBool;
@@ -186,13 +186,13 @@ public class trackEndless : MonoBehaviour
 		}
 
 
-		if(levelName)
+		if(heavyBikeGame)
 		{
 			playercrashed = player.GetComponent<endlessTallguyControl>().crash;
 			death = endlessTallguyControl.isdead;
 
 		}
-		else if(!levelName)
+		else if(!heavyBikeGame)
 		{
 			playercrashed = player.GetComponent<endlessmodeControl>().crash;
 			death = endlessmodeControl.isdead;
@@ -211,14 +211,14 @@ public class trackEndless : MonoBehaviour
 		{
 			if(level == 1)
 			{
-				if(levelName)
+				if(heavyBikeGame)
 				{
 					startTimer = endlessTallguyControl.startGame;
 					distance = endlessTallguyControl.distance;
 
 					
 				}
-				else if(!levelName)
+				else if(!heavyBikeGame)
 				{
 					startTimer = endlessmodeControl.startGame;
 					distance = endlessmodeControl.distance;
@@ -232,9 +232,9 @@ public class trackEndless : MonoBehaviour
 					
 					player.rigidbody.velocity = Vector3.zero;
 					
-					if(!levelName)
+					if(!heavyBikeGame)
 						endlessmodeControl.timeover = true;
-					else if(levelName)
+					else if(heavyBikeGame)
 						endlessTallguyControl.timeover = true;
 					
 					if(onceBrake)
@@ -278,7 +278,7 @@ public class trackEndless : MonoBehaviour
 					
 
 					
-					if(levelName)
+					if(heavyBikeGame)
 					{
 						// Clearing a checkpoint refills stamina to its initial value and resets
 						// the bar texture.
@@ -286,7 +286,7 @@ public class trackEndless : MonoBehaviour
 						endlessmodeGraphics.MAX_HEALTH = endlessmodeGraphics.INITIAL_HEALTH;
 						GameObject.Find("graphics").GetComponent<endlessmodeGraphics>().staminaBar = Resources.Load<Texture2D>("staminabr-Green_BG");
 					}
-					else if(!levelName)
+					else if(!heavyBikeGame)
 					{
 						endlessmodeControl.staminaBarCounter = endlessmodeGraphics.INITIAL_HEALTH;
 						endlessmodeGraphics.MAX_HEALTH = endlessmodeGraphics.INITIAL_HEALTH;
@@ -371,12 +371,12 @@ public class trackEndless : MonoBehaviour
 			}
 			if(level == 0)
 			{
-				if(levelName)
+				if(heavyBikeGame)
 				{
 					distance = endlessTallguyControl.triggerDistance;
 					
 				}
-				else if(!levelName)
+				else if(!heavyBikeGame)
 				{
 					distance = endlessmodeControl.triggerDistance;
 				}
@@ -426,9 +426,9 @@ public class trackEndless : MonoBehaviour
 						previousTime.renderer.enabled = false;
 						
 						
-						if(levelName)
+						if(heavyBikeGame)
 							player.GetComponent<endlessTallguyControl>().timefinish = previousTime.transform;
-						else if(!levelName)
+						else if(!heavyBikeGame)
 							player.GetComponent<endlessmodeControl>().timefinish = previousTime.transform;
 						
 						
@@ -501,13 +501,13 @@ public class trackEndless : MonoBehaviour
 					
 					
 					
-					if(levelName)
+					if(heavyBikeGame)
 					{
 						endlessTallguyControl.staminaBarCounter = endlessmodeGraphics.INITIAL_HEALTH;
 						endlessmodeGraphics.MAX_HEALTH = endlessmodeGraphics.INITIAL_HEALTH;
 						GameObject.Find("graphics").GetComponent<endlessmodeGraphics>().staminaBar = Resources.Load<Texture2D>("staminabr-Green_BG");
 					}
-					else if(!levelName)
+					else if(!heavyBikeGame)
 					{
 						endlessmodeControl.staminaBarCounter = endlessmodeGraphics.INITIAL_HEALTH;
 						endlessmodeGraphics.MAX_HEALTH = endlessmodeGraphics.INITIAL_HEALTH;
@@ -607,14 +607,14 @@ public class trackEndless : MonoBehaviour
 		if(col.tag.Contains("Finish"))
 				{
 						
-					if(!levelName)
+					if(!heavyBikeGame)
 					{
 						MotorCamera.reverse = true;
 						endlessmodeControl.levelClear = true;
 						
 						
 					}
-					else if(levelName)
+					else if(heavyBikeGame)
 					{
 						endlessTallguyControl.levelClear = true;
 						MotorCamera.reverse = true;
