@@ -43,7 +43,7 @@ public class attackedScript : MonoBehaviour {
 	void OnCollisionEnter(Collision col)
 	{
 
-		opponentControls controlss = transform.GetComponent<opponentControls>();
+		opponentControls op = transform.GetComponent<opponentControls>();
 	
 
 		if (col.gameObject.tag.Equals ("PlayerAttack") && Player.GetComponent<PlayerControl>().isAttacking) {
@@ -60,9 +60,9 @@ public class attackedScript : MonoBehaviour {
 
 			// countonce blocks further hits until unstableBike runs after the unstable clip, so
 			// one attack counts once.
-			if(!controlss.crashed && countonce)
+			if(!op.crashed && countonce)
 			{
-				controlss.unstability = true;
+				op.unstability = true;
 				itself.animation.Play(unstable.name,PlayMode.StopAll);
 				Invoke("unstableBike",unstable.length);		
 				count ++;
@@ -84,7 +84,7 @@ public class attackedScript : MonoBehaviour {
 			// survive.length.
 			if(count >= 3 && playOnce)
 			{
-				controlss.crashed = true;
+				op.crashed = true;
 				Invoke("shadowsOn",1f);
 				Invoke("shadowsOff",4.2f);
 				itself.animation.Play(survive.name,PlayMode.StopAll);	
