@@ -18,10 +18,6 @@ public class handleArrow : MonoBehaviour {
 	
 	int levelk;
 
-	public handleArrow()
-	{
-	}
-
 	public static float time=0;
 
 	// Use this for initialization
