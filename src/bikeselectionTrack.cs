@@ -9,7 +9,7 @@ public class bikeselectionTrack : MonoBehaviour
 	private Vector3 position = new Vector3 (-6.6f, -1.25f, 484.94f);
 	private bool trackBool = true;
 	private float endPoint = 43.005f;
-	private float other = 620.797f;
+	private float startOffset = 620.797f;
 
 	public GameObject [] Track = new GameObject[4];
 
@@ -18,7 +18,7 @@ public class bikeselectionTrack : MonoBehaviour
 		instantiate = true;
 		// endPoint becomes 43.005 + 620.797 = 663.802, so the first piece sits at z 500.0445 and
 		// the first finish line at z 1163.802.
-		endPoint += other;
+		endPoint += startOffset;
 		trackInstantiated = (GameObject)Instantiate (Track[0], new Vector3 (position.x, position.y, endPoint - 163.7575f), Quaternion.identity);
 		trackBool = !trackBool;
 		timefinishInstantiated = (GameObject)Instantiate (TimeFinishLine, new Vector3 (position.x, position.y, endPoint +500f), Quaternion.identity);

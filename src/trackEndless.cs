@@ -26,14 +26,14 @@ public class trackEndless : MonoBehaviour
 	
 	bool trackBool = true;
 	/// <summary>
-	/// Z where the next segment is placed; it grows by other each time a segment is laid, so Start
+	/// Z where the next segment is placed; it grows by trackLength each time a segment is laid, so Start
 	/// already puts the first one at 35.25512 + 1060.797 = 1096.05212.
 	/// </summary>
 	float endPoint =  35.25512f;
 	/// <summary>
 	/// Length of one segment along Z, used as the stride between placements.
 	/// </summary>
-	float other = 1060.797f;
+	float trackLength = 1060.797f;
 	
 	public GameObject[] Track = new GameObject[5];
 	
@@ -71,7 +71,7 @@ public class trackEndless : MonoBehaviour
 		timer = 0;
 		timerValue = 50;
 		// Moves the placement point one stride ahead before the first segment is laid.
-		endPoint += other;
+		endPoint += trackLength;
 		
 		int rndTrack = 2;
 		
@@ -315,7 +315,7 @@ public class trackEndless : MonoBehaviour
 							}
 							
 							timer += timerValue;
-							endPoint += other;
+							endPoint += trackLength;
 							
 							int rndTrack;
 							
@@ -393,7 +393,7 @@ public class trackEndless : MonoBehaviour
 						checkPoints++;
 						
 						
-						endPoint += other;
+						endPoint += trackLength;
 						
 						int rndTrack;
 						
@@ -462,7 +462,7 @@ public class trackEndless : MonoBehaviour
 				{
 					checkPoints++;
 					
-					endPoint += other;
+					endPoint += trackLength;
 					
 					int rndTrack;
 					
@@ -542,7 +542,7 @@ public class trackEndless : MonoBehaviour
 								}
 							
 							timer += timerValue;
-							endPoint += other;
+							endPoint += trackLength;
 							
 							int rndTrack;
 							

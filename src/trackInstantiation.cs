@@ -25,7 +25,7 @@ public class trackInstantiation : MonoBehaviour
 	/// </summary>
 	Vector3 position = new Vector3(16.58725f, 0, 0);
 	float endPoint =  543.4663f;
-	float other = 638.875f;
+	float trackLength = 638.875f;
 	
 	public GameObject[] Track = new GameObject[4];
 	
@@ -85,15 +85,15 @@ public class trackInstantiation : MonoBehaviour
 			// Only Track[0..2] are used, since the int upper bound is excluded.
 			int rndTrack = Random.Range(0, 3);
 				
-			endPoint += other;
+			endPoint += trackLength;
 			Instantiate(Track[rndTrack], new Vector3(position.x, position.y, endPoint), Quaternion.identity);
 			
 		}
-		endPoint += other;
+		endPoint += trackLength;
 		
 		// distance ends one stride past the last segment, less 127, plus the starting 105.705.
 		distance += endPoint - 127;
-		endPoint += other;
+		endPoint += trackLength;
 		
 	}
 }

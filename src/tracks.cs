@@ -22,7 +22,7 @@ public class tracks : MonoBehaviour
 	Vector3 position = new Vector3(2.46643f, 0, 0);
 	
 	float endPoint = 35.25512f;
-	float other = 1060.797f;
+	float trackLength = 1060.797f;
 	
 	public GameObject[] Track = new GameObject[5];
 	
@@ -81,7 +81,7 @@ public class tracks : MonoBehaviour
 				rndTrack = Random.Range(1, 4);
 			}			
 			
-			endPoint += other;
+			endPoint += trackLength;
 			Instantiate(Track[rndTrack], new Vector3(position.x, position.y, endPoint), Quaternion.identity);
 			
 		}
