@@ -12,10 +12,6 @@ public class healthBar : MonoBehaviour {
 	public Texture[] healthbar= new Texture[4];
 
 
-	public healthBar()
-	{
-	}
-
 	void Start () {
 
 	}
