@@ -171,9 +171,9 @@ public class Turngangster : MonoBehaviour {
 					Vector3 dirToTarget = player.root.position - transform.position;
 					Vector3 forward     = transform.forward;
 
-					float andgleToTarget = Vector3.Angle(dirToTarget, forward);   
+					float angleToTarget = Vector3.Angle(dirToTarget, forward);   
 
-					if (andgleToTarget < 20)
+					if (angleToTarget < 20)
 					{					
 						isWalking = false;
 						if (attackStartOnce)
@@ -184,7 +184,7 @@ public class Turngangster : MonoBehaviour {
 
 					}					
 
-					if (andgleToTarget < 10  && Vector3.Distance(transform.position, player.position) <7.5f ) 
+					if (angleToTarget < 10  && Vector3.Distance(transform.position, player.position) <7.5f ) 
 								       	
 					{
 						 isWalking= false;
