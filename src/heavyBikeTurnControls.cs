@@ -141,7 +141,7 @@ public class heavyBikeTurnControls : MonoBehaviour {
 		levels=PlayerPrefs.GetInt("levels");
 		timeover=false;
 		lifeEnd=false;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		startGame=false;
 		isAttacking=false;
 		isdead=false;

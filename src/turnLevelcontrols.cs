@@ -110,7 +110,7 @@ public class turnLevelcontrols : MonoBehaviour {
 		collideOnce=true;
 		script=GameObject.Find("graphics").GetComponent<timeAttackGraphics>();
 		timeover=false;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		startGame=false;
 		isAttacking=false;
 		isdead=false;
