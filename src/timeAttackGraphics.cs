@@ -336,8 +336,7 @@ public class timeAttackGraphics : MonoBehaviour
 				GUI.Label (new Rect (Screen.width * 0.02f, Screen.height * 0.205f, Screen.width * 0.05f, Screen.width * 0.05f), textTime, labels);
 				
 				
-				// The checkpoint total shown is fixed at 15, whatever the real number of
-				// checkpoints in the level.
+				// The total shown is fixed at 15, the knockdowns that clear the level.
 				string cd = hitCount + " /"+15;
 				GUI.Label (new Rect (Screen.width * 0.02f, Screen.height * 0.125f, Screen.width * 0.05f, Screen.width * 0.05f), cd, labels);
 				
